@@ -1,0 +1,53 @@
+/*
+ * Step 2 screen for the path where location service is on and printer information has been checked
+ * before. Its only addition to PrinterInfoDLViewModelBase is a navigation handler that matches the
+ * not-yet-checked variant: any last recorded result other than Success shows the error popup, and
+ * Success navigates automatically.
+ */
+using System;
+using System.Threading.Tasks;
+using Selnevel.IJ.Common.ViewModel.Activity;
+using Selnevel.IJ.Common.ViewModel.Properties;
+using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
+using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
+using Common = Selnevel.IJ.Common.ViewModel;
+using Logger = Selnevel.IJ.Common.Model.Logger;
+
+namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
+{
+    /// <summary>接続ガイドStep2「プリンター情報を確認した事がある場合（位置情報サービスONでプリンター情報DLに遷移した場合）」を管理するクラス</summary>
+    public class PrinterInfoDLAfterCLSInductionViewModel : PrinterInfoDLViewModelBase
+    {
+        #region コンストラクタ・初期化処理
+
+        public PrinterInfoDLAfterCLSInductionViewModel(object[] objectArgs) : base(objectArgs)
+        {
+        }
+        #endregion
+
+        #region ILifeCycle
+
+        /// <inheritdoc/>
+        public override async Task OnNavigatedAsync()
+        {
+            // The base handler completes before the history is read. Equals compares against
+            // Success alone, so every non-Success value leads to the error popup.
+            await base.OnNavigatedAsync().ConfigureAwait(false);
+
+            // Step2「位置情報サービスの確認.3)位置情報サービスがON」では、ネットワークエラー以外でプリンター情報ダウンロード失敗時に継続できないようにする
+            // ↓If条件「go to C」
+            // [A]プリンター情報DL画面に遷移する
+            if(!ActivityHistory.LastProcessAsClone.ProcessResult.Equals(ViewProcessResult.Success))
+            {
+                // プリンター情報DL失敗→エラーポップアップを表示し、Home画面に遷移させる
+                this.ShowErrorPopupCommand.Execute();
+            }
+            else
+            {
+                // ページ遷移後に自動で遷移
+                this.AutoNavigateCommand.Execute();
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,20 @@
+using Selnevel.IJ.Common.ViewModel.Base;
+
+namespace Selnevel.IJ.ESetup.Route
+{
+    /// <summary>
+    /// PrinterInfoDLAfterCLSInductionRouteNavigator
+    /// </summary>
+    public class PrinterInfoDLAfterCLSInductionRouteNavigator : RouteNavigatorBase
+    {
+        /// <summary>
+        /// Determines the next ViewModel depending on LastCommand and LastProcess.
+        /// </summary>
+        /// <returns>A name of ViewModel representing next View.</returns>
+        public override string GetNextViewModelName()
+        {
+            // Always moves on to the cloud connection.
+            return "CLSConnectionViewModel";
+        }
+    }
+}

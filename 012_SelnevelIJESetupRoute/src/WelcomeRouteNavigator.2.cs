@@ -1,0 +1,20 @@
+using Selnevel.IJ.Common.ViewModel.Base;
+
+namespace Selnevel.IJ.ESetup.Route
+{
+    /// <summary>
+    /// WelcomeRouteNavigator
+    /// </summary>
+    public class WelcomeRouteNavigator : RouteNavigatorBase
+    {
+        /// <summary>
+        /// Determines the next ViewModel depending on LastCommand and LastProcess.
+        /// </summary>
+        /// <returns>A name of ViewModel representing next View.</returns>
+        public override string GetNextViewModelName()
+        {
+            // Always moves on to the common products download.
+            return "CommonProductsDLViewModel";
+        }
+    }
+}

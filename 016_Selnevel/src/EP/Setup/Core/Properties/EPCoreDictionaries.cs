@@ -1,0 +1,13 @@
+using Selnevel.EP.Setup.Core.Factories;
+using Selnevel.EP.Setup.Core.IDllWrappers;
+
+namespace Selnevel.EP.Setup.Core.Properties
+{
+    /// <summary>
+    /// Static holder for the dictionaries. The caller sets it, and it stays null until then.
+    /// </summary>
+    public sealed class EPCoreDictionaries
+    {
+        public static IEPCoreDictionaries Dictionaries { get; set; }
+    }
+}
