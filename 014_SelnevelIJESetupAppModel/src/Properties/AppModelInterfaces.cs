@@ -125,6 +125,10 @@ namespace Selnevel.IJ.ESetup.AppModel.Properties
         /// </summary>
         string PROXY_NAME { get; }
         /// <summary>
+        ///  Uluruから起動した場合のファイアウォールの接続先の名前
+        /// </summary>
+        string PROXY_NAME_ULURU { get; }
+        /// <summary>
         ///  RegistDataの接続ダイアログのキー名
         /// </summary>
         string REG_SERIAL_DEFAULT { get; }
@@ -192,5 +196,15 @@ namespace Selnevel.IJ.ESetup.AppModel.Properties
         /// 開発フラグ
         /// </summary>
         bool IsDevelopmentVersion { get; }
+
+        /// <summary>
+        /// コミュニティ名格納場所指示ファイルパス
+        /// </summary>
+        string CommunityNameStoreLocationIndicateFilePath { get; }
+
+        /// <summary>
+        /// AUTH未対応商品リスト
+        /// </summary>
+        List<string> AuthNoneUnsupportedDeviceList { get; }
     }
 }

@@ -8,6 +8,18 @@ namespace Selnevel.IJ.ESetup.AppModel.Properties
     }
 
     /// <summary>
+    /// Result code written to the JSON result file for a launch from Uluru.
+    /// </summary>
+    public enum UluruResultType : int
+    {
+        SUCCESS = 0,
+        LOWRESOLUTION,
+        UNSUPPORTOS,
+        PARAMERROR,
+        SETUPFAIL,
+    }
+
+    /// <summary>
     /// DeleteRoamingFolder loops over every value, so a new value needs a folder entry or it is
     /// never cleaned up.
     /// </summary>
