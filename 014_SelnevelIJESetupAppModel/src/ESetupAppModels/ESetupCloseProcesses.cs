@@ -2,7 +2,6 @@ using Selnevel.IJ.Common.AppModel.Base;
 using Selnevel.IJ.Common.Utility;
 using Selnevel.IJ.ESetup.AppModel.Properties;
 using Selnevel.IJ.Setup.Core.ICoreHandlers;
-using Selnevel.IJ.Setup.Core.Utility;
 
 namespace Selnevel.IJ.ESetup.AppModel.ESetupAppModels
 {
