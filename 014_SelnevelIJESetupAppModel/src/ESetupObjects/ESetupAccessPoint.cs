@@ -94,22 +94,15 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupObjects
                 case ApPassAuthentication.None:
                     return ApPassAuth.None;
                 case ApPassAuthentication.WpaPsk:
-                case ApPassAuthentication.WpaTkipPsk:
-                case ApPassAuthentication.WpaAesPsk:
-                case ApPassAuthentication.WpaMixedPsk:
-                case ApPassAuthentication.WpaTkipAesPsk:
-                case ApPassAuthentication.WpaAutoPsk:
-                    return ApPassAuth.WPA;
+                case ApPassAuthentication.WpaWpa2mixPsk:
                 case ApPassAuthentication.Wpa2Psk:
-                case ApPassAuthentication.Wpa2AesPsk:
-                case ApPassAuthentication.Wpa2MixedPsk:
-                    return ApPassAuth.WPA2;
+                    return ApPassAuth.WpaWpa2;
                 case ApPassAuthentication.Wpa3Sae:
-                case ApPassAuthentication.Wpa2Wpa3MixedPsk:
-                    return ApPassAuth.WPA2WPA3;
+                case ApPassAuthentication.Wpa2Wpa3mixPsk:
+                    return ApPassAuth.Wpa2Wpa3;
                 default:
                     // Every value not listed, including WEP and any future mode, is shown as WEP.
-                    return ApPassAuth.WEP;
+                    return ApPassAuth.Wep;
             }
         }
 

@@ -17,10 +17,10 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupObjects
         /// <inheritdoc/>
         public void UpdateIPSearchInfo(string address, IPSearchType iPSearchType)
         {
-            // Empty addresses and the Normal type are ignored, so an earlier special search is
-            // kept; only ClearIPSearchInfo goes back to Normal.
+            // Empty addresses and the Empty type are ignored, so an earlier special search is
+            // kept; only ClearIPSearchInfo goes back to Empty.
             if (string.IsNullOrEmpty(address) ||
-                iPSearchType == IPSearchType.Normal)
+                iPSearchType == IPSearchType.Empty)
             {
                 return;
             }
@@ -33,7 +33,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupObjects
         public void ClearIPSearchInfo()
         {
             this.Address = string.Empty;
-            this.IpSearchType = IPSearchType.Normal;
+            this.IpSearchType = IPSearchType.Empty;
         }
     }
 }

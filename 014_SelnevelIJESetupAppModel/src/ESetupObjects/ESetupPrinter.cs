@@ -279,7 +279,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupObjects
             {
                 // Both conditions are needed: the model's Wi-Fi priority list must allow direct
                 // connection, and a direct-connection entry must have been merged in.
-                return this.SupportWifiPriorityList.Contains(SupportWifiIF.DirectWlanConnection)
+                return this.SupportWifiPriorityList.Contains(SupportWifiIF.Direct)
                     && this.IsDirectConnected;
             }
         }

@@ -88,10 +88,10 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// Copied into every installer built by CreateInstallInfo, so it must be changed before
         /// InstallDriver or AfterInstallDriver to affect them.
         /// </summary>
-        public CnwiimmModeType InstallModeType { get; set; } = CnwiimmModeType.NORMAL;
+        public CnwiimmModeType InstallModeType { get; set; } = CnwiimmModeType.CNWIIMM_MODE_TYPE_DRIVERINST;
         /// <summary>
         /// Looked up from DriverAppDictionary by the current app ID and cached. A value other than
-        /// MFP or SFP, or no match, leaves NONE; NONE is not treated as cached, so the scan repeats
+        /// MFP or SFP, or no match, leaves Empty; Empty is not treated as cached, so the scan repeats
         /// on every read.
         /// </summary>
         public PrinterCategory PrinterCategory
@@ -101,10 +101,10 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                 // Without an app ID nothing is looked up and the cached field is left untouched.
                 if (string.IsNullOrEmpty(this.AppID))
                 {
-                    return PrinterCategory.NONE;
+                    return PrinterCategory.Empty;
                 }
 
-                if (this.printerCategory != PrinterCategory.NONE)
+                if (this.printerCategory != PrinterCategory.Empty)
                 {
                     return this.printerCategory;
                 }
@@ -221,12 +221,12 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// Writes the package path and language into the stored selection record, has the wrapped
         /// use case build installer info, merges the PDL lists, and returns the merged selection
         /// and default. On any failure both outputs keep their initial values, an empty array and
-        /// NONE.
+        /// PDL_NONE.
         /// </summary>
         public ViewProcessResult UpdateSupportPdlList(out PdlType[] pdls, out PdlType defaultPdl)
         {
             pdls = Array.Empty<PdlType>();
-            defaultPdl = PdlType.NONE;
+            defaultPdl = PdlType.PDL_NONE;
 
             if (string.IsNullOrEmpty(this.AppID) || string.IsNullOrEmpty(this.DriverPath))
             {
@@ -312,7 +312,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
 
         /// <summary>
         /// Runs the install once per instance under its own lock; concurrent and later callers wait
-        /// and then get the cached result. The step is set to INSTALLING_DRIVER_FILES before
+        /// and then get the cached result. The step is set to DriverInstalling before
         /// starting and is not advanced here.
         /// </summary>
         public ViewProcessResult InstallDriver()
@@ -321,7 +321,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             {
                 if (!this.isInstallDriverComplete)
                 {
-                    this.DriverInstallProcessStep = DriverInstallProcessStep.INSTALLING_DRIVER_FILES;
+                    this.DriverInstallProcessStep = DriverInstallProcessStep.DriverInstalling;
                     if (this.InstallDriverProcess())
                     {
                         this.installDriverResult = ViewProcessResult.SUCCESS;
@@ -386,7 +386,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
 
         /// <summary>
         /// Calls the wrapped installer's TerminateInstaller at most once and resets the step to
-        /// UNKNOWN; later calls, including the one from Terminate, do nothing.
+        /// Empty; later calls, including the one from Terminate, do nothing.
         /// </summary>
         public void TerminateInstaller()
         {
@@ -395,7 +395,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                 if (!this.isTerminateInstallerComplete)
                 {
                     this.driverSetupUseCase.TerminateInstaller();
-                    this.DriverInstallProcessStep = DriverInstallProcessStep.UNKNOWN;
+                    this.DriverInstallProcessStep = DriverInstallProcessStep.Empty;
                     this.isTerminateInstallerComplete = true;
                 }
             }
@@ -881,24 +881,24 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             selectDriverInfo.IsPdlListMerged = true;
             var selectedPdlList = new List<int>();
 
-            // The first PS or PCL variant in package order replaces a generic PCL choice;
-            // FirstOrDefault on ints yields 0 when the package has none of the four.
+            // The first PS or PCL variant in package order replaces a generic PCL choice, which the
+            // selection holds as PDL_PCL5 (PCL XL is PCL 6); FirstOrDefault on ints yields 0 when
+            // the package has none of the three.
             var packagePdl = selectDriverInfo
                  .PackagePdlList
-                 .FirstOrDefault(x => (x == (int)PdlType.PS) ||
-                                      (x == (int)PdlType.PCLXL) ||
-                                      (x == (int)PdlType.PCL6) ||
-                                      (x == (int)PdlType.PCL5e));
+                 .FirstOrDefault(x => (x == (int)PdlType.PDL_PS3) ||
+                                      (x == (int)PdlType.PDL_PCL6) ||
+                                      (x == (int)PdlType.PDL_PCL5));
 
             // Worked example: package [PS, FAX], selected [PCL] and default PCL give packagePdl
             // PS, selection [PS] and default PS.
-            if (selectDriverInfo.SelectedPdlList.Contains((int)PdlType.PCL))
+            if (selectDriverInfo.SelectedPdlList.Contains((int)PdlType.PDL_PCL5))
             {
-                selectDriverInfo.SelectedPdlList.Remove((int)PdlType.PCL);
+                selectDriverInfo.SelectedPdlList.Remove((int)PdlType.PDL_PCL5);
                 selectDriverInfo.SelectedPdlList.Add(packagePdl);
             }
 
-            if (selectDriverInfo.DefaultPdl == (int)PdlType.PCL)
+            if (selectDriverInfo.DefaultPdl == (int)PdlType.PDL_PCL5)
             {
                 selectDriverInfo.DefaultPdl = packagePdl;
             }
@@ -938,10 +938,10 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
 
             // FAX is appended after the filtering whenever the package has it and the record
             // supports it, so the ignored list does not remove it; the example ends as [PS, FAX].
-            if (selectDriverInfo.PackagePdlList.Contains((int)PdlType.FAX)
+            if (selectDriverInfo.PackagePdlList.Contains((int)PdlType.PDL_FAX)
                 && selectDriverInfo.IsSupportFAX)
             {
-                selectedPdlList.Add((int)PdlType.FAX);
+                selectedPdlList.Add((int)PdlType.PDL_FAX);
             }
 
             selectDriverInfo.SelectedPdlList.Clear();

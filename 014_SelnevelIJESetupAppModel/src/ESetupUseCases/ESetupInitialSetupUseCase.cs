@@ -202,7 +202,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             };
 
             // add fax.
-            driverInfo.IgnoredPdlList.Add((int)PdlType.FAX);
+            driverInfo.IgnoredPdlList.Add((int)PdlType.PDL_FAX);
 
             // singleton : driver info
             var driverStorage = StorageFactory.GetSharedInstance<IESelectDriverInfo>();
@@ -256,20 +256,21 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             // BDL
             if (infoPdlTypeList.Contains(PrtInterpreterLangFamily_BDL))
             {
-                calculatedPdlTypeList.Add(PdlType.BDL);
+                calculatedPdlTypeList.Add(PdlType.PDL_BDL);
             }
 
             // PCL5/6
             if (infoPdlTypeList.Contains(PrtInterpreterLangFamily_PCL5) || infoPdlTypeList.Contains(PrtInterpreterLangFamily_PCL6))
             {
-                // Added only once, even when both PCL5 and PCL6 are reported.
-                calculatedPdlTypeList.Add(PdlType.PCL);
+                // Added only once, even when both PCL5 and PCL6 are reported. PDL_PCL5 stands for
+                // the PCL family here; the driver setup replaces it with the package's variant.
+                calculatedPdlTypeList.Add(PdlType.PDL_PCL5);
             }
 
             // PS
             if (infoPdlTypeList.Contains(PrtInterpreterLangFamily_PS))
             {
-                calculatedPdlTypeList.Add(PdlType.PS);
+                calculatedPdlTypeList.Add(PdlType.PDL_PS3);
             }
 
             // An answer containing none of the three families gives an empty list.
@@ -321,7 +322,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             {
                 // Server design spec 13.1.5.5
                 case CanPrtInterpreterPlugAndPlayLang_PS:
-                    defaultPdlType = PdlType.PS;
+                    defaultPdlType = PdlType.PDL_PS3;
                     break;
 
                 // Server design spec 13.1.5.5
@@ -329,15 +330,15 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                 // PCL5 and PCL6 both select PCL, the same merge GetSupportPdlList applies to the
                 // supported list.
                 case CanPrtInterpreterPlugAndPlayLang_PCL6:
-                    defaultPdlType = PdlType.PCL;
+                    defaultPdlType = PdlType.PDL_PCL5;
                     break;
 
                 // From LBP613I, this value is added to PDL command. If it is FAX machine, it is return 10001 as default PDL value.
                 // Server design spec 13.1.5.5
                 case CanPrtInterpreterPlugAndPlayLang_FAX:
-                    // A fax value reported as the default keeps PdlType.FAX, which
+                    // A fax value reported as the default keeps PdlType.PDL_FAX, which
                     // CreateSelectDriverInfo always also puts in the ignored list.
-                    defaultPdlType = PdlType.FAX;
+                    defaultPdlType = PdlType.PDL_FAX;
                     break;
 
                 // From LBP613I, this value is added to PDL command. If it is LBP612C, it is returned 10002(UFRIILT_CARPS2) as default PDL value.
@@ -345,13 +346,13 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                 case CanPrtInterpreterPlugAndPlayLang_UFRIILT_CARPS2:
                     // Both combined values, 10002 and 10003, select BDL, so either one leads to
                     // the same default.
-                    defaultPdlType = PdlType.BDL;
+                    defaultPdlType = PdlType.PDL_BDL;
                     break;
 
                 // From LBP613I, this value is added to PDL command. If it is LBP612C, it is returned 10003(UFRII_LIPSLX) as default PDL value.
                 // Server design spec 13.1.5.5
                 case CanPrtInterpreterPlugAndPlayLang_UFRII_LIPSLX:
-                    defaultPdlType = PdlType.BDL;
+                    defaultPdlType = PdlType.PDL_BDL;
                     break;
 
                 default:

@@ -190,9 +190,9 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             // its old totals until the inner use case reports new ones.
             this.InitializeTotalValue();
             var result = onlineProcessUseCase.ExecuteLatestDLProcess(LatestType.Common);
-            // Every DownloadSetupResult other than Success maps to Failure, and the specific
+            // Every DownloadSetupResult other than Completed maps to Failure, and the specific
             // result is not passed on.
-            if (result != DownloadSetupResult.Success)
+            if (result != DownloadSetupResult.Completed)
             {
                 return ViewCommProperty.ViewProcessResult.Failure;
             }
@@ -209,7 +209,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             this.InitializeTotalValue();
             // Same flow as the common download, but for model latest information.
             var result = onlineProcessUseCase.ExecuteLatestDLProcess(LatestType.Model);
-            if (result != DownloadSetupResult.Success)
+            if (result != DownloadSetupResult.Completed)
             {
                 return ViewCommProperty.ViewProcessResult.Failure;
             }
@@ -227,7 +227,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             // Runs the inner download-and-parse step for model information only, with the same
             // reset and result mapping.
             var result = onlineProcessUseCase.ExecuteOnlyLatestDLAndParse(LatestType.Model);
-            if (result != DownloadSetupResult.Success)
+            if (result != DownloadSetupResult.Completed)
             {
                 return ViewCommProperty.ViewProcessResult.Failure;
             }

@@ -217,7 +217,7 @@ namespace Selnevel.IJ.ESetup.AppModel.Properties
             {
                 typeof(CnwidsdWrapper), new List<object>()
                 {
-                   PrinterSearchType.ESETUP,
+                   PrinterSearchType.EPOnly,
                 }
             },
             {
