@@ -204,7 +204,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             {
                 // CheckTargetNetworkPrinterConnection reads this value to pick which interface
                 // variant of the target to check, so it must be set before that call; a value of
-                // None makes the check fail.
+                // Empty makes the check fail.
                 this.selectedIF = value;
             }
         }
@@ -218,27 +218,27 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             {
                 // The checks go from the strongest state to the weakest, so one connected wireless
                 // adapter decides the result even when others are disabled. For example, one
-                // disabled adapter and one enabled but unconnected adapter give Enabled.
+                // disabled adapter and one enabled but unconnected adapter give Enable.
                 if (this.connectionUseCase.AllNics
-                    .Exists(n => n.NicType == NicType.IEEE802_11 && n.IsConnected))
+                    .Exists(n => n.NicType == NicType.Wifi && n.IsConnected))
                 {
-                    return WifiNicState.HasConnected;
+                    return WifiNicState.Connected;
                 }
 
                 if (this.connectionUseCase.AllNics
-                    .Exists(n => n.NicType == NicType.IEEE802_11 && n.IsEnabled))
+                    .Exists(n => n.NicType == NicType.Wifi && n.IsEnabled))
                 {
-                    return WifiNicState.Enabled;
+                    return WifiNicState.Enable;
                 }
                 else if (!this.connectionUseCase.AllNics
-                    .Exists(n => n.NicType == NicType.IEEE802_11))
+                    .Exists(n => n.NicType == NicType.Wifi))
                 {
-                    return WifiNicState.NotExists;
+                    return WifiNicState.NoNics;
                 }
 
                 // Reached when at least one wireless adapter is listed but none of them is
                 // connected or enabled.
-                return WifiNicState.Disabled;
+                return WifiNicState.Disable;
             }
         }
 
@@ -250,24 +250,24 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         {
             get
             {
-                // Uses the same order as the wireless state, applied to IEEE802_3 adapters:
-                // connected first, then enabled, then NotExists when none is listed, and Disabled
+                // Uses the same order as the wireless state, applied to wired adapters:
+                // connected first, then enabled, then NoNics when none is listed, and Disable
                 // otherwise.
-                if (this.connectionUseCase.AllNics.Exists(n => n.NicType == NicType.IEEE802_3 && n.IsConnected))
+                if (this.connectionUseCase.AllNics.Exists(n => n.NicType == NicType.Wired && n.IsConnected))
                 {
-                    return WiredNicState.HasConnected;
+                    return WiredNicState.Connected;
                 }
 
-                if (this.connectionUseCase.AllNics.Exists(n => n.NicType == NicType.IEEE802_3 && n.IsEnabled))
+                if (this.connectionUseCase.AllNics.Exists(n => n.NicType == NicType.Wired && n.IsEnabled))
                 {
-                    return WiredNicState.Enabled;
+                    return WiredNicState.Enable;
                 }
-                else if (!this.connectionUseCase.AllNics.Exists(n => n.NicType == NicType.IEEE802_3))
+                else if (!this.connectionUseCase.AllNics.Exists(n => n.NicType == NicType.Wired))
                 {
-                    return WiredNicState.NotExists;
+                    return WiredNicState.NoNics;
                 }
 
-                return WiredNicState.Disabled;
+                return WiredNicState.Disable;
             }
         }
 
@@ -497,7 +497,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             else
             {
                 // （2403）ターゲットプリンタの取得（アプリ起動後に初めて取得する場合）
-                if (this.connectionUseCase.SearchUsbPrinters() == SearchResult.Success)
+                if (this.connectionUseCase.SearchUsbPrinters() == SearchResult.Completed)
                 {
                     // DetectedAllPrinters was filled by the collection-changed handler during
                     // SearchUsbPrinters. The first entry that is USB-connected and not unsupported
@@ -520,6 +520,29 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             // Reached when the rebuild returns false, the USB search does not succeed, or no
             // suitable USB printer was detected.
             return ViewProcessResult.Failure;
+        }
+
+        /// <summary>
+        /// 選択されたWifi(インフラ)のターゲットプリンタを検索し直す。
+        /// （3182 MLogicOnline.IPTPrinterSearchStep）
+        /// </summary>
+        /// <returns>検索結果</returns>
+        public ViewProcessResult SearchTargetWifiLanPrinter()
+        {
+            // The target, or the stored printer when there is none, is searched again over
+            // wireless LAN; the printer found then replaces the shared storage.
+            return ConvertToViewProcessResult(this.SearchTargetNWPrinter(this.connectionUseCase.SearchTargetWifiLanPrinter));
+        }
+
+        /// <summary>
+        /// 選択された有線LANのターゲットプリンタを検索し直す。
+        /// （3182 MLogicOnline.IPTPrinterSearchStep）
+        /// </summary>
+        /// <returns>検索結果</returns>
+        public ViewProcessResult SearchTargetWiredLanPrinter()
+        {
+            // Same as SearchTargetWifiLanPrinter, over wired LAN.
+            return ConvertToViewProcessResult(this.SearchTargetNWPrinter(this.connectionUseCase.SearchTargetWiredLanPrinter));
         }
 
         /// <summary>
@@ -617,10 +640,10 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                 iPSearchInfo.UpdateIPSearchInfo(ESetupJsonHandler.JsonParamSearchedIP, IPSearchType.IPv4);
             }
 
-            // A search type of None cannot be searched, so it is rejected with an exception rather
+            // A search type of Empty cannot be searched, so it is rejected with an exception rather
             // than a Failure result.
             if (iPSearchInfo is not null
-                && iPSearchInfo.IpSearchType == IPSearchType.None)
+                && iPSearchInfo.IpSearchType == IPSearchType.Empty)
             {
                 throw new ArgumentNullException($"{nameof(iPSearchInfo)}");
             }
@@ -629,7 +652,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             IPrinter targetPrinter;
             // A host name goes straight to the lower use case. Any other type must first parse as
             // an IP address.
-            if (iPSearchInfo.IpSearchType == IPSearchType.HostName)
+            if (iPSearchInfo.IpSearchType == IPSearchType.Hostname)
             {
                 isSearchSuccess = this.connectionUseCase.SearchPrinterByHostName(iPSearchInfo.Address, out targetPrinter);
             }
@@ -814,7 +837,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                 SupportIF support3 = SupportIF.None;
                 foreach (var step in msetup.StepList)
                 {
-                    // Step 1003 maps to InfraWifi, 1004 to InfraWired and 1005 to DirectPrint. A
+                    // Step 1003 maps to Wireless, 1004 to Wired and 1005 to Usb. A
                     // parameter of ORDER1, ORDER2 or ORDER3 puts that interface into slot 1, 2 or
                     // 3. NONE and any other value leave the slots alone, and a later step writing
                     // the same slot overwrites an earlier one.
@@ -826,14 +849,14 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                                 break;
 
                             case "ORDER1":
-                                support1 = SupportIF.InfraWifi;   // AIF
+                                support1 = SupportIF.Wireless;   // AIF
                                 break;
 
                             case "ORDER2":
-                                support2 = SupportIF.InfraWifi;   // AIF
+                                support2 = SupportIF.Wireless;   // AIF
                                 break;
                             case "ORDER3":
-                                support3 = SupportIF.InfraWifi;   // AIF
+                                support3 = SupportIF.Wireless;   // AIF
                                 break;
                         }
                     }
@@ -846,15 +869,15 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                                 break;
 
                             case "ORDER1":
-                                support1 = SupportIF.InfraWired;   // BIF
+                                support1 = SupportIF.Wired;   // BIF
                                 break;
 
                             case "ORDER2":
-                                support2 = SupportIF.InfraWired;   // BIF
+                                support2 = SupportIF.Wired;   // BIF
                                 break;
 
                             case "ORDER3":
-                                support3 = SupportIF.InfraWired;   // BIF
+                                support3 = SupportIF.Wired;   // BIF
                                 break;
                         }
                     }
@@ -867,23 +890,23 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                                 break;
 
                             case "ORDER1":
-                                support1 = SupportIF.DirectPrint;   // DIF
+                                support1 = SupportIF.Usb;   // DIF
                                 break;
 
                             case "ORDER2":
-                                support2 = SupportIF.DirectPrint;   // DIF
+                                support2 = SupportIF.Usb;   // DIF
                                 break;
 
                             case "ORDER3":
-                                support3 = SupportIF.DirectPrint;   // DIF
+                                support3 = SupportIF.Usb;   // DIF
                                 break;
                         }
                     }
                 }
 
                 // Empty slots are skipped, so the list keeps priority order with no gaps. For
-                // example, 1003 ORDER2, 1004 ORDER1 and 1005 NONE produce InfraWired then
-                // InfraWifi, and the method returns Success.
+                // example, 1003 ORDER2, 1004 ORDER1 and 1005 NONE produce Wired then
+                // Wireless, and the method returns Success.
                 if (support1 != SupportIF.None)
                 {
                     this.targetPrinter.SupportIFPriorityList.Add(support1);
@@ -931,14 +954,15 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                     // それぞれWPS,非WPSと捉える
                     if (step.StepNumber == "1004")
                     {
-                        // Any ORDER value on step 1004 marks WPS, because the slot number is not
-                        // used here. Step 1006 matters only with SUPPORT, which selects IJSetup.
+                        // Any ORDER value on step 1004 marks Infra (WPS), because the slot number
+                        // is not used here. Step 1006 matters only with SUPPORT, which selects
+                        // Direct.
                         switch (step.Parameter)
                         {
                             case "ORDER1":
                             case "ORDER2":
                             case "ORDER3":
-                                support1 = SupportWifiIF.WPS;
+                                support1 = SupportWifiIF.Infra;
                                 break;
 
                             case "NONE":
@@ -952,7 +976,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                         switch (step.Parameter)
                         {
                             case "SUPPORT":
-                                support2 = SupportWifiIF.IJSetup;
+                                support2 = SupportWifiIF.Direct;
                                 break;
 
                             case "NONE":
@@ -961,8 +985,8 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                     }
                 }
 
-                // IJSetup is added only after WPS. With 1004 NONE and 1006 SUPPORT the list stays
-                // empty; with 1004 ORDER3 and 1006 SUPPORT it becomes WPS then IJSetup.
+                // Direct is added only after Infra. With 1004 NONE and 1006 SUPPORT the list stays
+                // empty; with 1004 ORDER3 and 1006 SUPPORT it becomes Infra then Direct.
                 if (support1 != SupportWifiIF.None)
                 {
                     this.targetPrinter.SupportWifiPriorityList.Add(support1);
@@ -983,7 +1007,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         public IESetupPrinter DetectSpecificClsPrinter(CancellationTokenSource cancelToken)
         {
             // ここでCLSプリンタは選ばれているのでその中から指定プリンタを検出
-            if (this.connectionUseCase.SearchClsPrintersAndAps(cancelToken) != SearchResult.Success)
+            if (this.connectionUseCase.SearchClsPrintersAndAps(cancelToken) != SearchResult.Completed)
             {
                 // Cancel and Failure from the CLS search both give null, so a caller cannot tell
                 // them apart from this result.
@@ -1047,10 +1071,10 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         public AppCLSInductionResult IsInductionToCLSBeforeSelectIF()
         {
             // The lower use case fills nic and ap alongside the result. They are kept only for
-            // ExecutableCLS, so any other result leaves ExecuteClsNic and ApConnectedBeforeCls as
+            // Executable, so any other result leaves ExecuteClsNic and ApConnectedBeforeCls as
             // earlier calls set them.
             var result = this.connectionUseCase.CheckExecutableAutoCLS(out INic nic, out IAccessPoint ap);
-            if (result == CLSInductionResult.ExecutableCLS)
+            if (result == CLSInductionResult.Executable)
             {
                 this.ExecuteClsNic = nic;
                 // A null ap is stored as null rather than wrapped in ESetupAccessPoint.
@@ -1071,7 +1095,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             // Follows the same storing rule as the check before interface selection, but uses the
             // manual CLS check of the lower use case.
             var result = this.connectionUseCase.CheckExecutableManualCLS(out INic nic, out IAccessPoint ap);
-            if (result == CLSInductionResult.ExecutableCLS)
+            if (result == CLSInductionResult.Executable)
             {
                 this.ExecuteClsNic = nic;
                 this.ApConnectedBeforeCls = ap is not null ? new ESetupAccessPoint(ap) : null;
@@ -1342,20 +1366,20 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// <returns>返り値タイプ</returns>
         private static ViewProcessResult ConvertToViewProcessResult(SearchResult searchResult)
         {
-            // Success, Failure and Cancel map one to one. Any other search result counts as
+            // Completed, Error and Canceled map one to one. Any other search result counts as
             // Failure.
             switch (searchResult)
             {
                 // MECtoVPR_LAN_LIST_ADD_MSG_PRINTER_LIST_ADD_SUCCESS
-                case SearchResult.Success:
+                case SearchResult.Completed:
                     return ViewProcessResult.Success;
 
                 // MECtoVPR_LAN_LIST_ADD_MSG_PRINTER_LIST_FAILURE
-                case SearchResult.Failure:
+                case SearchResult.Error:
                     return ViewProcessResult.Failure;
 
                 // MECtoVPR_LAN_LIST_ADD_MSG_PRINTER_LIST_CANCEL
-                case SearchResult.Cancel:
+                case SearchResult.Canceled:
                     return ViewProcessResult.Cancel;
 
                 // MECtoVPR_SENDON_LAN_LIST_ADDERR
@@ -1372,13 +1396,14 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// <returns>返り値タイプ</returns>
         private static ViewProcessResult ConvertToViewProcessResult(CLSProcessResult clsResult)
         {
-            // Both AP-sending success values count as success, including the one without TCP/IPv4.
+            // Both success values count as success: the AP search by the printer and the sending
+            // of the AP information.
             // Every other CLS result is Failure.
             switch (clsResult)
             {
                 // CTP_AP_SEND_SUCCESS, CTP_AP_SEND_WITHOUT_TCPIP4_SUCCESS
-                case CLSProcessResult.APInfoSendingSucceed:
-                case CLSProcessResult.APInfoSendingWithoutTCPIPv4Succeed:
+                case CLSProcessResult.ApSearchByPrinterSuccess:
+                case CLSProcessResult.SendApInfoSuccess:
                     return ViewProcessResult.Success;
 
                 // CTP_AP_SEND_FAILURE, CTP_AP_SEND_PASS_MISMATCH, CTP_WIFI2_AP_SEND_FAILURE 等
@@ -1396,10 +1421,10 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         {
             switch (disconnectResult)
             {
-                // Only the two WithEffect outcomes count as success. All other disconnect results
+                // Only the two success outcomes count as success. All other disconnect results
                 // map to Failure.
-                case CLSDisconnectResult.DisableWirelessWithEffect:
-                case CLSDisconnectResult.EnableWirelessWithEffect:
+                case CLSDisconnectResult.ReconnectApSuccess:
+                case CLSDisconnectResult.DisconnectionSuccess:
                     return ViewProcessResult.Success;
 
                 default:
@@ -1425,13 +1450,13 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// <returns>変換後の誘起結果</returns>
         private static AppCLSInductionResult ConvertToMsCLSInductionResult(CLSInductionResult inductionResult)
         {
-            // Results with no counterpart in the view enum become None.
+            // Results with no counterpart in the view enum become Empty.
             switch (inductionResult)
             {
-                case CLSInductionResult.ExecutableCLS: return AppCLSInductionResult.ExecutableCLS;
-                case CLSInductionResult.IJNetworkInvalid: return AppCLSInductionResult.IJNetworkInValid;
-                case CLSInductionResult.NetworkRequirementsNotMet: return AppCLSInductionResult.NetworkRequirementsNotMet;
-                default: return AppCLSInductionResult.None;
+                case CLSInductionResult.Executable: return AppCLSInductionResult.Executable;
+                case CLSInductionResult.Indeterminant: return AppCLSInductionResult.Indeterminant;
+                case CLSInductionResult.NotExecutable: return AppCLSInductionResult.NotExecutable;
+                default: return AppCLSInductionResult.Empty;
             }
         }
 
@@ -1498,19 +1523,19 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
 
             switch (this.SelectedIF)
             {
-                case AppConnectAllIF.InfraWifi:
+                case AppConnectAllIF.WifiInfra:
                     return this.TargetPrinter.WifiInfraPrinter == null
                         ? null : this.TargetPrinter.WifiInfraPrinter as IPrinter;
 
-                case AppConnectAllIF.InfraWired:
+                case AppConnectAllIF.Wired:
                     return this.TargetPrinter.WiredInfraPrinter == null
                         ? null : this.TargetPrinter.WiredInfraPrinter as IPrinter;
 
-                case AppConnectAllIF.DirectPrint:
+                case AppConnectAllIF.WifiDirect:
                     return this.TargetPrinter.DirectPrinter == null
                         ? null : this.TargetPrinter.DirectPrinter as IPrinter;
 
-                case AppConnectAllIF.None:
+                case AppConnectAllIF.Empty:
                 default:
                     return null;
             }
@@ -1641,9 +1666,9 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             // is kept.
             return printer is IClsPrinter
                 // WifiNicが接続されていない場合で
-                && this.LatestWifiNicState != WifiNicState.HasConnected
+                && this.LatestWifiNicState != WifiNicState.Connected
                 // かつ、有線LANも接続されていない場合は無視対象
-                && this.LatestWiredNicState != WiredNicState.HasConnected;
+                && this.LatestWiredNicState != WiredNicState.Connected;
         }
 
         /// <summary>
