@@ -1,5 +1,6 @@
 /*
- * Reads the licence text for the ESP helper, records consent to sending information and installs
+ * Reads the licence text and the wording for the ESP helper, records consent to sending
+ * information and installs
  * ESP through the wrapped IEPMyPreparationUseCase. ESP's folder is the first IAppDLFilePathInfo
  * entry whose AppID is ESP_APPID, and the EULA file and installer inside it are chosen by process
  * bitness. The installer runs only after its certificate check passes. Firewall unblocking is
@@ -145,72 +146,84 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// <returns>ESP Install Result</returns>
         public ESPInstallResult InstallESP()
         {
-            // Create IAppInstaller
-            var appInstaller = this.myPreparationUseCase.CreateAppInstallerInfo();
-            // Without an installer object there is nothing to configure, so the method stops
-            // before touching storage.
-            if (appInstaller == null)
+            // Launched from Uluru, the analysis agreement from the JSON parameters goes with the
+            // install; otherwise the inner use case reads the stored consent.
+            return this.InstallESPWithAgreement(ESetupJsonHandler.IsLaunchFromUluru ? ESetupJsonHandler.JsonParamAnalysisAgree : (bool?)null);
+        }
+
+        /// <summary>
+        /// Install ESP with the user's answer to installing it
+        /// </summary>
+        /// <param name="isAgree">Whether the user agreed</param>
+        /// <returns>ESP Install Result</returns>
+        public ESPInstallResult InstallESP(bool isAgree)
+        {
+            // The answer replaces the stored consent, so a refusal runs the package without the
+            // install agreement.
+            return this.InstallESPWithAgreement(isAgree);
+        }
+
+        /// <summary>
+        /// Get the ESP wording in the given language
+        /// </summary>
+        /// <param name="langCultureId">Language culture ID, such as ja-JP</param>
+        /// <param name="resourceIDs">Resource IDs of the wording</param>
+        /// <returns>Wording by resource ID, or null when the file or any of the wording is missing</returns>
+        public Dictionary<string, string> GetShowSendInfoEULA(string langCultureId, List<string> resourceIDs)
+        {
+            // The wording sits in the STRING section of message.INI in the language's folder of
+            // the downloaded ESP.
+            var iniPath = this.GetESPIniPath(langCultureId);
+            if (string.IsNullOrEmpty(iniPath) || resourceIDs == null || !File.Exists(iniPath))
             {
-                return ESPInstallResult.Failure;
+                return null;
             }
 
-            // Find ESP information in IAppDLFilePathInfo
-            var appDlInfo =
-                StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>()
-                    .ListAllAsReadOnly()
-                    .Where(x => x.AppID == AppModelConstants.ESP_APPID)
-                    .FirstOrDefault();
-            // Only the first stored entry with ESP_APPID is used, and a missing entry means there
-            // is no folder to install from.
-            if (appDlInfo == null)
+            var section = string.Empty;
+            var strings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (var line in File.ReadAllLines(iniPath).Select(l => l.Trim()))
             {
-                return ESPInstallResult.Failure;
+                if (line.StartsWith("[", StringComparison.Ordinal) && line.EndsWith("]", StringComparison.Ordinal))
+                {
+                    section = line.Substring(1, line.Length - 2).Trim();
+                    continue;
+                }
+
+                var separator = line.IndexOf('=');
+                if (separator <= 0 || !section.Equals("STRING", StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+
+                // As in an INI read by Windows, the first entry of a key wins and a value in
+                // double quotes loses the quotes.
+                var value = line.Substring(separator + 1).Trim();
+                if (value.Length >= 2 && value.StartsWith("\"", StringComparison.Ordinal) && value.EndsWith("\"", StringComparison.Ordinal))
+                {
+                    value = value.Substring(1, value.Length - 2);
+                }
+
+                var key = line.Substring(0, separator).Trim();
+                if (!strings.ContainsKey(key))
+                {
+                    strings.Add(key, value);
+                }
             }
 
-            // Specify the installation execution file path. 
-            appInstaller.AppID = AppModelConstants.ESP_APPID;
-            // The branch follows process bitness, not OS bitness. A 32-bit process on 64-bit
-            // Windows takes ESP_APP_PATH.
-            if (Environment.Is64BitProcess)
+            // Like the wording check of the install service, one missing or empty text fails the
+            // whole lookup, so the screen keeps its default wording.
+            var eulaDict = new Dictionary<string, string>();
+            foreach (var resourceID in resourceIDs)
             {
-                // x64
-                appInstaller.ExePath = Path.Combine(
-                    appDlInfo.AppFileFullPath,
-                    AppModelConstants.ESP_APP_PATH64);
-            }
-            else
-            {
-                // x86
-                appInstaller.ExePath = Path.Combine(
-                    appDlInfo.AppFileFullPath,
-                    AppModelConstants.ESP_APP_PATH);
+                if (!strings.TryGetValue(resourceID, out var text) || string.IsNullOrEmpty(text))
+                {
+                    return null;
+                }
+
+                eulaDict[resourceID] = text;
             }
 
-            // Before setup, checking whether execution file has a Selnevel Certificate.
-            if (!ESetupFileCertCheckHandler.IsSelnevelCertificate(new List<string> { appInstaller.ExePath }))
-            {
-                // Nothing is launched when the resolved executable fails the certificate check,
-                // and the caller gets a result it can tell apart from Failure.
-                return ESPInstallResult.IsNotSelnevelCert;
-            }
-
-            // Device ID and name are set to empty, so this install is not tied to a printer,
-            // whatever CreateAppInstallerInfo filled in.
-            appInstaller.DeviceID = string.Empty;
-            appInstaller.DeviceName = string.Empty;
-
-            // Launch From Uluru
-            if (ESetupJsonHandler.IsLaunchFromUluru)
-            {
-                // When launched from Uluru, the analysis agreement from the JSON parameters goes
-                // with the install. Both branches report Success, because the inner install calls
-                // return no value here.
-                this.myPreparationUseCase.InstallESP_Uluru(appInstaller, ESetupJsonHandler.JsonParamAnalysisAgree);
-                return ESPInstallResult.Success;
-            }
-
-            this.myPreparationUseCase.InstallESP(appInstaller);
-            return ESPInstallResult.Success;
+            return eulaDict;
         }
 
         /// <summary>
@@ -219,35 +232,35 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// <returns>SendingInfoDetailsType</returns>
         public SendingInfoDetailsType GetShowSendingInformationDetailsType()
         {
-            // The region check comes first. A country in ESPNotSupportRegionList gets NotExist
+            // The region check comes first. A country in ESPNotSupportRegionList gets NoNeed
             // without asking the inner use case anything.
             var currentCountry = CultureSettingHandler.CurrentCountry;
             if (AppModelDictionaries.ESPNotSupportRegionList.Contains(currentCountry))
             {
-                return SendingInfoDetailsType.NotExist;
+                return SendingInfoDetailsType.NoNeed;
             }
 
             // The age question takes precedence over the regional agreement. If the details are
-            // needed: an age question for "CN" gives SendInfoAsikAge, "CN" without one gives
-            // SendInfoAgree_CN, and any other country gives SendInfoAgree_WW.
+            // needed: an age question gives NeedAskAgeBeforeShowDetails, "CN" without one gives
+            // ShowSendingInfoDetailsForChina, and any other country gives ShowSendingInfoDetails.
             if (this.myPreparationUseCase.IsNeedShowSendingInformationDetails())
             {
                 if (this.myPreparationUseCase.IsNeedAskAgeForSendingInformation(currentCountry))
                 {
-                    return SendingInfoDetailsType.SendInfoAsikAge;
+                    return SendingInfoDetailsType.NeedAskAgeBeforeShowDetails;
                 }
 
                 // The ordinal comparison is case-sensitive, so "cn" would fall through to
-                // SendInfoAgree_WW.
+                // ShowSendingInfoDetails.
                 if (currentCountry.Equals("CN", StringComparison.Ordinal))
                 {
-                    return SendingInfoDetailsType.SendInfoAgree_CN;
+                    return SendingInfoDetailsType.ShowSendingInfoDetailsForChina;
                 }
 
-                return SendingInfoDetailsType.SendInfoAgree_WW;
+                return SendingInfoDetailsType.ShowSendingInfoDetails;
             }
 
-            return SendingInfoDetailsType.NotExist;
+            return SendingInfoDetailsType.NoNeed;
         }
 
         /// <summary>
@@ -329,29 +342,29 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             // checks pass.
             CrossModelHandler.TraceLog(ESetupJsonHandler.TraceLog);
 
-            // None means every check passed, and it is the only value that skips writing the JSON
+            // Empty means every check passed, and it is the only value that skips writing the JSON
             // file.
-            MessageBoxType result = MessageBoxType.None;
+            MessageBoxType result = MessageBoxType.Empty;
             // Only the first failing check is recorded. For example, an unsupported OS with low
-            // resolution gives UNSUPPORTOS and UnSupportOSError_Uluru only.
+            // resolution gives UNSUPPORTOS and NotSupportOS only.
             if (!ESetupStartupCheck.IsSupportOS())
             {
                 ESetupJsonHandler.SetJsonParamResult(UluruResultType.UNSUPPORTOS);
-                result = MessageBoxType.UnSupportOSError_Uluru;
+                result = MessageBoxType.NotSupportOS;
             }
             else if (!ESetupStartupCheck.IsSupportResolution())
             {
                 ESetupJsonHandler.SetJsonParamResult(UluruResultType.LOWRESOLUTION);
-                result = MessageBoxType.LowResolutionError_Uluru;
+                result = MessageBoxType.NotSupportResolution;
             }
             else if (!ESetupJsonHandler.IsJsonFileOK)
             {
                 ESetupJsonHandler.SetJsonParamResult(UluruResultType.PARAMERROR);
-                result = MessageBoxType.JsonParamError_Uluru;
+                result = MessageBoxType.ReadJsonFailed;
             }
 
             // Startup Error set Result to Json file
-            if (result != MessageBoxType.None)
+            if (result != MessageBoxType.Empty)
             {
                 // The JSON result is written only on failure. On success this method writes
                 // nothing.
@@ -363,6 +376,80 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         #endregion
 
         #region private method
+        /// <summary>
+        /// Install ESP
+        /// </summary>
+        /// <param name="isAgree">The install agreement to pass on, or null to use the stored consent</param>
+        /// <returns>ESP Install Result</returns>
+        private ESPInstallResult InstallESPWithAgreement(bool? isAgree)
+        {
+            // Create IAppInstaller
+            var appInstaller = this.myPreparationUseCase.CreateAppInstallerInfo();
+            // Without an installer object there is nothing to configure, so the method stops
+            // before touching storage.
+            if (appInstaller == null)
+            {
+                return ESPInstallResult.Failed;
+            }
+
+            // Find ESP information in IAppDLFilePathInfo
+            var appDlInfo =
+                StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>()
+                    .ListAllAsReadOnly()
+                    .Where(x => x.AppID == AppModelConstants.ESP_APPID)
+                    .FirstOrDefault();
+            // Only the first stored entry with ESP_APPID is used, and a missing entry means there
+            // is no folder to install from.
+            if (appDlInfo == null)
+            {
+                return ESPInstallResult.Failed;
+            }
+
+            // Specify the installation execution file path. 
+            appInstaller.AppID = AppModelConstants.ESP_APPID;
+            // The branch follows process bitness, not OS bitness. A 32-bit process on 64-bit
+            // Windows takes ESP_APP_PATH.
+            if (Environment.Is64BitProcess)
+            {
+                // x64
+                appInstaller.ExePath = Path.Combine(
+                    appDlInfo.AppFileFullPath,
+                    AppModelConstants.ESP_APP_PATH64);
+            }
+            else
+            {
+                // x86
+                appInstaller.ExePath = Path.Combine(
+                    appDlInfo.AppFileFullPath,
+                    AppModelConstants.ESP_APP_PATH);
+            }
+
+            // Before setup, checking whether execution file has a Selnevel Certificate.
+            if (!ESetupFileCertCheckHandler.IsSelnevelCertificate(new List<string> { appInstaller.ExePath }))
+            {
+                // Nothing is launched when the resolved executable fails the certificate check,
+                // and the caller gets a result it can tell apart from Failed.
+                return ESPInstallResult.CertError;
+            }
+
+            // Device ID and name are set to empty, so this install is not tied to a printer,
+            // whatever CreateAppInstallerInfo filled in.
+            appInstaller.DeviceID = string.Empty;
+            appInstaller.DeviceName = string.Empty;
+
+            // An agreement given by the caller goes with the install in place of the stored
+            // consent. Both branches report Success, because the results of the inner install
+            // calls are not used here.
+            if (isAgree.HasValue)
+            {
+                this.myPreparationUseCase.InstallESP_Uluru(appInstaller, isAgree.Value);
+                return ESPInstallResult.Success;
+            }
+
+            this.myPreparationUseCase.InstallESP(appInstaller);
+            return ESPInstallResult.Success;
+        }
+
         /// <summary>
         /// Get Sending Information Details Url
         /// </summary>
@@ -377,22 +464,22 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             var sendInfoXmlInfo = StorageFactory.GetSharedInstanceAsReadOnly<ISendDetailsXMLInfo>().ListAllAsReadOnly().FirstOrDefault();
             switch (webManualType)
             {
-                case WebManualPrivacyPolicyType.ServiceSendInfo_WW:
+                case WebManualPrivacyPolicyType.WEB_ServiceDetail:
                     url = sendInfoXmlInfo?.ServiceDetail_WW;
                     break;
-                case WebManualPrivacyPolicyType.ServiceSendInfo_CN:
+                case WebManualPrivacyPolicyType.WEB_ServiceDetailCN:
                     url = sendInfoXmlInfo?.ServiceDetail_CN;
                     break;
-                case WebManualPrivacyPolicyType.AnalysisSendInfo_WW:
+                case WebManualPrivacyPolicyType.WEB_AnalysisDetail:
                     url = sendInfoXmlInfo?.AnalysisDetail_WW;
                     break;
-                case WebManualPrivacyPolicyType.AnalysisSendInfo_CN:
+                case WebManualPrivacyPolicyType.WEB_AnalysisDetailCN:
                     url = sendInfoXmlInfo?.AnalysisDetail_CN;
                     break;
-                case WebManualPrivacyPolicyType.PrivacyPolicy_WW:
+                case WebManualPrivacyPolicyType.WEB_PrivacyPolicy:
                     url = sendInfoXmlInfo?.PrivacyPolisy_WW;
                     break;
-                case WebManualPrivacyPolicyType.PrivacyPolicy_CN:
+                case WebManualPrivacyPolicyType.WEB_PrivacyPolicyCN:
                     url = sendInfoXmlInfo?.PrivacyPolisy_CN;
                     break;
                 default:
