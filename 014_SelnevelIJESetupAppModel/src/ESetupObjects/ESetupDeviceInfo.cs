@@ -165,6 +165,24 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupObjects
         } = new List<IEPBlockProduct>();
 
         /// <summary>
+        /// ポータルサイトURLの書式（{0}:デバイスID、{1}:ISO言語ID）
+        /// </summary>
+        public string PortalSite
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// オンラインマニュアルURLの書式（{0}:デバイスID、{1}:ISO言語ID）
+        /// </summary>
+        public string OnlineManual
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
         /// EPDeviceのコンストラクタ
         /// </summary>
         /// <param name="xElement"> EPDeviceElement </param>
@@ -190,9 +208,19 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupObjects
                             this.BlockProductList = this.GetBlockProductList(cDeviceElement);
                             break;
                         }
+                    case "portal_site":
+                        {
+                            this.PortalSite = cDeviceElement.Value.Trim();
+                            break;
+                        }
+                    case "online_manual":
+                        {
+                            this.OnlineManual = cDeviceElement.Value.Trim();
+                            break;
+                        }
                     case "product_type":
                         {
-                            // Any unparsable product_type value falls back to Other. When the
+                            // Any unparsable product_type value falls back to UNKNOWN. When the
                             // element is missing, ProductType keeps its enum default.
                             if (Enum.TryParse<EP.Setup.Core.CoreObjects.EPProductType>(cDeviceElement.Value.Trim(), out var productType))
                             {
@@ -200,7 +228,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupObjects
                             }
                             else
                             {
-                                this.ProductType = EP.Setup.Core.CoreObjects.EPProductType.Other;
+                                this.ProductType = EP.Setup.Core.CoreObjects.EPProductType.UNKNOWN;
                             }
 
                             break;
