@@ -272,11 +272,11 @@ namespace Selnevel.IJ.Setup.Core.Services
         /// <returns>True:Successed,False:Failed</returns>
         private bool ExecuteCommandLine(string cmdLine, out uint exitCode, uint timeout)
         {
-            // Success means only that the wrapper reported Cec_OK; the child's exit code is
-            // returned separately and is not checked here.
+            // Success means only that the wrapper reported CNWWAPI_ERROR_CODE_SUCCESS; the child's
+            // exit code is returned separately and is not checked here.
             CnwwapiError cec = this.cnwwapiWrapper.CnwwapiCreateProcess(cmdLine, null, out exitCode, timeout);
 
-            if (cec != CnwwapiError.Cec_OK)
+            if (cec != CnwwapiError.CNWWAPI_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -294,7 +294,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         {
             CnwwapiError cec = this.cnwwapiWrapper.CnwwapiCreateProcess(cmdLine, null, out exitCode, 0);
 
-            if (cec != CnwwapiError.Cec_OK)
+            if (cec != CnwwapiError.CNWWAPI_ERROR_CODE_SUCCESS)
             {
                 return false;
             }

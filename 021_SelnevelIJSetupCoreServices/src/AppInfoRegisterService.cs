@@ -71,7 +71,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             }
 
             // The firewall rule is added for every profile, with an empty final argument.
-            return this.cnwwapiWrapper.CnwwapiAddFirewallSetting(appPath, appName, CnwwapiFirewallProfile.CncwProfileAll, string.Empty);
+            return this.cnwwapiWrapper.CnwwapiAddFirewallSetting(appPath, appName, CnwwapiFirewallProfile.CNWWAPI_FW_PROFILE_FLAG_ALL, string.Empty);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             }
 
             // The version is stored as a string written with invariant culture, for example "3".
-            handler.SetRegistry(regSubKey, "EULA_AgreeVer", RegistryEntryType.REG_SZ, version.ToString(CultureInfo.InvariantCulture));
+            handler.SetRegistry(regSubKey, "EULA_AgreeVer", RegistryEntryType.REGENTRY_STRING, version.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return;
             }
 
-            handler.GetSendInfoAgreeRegistryValue(targetEntry, ref regValue);
+            handler.GetSendInfoAgreeRegistryValue(targetEntry, out regValue);
         }
 
         /// <summary>
@@ -305,9 +305,9 @@ namespace Selnevel.IJ.Setup.Core.Services
 
             // Registry writes follow storage, so a failed registry write leaves storage already
             // updated.
-            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.Version, sendDataInfo?.Version);
-            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsAgreeService, sendDataInfo.IsAgreeService ? SendInfoAgree : SendInfoDisagree);
-            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsAgreeAnalysis, sendDataInfo.IsAgreeAnalysis ? SendInfoAgree : SendInfoDisagree);
+            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_VERSION, sendDataInfo?.Version);
+            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_SERVICE, sendDataInfo.IsAgreeService ? SendInfoAgree : SendInfoDisagree);
+            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_ANALYSIS, sendDataInfo.IsAgreeAnalysis ? SendInfoAgree : SendInfoDisagree);
         }
 
         /// <summary>
@@ -349,15 +349,15 @@ namespace Selnevel.IJ.Setup.Core.Services
             StorageFactory.GetSharedInstance<ISendDataInfo>().RemoveAll();
             StorageFactory.GetSharedInstance<ISendDataInfo>().Add(sendDataInfo);
 
-            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.Version, sendDataInfo?.Version);
-            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsVerifyAgeOver14, sendDataInfo?.IsVerifyAgeOver14 == true ? SendInfoAgree : SendInfoDisagree);
+            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_VERSION, sendDataInfo?.Version);
+            this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_VERIFY_AGE_OVER14, sendDataInfo?.IsVerifyAgeOver14 == true ? SendInfoAgree : SendInfoDisagree);
 
             // The consent registry entries are forced to "0" only when the age check failed; on a
             // pass the existing consent entries are left unchanged.
             if (sendDataInfo.IsVerifyAgeOver14 == false)
             {
-                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsAgreeService, SendInfoDisagree);
-                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsAgreeAnalysis, SendInfoDisagree);
+                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_SERVICE, SendInfoDisagree);
+                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_ANALYSIS, SendInfoDisagree);
             }
         }
 
@@ -371,14 +371,14 @@ namespace Selnevel.IJ.Setup.Core.Services
 
             if (sendDataInfo != null)
             {
-                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.Version, sendDataInfo?.Version);
-                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsAgreeService, sendDataInfo.IsAgreeService ? SendInfoAgree : SendInfoDisagree);
-                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsAgreeAnalysis, sendDataInfo.IsAgreeAnalysis ? SendInfoAgree : SendInfoDisagree);
+                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_VERSION, sendDataInfo?.Version);
+                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_SERVICE, sendDataInfo.IsAgreeService ? SendInfoAgree : SendInfoDisagree);
+                this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_ANALYSIS, sendDataInfo.IsAgreeAnalysis ? SendInfoAgree : SendInfoDisagree);
                 // The age entry is written only when a check has been recorded, so a record
                 // without an age check does not write "0".
                 if (sendDataInfo.IsVerifyAgeOver14 != null)
                 {
-                    this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.IsVerifyAgeOver14, sendDataInfo?.IsVerifyAgeOver14 == true ? SendInfoAgree : SendInfoDisagree);
+                    this.SetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_VERIFY_AGE_OVER14, sendDataInfo?.IsVerifyAgeOver14 == true ? SendInfoAgree : SendInfoDisagree);
                 }
             }
         }

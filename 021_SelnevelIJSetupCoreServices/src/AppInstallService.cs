@@ -241,7 +241,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         private bool ExecuteCommandLine(string cmdLine, out uint exitCode, uint timeout)
         {
             var error = this.cnwwapiWrapper.CnwwapiCreateProcess(cmdLine, null, out exitCode, timeout);
-            if (error != CnwwapiError.Success)
+            if (error != CnwwapiError.CNWWAPI_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -333,7 +333,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return;
             }
 
-            if (!appRegistryHandler.GetOtherAppRegistryValue(ReadOnlyRegistrySubKey.EtcBase, "LIBRARY", out string value))
+            if (!appRegistryHandler.GetOtherAppRegistryValue(ReadOnlyRegistrySubKey.READREG_ESP, "LIBRARY", out string value))
             {
                 return;
             }

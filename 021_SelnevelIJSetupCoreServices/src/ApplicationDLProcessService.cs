@@ -194,7 +194,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         public virtual bool GetSrcDstForAppXML(IAppDownloadInfo appDownloadInfo, LatestType latestType,
             out string src, out string dst)
         {
-            if (latestType == LatestType.AppVersi)
+            if (latestType == LatestType.Common)
             {
                 src = appDownloadInfo?.AppXMLURL;
                 dst = this.DLSrcDstMakeHandler?.GetAppXMLFilePath(appDownloadInfo.AppID);
@@ -225,7 +225,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         public virtual bool GetSrcDstForAppModule(IAppDownloadInfo appDownloadInfo, LatestType latestType,
             out string src, out string dst)
         {
-            if (latestType == LatestType.AppVersi)
+            if (latestType == LatestType.Common)
             {
                 src = appDownloadInfo?.AppModuleURL;
                 dst = this.DLSrcDstMakeHandler?.GetAppModuleFilePath(appDownloadInfo.AppID);

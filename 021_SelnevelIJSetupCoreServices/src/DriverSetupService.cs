@@ -225,7 +225,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             // and the driver is installed with a standard port bound to its IP and MAC address.
             if (targetPrinter is IUsbPrinter)
             {
-                if (this.cnwiimmWrapper.InstallDriver(this.instance) != CnwiimmErrorCode.CnwiimmOk)
+                if (this.cnwiimmWrapper.InstallDriver(this.instance) != CnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
                 {
                     return false;
                 }
@@ -235,8 +235,8 @@ namespace Selnevel.IJ.Setup.Core.Services
                 // Assumes every non-USB printer implements IInfraPrinter; otherwise infraPrinter
                 // is null and the next call throws.
                 var infraPrinter = targetPrinter as IInfraPrinter;
-                var portType = CnwiimmPortType.CnwiimmPortTypeStandard;
-                if (this.cnwiimmWrapper.InstallDriverAndCheckPortType(this.instance, infraPrinter.IPAddressStr, string.Empty, infraPrinter.MacAddress, portType, true) != CnwiimmErrorCode.CnwiimmOk)
+                var portType = CnwiimmPortType.CNWIIMM_PORT_TYPE_IPADDRESS;
+                if (this.cnwiimmWrapper.InstallDriverAndCheckPortType(this.instance, infraPrinter.IPAddressStr, string.Empty, infraPrinter.MacAddress, portType, true) != CnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
                 {
                     return false;
                 }
@@ -265,15 +265,15 @@ namespace Selnevel.IJ.Setup.Core.Services
             // post-install step.
             if (infraPrinter != null)
             {
-                var portType = CnwiimmPortType.CnwiimmPortTypeStandard;
-                if (this.cnwiimmWrapper.CreateNetworkPort(this.instance, infraPrinter.IPAddressStr, string.Empty, infraPrinter.MacAddress, portType, true) != CnwiimmErrorCode.CnwiimmOk)
+                var portType = CnwiimmPortType.CNWIIMM_PORT_TYPE_IPADDRESS;
+                if (this.cnwiimmWrapper.CreateNetworkPort(this.instance, infraPrinter.IPAddressStr, string.Empty, infraPrinter.MacAddress, portType, true) != CnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
                 {
                     return false;
                 }
             }
 
             List<ICnwiimmPrinterQueueInfo> printerQueueInfoList = null;
-            if (this.cnwiimmWrapper.ExecuteAfterInstallAndCreatePort(this.instance, true, out printerQueueInfoList) != CnwiimmErrorCode.CnwiimmOk)
+            if (this.cnwiimmWrapper.ExecuteAfterInstallAndCreatePort(this.instance, true, out printerQueueInfoList) != CnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -370,7 +370,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         {
             bool needReboot;
             // Any error from the query is reported as "no reboot needed" rather than surfaced.
-            if (this.cnwiimmWrapper.GetRebootInfo(this.instance, out needReboot) != CnwiimmErrorCode.CnwiimmOk)
+            if (this.cnwiimmWrapper.GetRebootInfo(this.instance, out needReboot) != CnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
             {
                 return false;
             }

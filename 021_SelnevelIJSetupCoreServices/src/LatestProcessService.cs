@@ -167,7 +167,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         /// <returns>Create src/dst result.</returns>
         public virtual bool GetSrcDstForLatestXML(LatestType latestType, out string src, out string dst)
         {
-            if (latestType == LatestType.GeneralVersion)
+            if (latestType == LatestType.Common)
             {
                 src = DLSrcDstMakeHandler?.GetLatestXMLUrl();
                 dst = DLSrcDstMakeHandler?.GetLatestFilePath();
@@ -424,7 +424,7 @@ namespace Selnevel.IJ.Setup.Core.Services
 
             // The dialog sets isSave. The caller uses it to decide whether to call
             // SetProxyInfoToOS.
-            if (this.cnwwapiWrapper.CnwwapiShowUIInputProxy(hWnd, messageTitle, messageDescription, ref identification, ref password, ref isSave))
+            if (this.cnwwapiWrapper.CnwwapiShowUIInputProxy(hWnd, messageTitle, messageDescription, out identification, out password, ref isSave))
             {
                 proxyInfo.Identification = identification;
                 proxyInfo.Password = password;

@@ -416,9 +416,8 @@ namespace Selnevel.IJ.Setup.Core.Services
         /// <returns>ture:取得成功, false:取得失敗</returns>
         private bool GetPrintServiceStatus(List<string> ivecTagList, out Dictionary<string, List<string>> readDataListWithIvecTag, IIvecSettingInfo ivecSettingInfo, Predicate<Dictionary<string, List<string>>> filter = null)
         {
-            // The handler takes this dictionary by ref, so it has to exist before the call.
             readDataListWithIvecTag = new Dictionary<string, List<string>>();
-            return GetIvecHandler(ivecSettingInfo).GetPrintServiceStatus(ivecTagList, ref readDataListWithIvecTag, filter);
+            return GetIvecHandler(ivecSettingInfo).GetPrintServiceStatus(ivecTagList, out readDataListWithIvecTag, filter);
         }
 
         #endregion GetDeviceServiceBeforeSmartGS(),GetPDR(),IsNotifyDeviceError()から呼ばれるメソッド

@@ -71,7 +71,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         /// <summary>
         /// ScenesData.
         /// </summary>
-        private IScenesData scenesData = new ScenesData();
+        private IScenesData scenesData = new ScenesData(string.Empty, new List<IViewData>());
         #endregion
 
         #region Constructor

@@ -222,7 +222,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return false;
             }
 
-            if (this.cnwidsdWrapper.SetCommunityNameByFile(instance) != CnwidsdError.SUCCESS)
+            if (this.cnwidsdWrapper.SetCommunityNameByFile(instance) != CnwidsdError.CNWNSCH_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -252,7 +252,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return false;
             }
 
-            return this.cnwidsdWrapper.SearchByIpV4(v4SearchInstance, ipv4Address, callBack, out _) == CnwidsdError.SUCCESS;
+            return this.cnwidsdWrapper.SearchByIpV4(v4SearchInstance, ipv4Address, callBack, out _) == CnwidsdError.CNWNSCH_ERROR_CODE_SUCCESS;
         }
 
         private bool SearchByIpV6WithCallBack(string ipv6Address, NotifyCollectionChangedEventHandler callBack)
@@ -262,7 +262,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return false;
             }
 
-            return this.cnwidsdWrapper.SearchByIpV6(v6SearchInstance, ipv6Address, callBack, out _) == CnwidsdError.SUCCESS;
+            return this.cnwidsdWrapper.SearchByIpV6(v6SearchInstance, ipv6Address, callBack, out _) == CnwidsdError.CNWNSCH_ERROR_CODE_SUCCESS;
         }
 
         private void SearchCallBack(NotifyCollectionChangedEventArgs e, Func<IPrinter, bool> filter)

@@ -60,7 +60,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             // the page opens in the user's session.
             CnwwapiError retError = cnwwapiWrapper.CnwwapiCreateProcessUserAuthority(cmdLine, null, out processId, 0u);
             // A failure is only logged; the caller gets no result either way.
-            if (retError != CnwwapiError.Succeeded)
+            if (retError != CnwwapiError.CNWWAPI_ERROR_CODE_SUCCESS)
             {
                 CrossModelHandler.TraceLog(string.Format(
                     CultureInfo.InvariantCulture,

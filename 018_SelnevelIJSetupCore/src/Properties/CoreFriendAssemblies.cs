@@ -1,0 +1,7 @@
+using System.Runtime.CompilerServices;
+
+// The services build on the core's internal handlers, factories and objects (DownloadHandler,
+// AppRegistryHandler, IvecHandler, PrinterFactory, InstallerFactory, ...), which are kept out of
+// the public surface of the core.
+[assembly: InternalsVisibleTo("Selnevel.IJ.Setup.Core.Services")]
+[assembly: InternalsVisibleTo("Selnevel.EP.Setup.Core.Services")]
