@@ -5,12 +5,8 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using Selnevel.IJ.Common.Log;
-using Selnevel.IJ.Common.Log.Extension;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
-using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces.Data;
-using Selnevel.IJ.ESetup.ViewModel.BaseClass;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 

@@ -14,14 +14,9 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 
-using Selnevel.IJ.Common.Log;
-using Selnevel.IJ.Common.Log.Extension;
 using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
-using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces.Data;
-using Selnevel.IJ.ESetup.ViewModel.BaseClass;
-using Selnevel.IJ.ESetup.ViewModel.Data;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 
 namespace Selnevel.IJ.ESetup.ViewModel.ViewModels

@@ -2,12 +2,9 @@
  * Backs a pass-through screen that drops the direct link to the CLS printer and restores the
  * earlier wireless network, then moves on by itself.
  */
-using Selnevel.IJ.Common.Log;
-using Selnevel.IJ.Common.Log.Extension;
 using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
-using Selnevel.IJ.ESetup.ViewModel.BaseClass;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 using System;
 using System.Runtime.CompilerServices;

@@ -6,11 +6,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
-using Selnevel.IJ.Common.Log;
-using Selnevel.IJ.Common.Log.Extension;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
-using Selnevel.IJ.ESetup.ViewModel.BaseClass;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 
 namespace Selnevel.IJ.ESetup.ViewModel.ViewModels

@@ -5,7 +5,6 @@
 using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
-using Selnevel.IJ.ESetup.ViewModel.BaseClass;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 using System.Runtime.CompilerServices;
 

@@ -5,7 +5,6 @@
  * an OS-dependent time. Two flags record whether an error popup is needed and whether it is the
  * certificate one. OnNavigatedAsync reads them to show the matching popup or to auto-navigate.
  */
-using Selnevel.IJ.Common.EventHandler;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;

@@ -9,13 +9,13 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using Selnevel.IJ.Common.ViewModel;
+using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 
 namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 {
-  using Common.ViewModels;
   /// <summary>
   /// The ViewModel for Eula View.
   /// </summary>
@@ -88,12 +88,12 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
     /// <summary>
     /// The CommandExecutor when the user is agree with Eula text.
     /// </summary>
-    public Base.CommandExecutor AgreeEULACommand { get; set; }
+    public CommandExecutor AgreeEULACommand { get; set; }
 
     /// <summary>
     /// The CommandExecutor when the user is not agree with Eula text.
     /// </summary>
-    public Base.CommandExecutor DisagreeEULACommand { get; set; }
+    public CommandExecutor DisagreeEULACommand { get; set; }
 
     /// <summary>
     /// Read a file of eula.

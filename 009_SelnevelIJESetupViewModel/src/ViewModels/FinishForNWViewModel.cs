@@ -3,6 +3,7 @@
  * remote-UI shortcuts, opens the remote UI, then closes the window.
  */
 using Selnevel.IJ.Common.ViewModel;
+using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 using System;
@@ -29,6 +30,6 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
     ),
      nameof(FinishCommand), ViewCommandType.Finish);
     }
-    public Base.CommandExecutor FinishCommand { get; set; }
+    public CommandExecutor FinishCommand { get; set; }
   }
 }

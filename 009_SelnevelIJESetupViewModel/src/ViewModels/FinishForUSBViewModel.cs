@@ -3,6 +3,7 @@
  * hidden, and Finish creates only the desktop shortcut before closing.
  */
 using Selnevel.IJ.Common.ViewModel;
+using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 using System;
@@ -27,6 +28,6 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
     ),
      nameof(FinishCommand), ViewCommandType.Finish);
     }
-    public Base.CommandExecutor FinishCommand { get; set; }
+    public CommandExecutor FinishCommand { get; set; }
   }
 }

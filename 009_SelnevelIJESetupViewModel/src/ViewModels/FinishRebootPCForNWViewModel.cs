@@ -4,6 +4,7 @@
  * remote UI and closes the window without a reboot.
  */
 using Selnevel.IJ.Common.ViewModel;
+using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 using System;
@@ -42,7 +43,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
     ),
      nameof(LaterCommand), ViewCommandType.Finish);
     }
-    public Base.CommandExecutor RestartNowCommand { get; set; }
-    public Base.CommandExecutor LaterCommand { get; set; }
+    public CommandExecutor RestartNowCommand { get; set; }
+    public CommandExecutor LaterCommand { get; set; }
   }
 }

@@ -11,7 +11,6 @@ using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 using Common = Selnevel.IJ.Common.ViewModel;
-using Logger = Selnevel.IJ.Common.Model.Logger;
 
 namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 {

@@ -16,7 +16,6 @@ using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 using CommonViewModel = Selnevel.IJ.Common.ViewModel.Base.CommonViewModel;
-using Logger = Selnevel.IJ.Common.Model.Logger;
 
 namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 {

@@ -2,7 +2,6 @@ using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 using CommonViewModel = Selnevel.IJ.Common.ViewModel.Base.CommonViewModel;
-using Logger = Selnevel.IJ.Common.Model.Logger;
 
 namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 {

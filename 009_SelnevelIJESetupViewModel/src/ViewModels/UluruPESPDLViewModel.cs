@@ -7,8 +7,8 @@
  * popup, and any other result auto-navigates onward.
  */
 using System;
-using Selnevel.IJ.Common.EventHandler;
 using Selnevel.IJ.Common.ViewModel;
+using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
@@ -19,7 +19,6 @@ using System.Diagnostics;
 
 namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 {
-  using Common.ViewModels;
   using Selnevel.IJ.ESetup.ViewModel.ViewModels.Common;
 
   /// <summary>
@@ -132,7 +131,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
     /// <summary>
     /// Gets or sets the Binding Command for Cancel button.   
     /// </summary>
-    public Base.CommandExecutor CancelCommand { get; set; }
+    public CommandExecutor CancelCommand { get; set; }
 
     /** Functions */
     /// <summary>

@@ -5,6 +5,7 @@
  */
 using System;
 using Selnevel.IJ.Common.ViewModel;
+using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
 
@@ -39,6 +40,6 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
       });
     }
 
-    public Base.CommandExecutor OpenWebManualCommand { get; set; }
+    public CommandExecutor OpenWebManualCommand { get; set; }
   }
 }

@@ -6,6 +6,7 @@
 using System;
 using System.Windows;
 using Selnevel.IJ.Common.ViewModel;
+using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
@@ -41,6 +42,6 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
       });
     }
 
-    public Base.CommandExecutor OpenWebManualCommand { get; set; }
+    public CommandExecutor OpenWebManualCommand { get; set; }
   }
 }

@@ -7,7 +7,6 @@
  * navigate or open the web manual.
  */
 using System;
-using Selnevel.IJ.Common.EventHandler;
 using Selnevel.IJ.Common.ViewModel;
 using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
@@ -134,12 +133,12 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
     /// <summary>
     /// Properties of Buttons.
     /// </summary>
-    public Base.CommandExecutor ContinueCommand { get; set; }
-    public Base.CommandExecutor OtherConnectIFCommand { get; set; }
-    public Base.CommandExecutor ShowPopupCommand { get; set; }
-    public Base.CommandExecutor OpenWebManualInPopupCommand { get; set; }
-    public Base.CommandExecutor ConnectCommand { get; set; }
-    public Base.CommandExecutor OtherConnectIFInPopupCommand { get; set; }
+    public CommandExecutor ContinueCommand { get; set; }
+    public CommandExecutor OtherConnectIFCommand { get; set; }
+    public CommandExecutor ShowPopupCommand { get; set; }
+    public CommandExecutor OpenWebManualInPopupCommand { get; set; }
+    public CommandExecutor ConnectCommand { get; set; }
+    public CommandExecutor OtherConnectIFInPopupCommand { get; set; }
 
     /// <summary>
     /// In WirelessRouterCheck, check if it need to move to other CLS Introduction.
