@@ -56,7 +56,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
                     // The message box type depends on IsUluruLaunch. Only Ok runs the exit action,
                     // opens the guide and closes the window; any other answer leaves the screen as
                     // it is.
-                    if (this.ShowMessageBox(ViewModelSettings.IsUluruLaunch ? MessageBoxType.CanSetupLanTroubleGuideForULURU : MessageBoxType.CanSetupLanTroubleGuide)
+                    if (this.ShowMessageBox(ViewModelSettings.IsUluruLaunch ? MessageBoxType.NetworkTroubleShootGuide_Uluru : MessageBoxType.NetworkTroubleShootGuide)
                         == MessageBoxReturnType.Ok)
                     {
                         this.MsUseCase.ErrorExitAction();

@@ -11,7 +11,6 @@
 using Selnevel.IJ.Common.ViewModel.Base;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
-using Selnevel.IJ.ESetup.ViewModel.BaseClass;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 using System;
 using System.Runtime.CompilerServices;
@@ -38,7 +37,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
             // popup is used, otherwise the variant with scanning. Assigning TargetPrinter later
             // does not change it.
             var popupType = (this.MsUseCase.TargetPrinter is null)
-                ? PopupType.MpDLDevicePwrOffWindows : PopupType.MpDLDevicePwrOffWindowsWithScan;
+                ? PopupType.ClSConfirmPrinterNameSetup : PopupType.ClSConfirmConnectContinueSetup;
 
             this.ShowCofirmPopupCommand = this.RegisterCommand(
                 () =>

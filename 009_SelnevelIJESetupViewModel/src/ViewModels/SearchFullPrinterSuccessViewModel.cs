@@ -65,7 +65,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 
                 // TargetPrinter is set before IgnorePrinters runs.
                 MsUseCase.TargetPrinter = SelectedPrinter;
-                IgnorePrinters();
+                IgnorePrinters(false);
 
                 // CLSプリンタが選択された場合
                 if (SelectedPrinter.IsDetectedAsClsPrinter)

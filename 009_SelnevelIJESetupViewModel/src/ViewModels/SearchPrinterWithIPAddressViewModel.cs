@@ -121,7 +121,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
             ShowPopupCommand = RegisterInnerCommand(() =>
             {
                 // Uses the Uluru-launch variant of the failure popup when IsUluruLaunch is true.
-                ShowPopupDialog(IsUluruLaunch ? PopupType.SearchWithIPFail_UluruLaunch : PopupType.SearchWithIPFail);
+                ShowPopupDialog(IsUluruLaunch ? PopupType.UluruSearchWithIPFail : PopupType.SearchWithIPFail);
                 return;
             });
 
@@ -133,7 +133,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
             ShowPopupCommandCompositeExist = RegisterInnerCommand(() =>
             {
                 // パターンA
-                ShowPopupDialog(IsUluruLaunch ? PopupType.UluruCompositeExistsError_UluruLaunch : PopupType.UluruCompositeExistsError);
+                ShowPopupDialog(IsUluruLaunch ? PopupType.UluruCompositeExistsError : PopupType.IPSearchCompositeExistsError);
             });
 
             // Runs the use case's error-exit action, then closes the window.

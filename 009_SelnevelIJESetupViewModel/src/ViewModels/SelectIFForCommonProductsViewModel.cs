@@ -24,7 +24,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
         {
             // Keeps a selection restored from earlier view state, and defaults to wireless only
             // when nothing was chosen yet.
-            if (this.SelectedIF == ConnectIF.NotSet)
+            if (this.SelectedIF == ConnectIF.Empty)
             {
                 this.SelectedIF = ConnectIF.Wifi;
             }
@@ -101,7 +101,9 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
             {
                 this.MsUseCase.IsInductionToCLSAfterSelectIF(),
                 this.MsUseCase.IsDeniedLocationService(),
-                this.MsUseCase.IsAdminAccount()
+                this.MsUseCase.IsAdminAccount(),
+                // The navigator sends a PC whose Wi-Fi is not connected to the router check first.
+                this.MsUseCase.LatestWifiNicState
             };
         }
     }

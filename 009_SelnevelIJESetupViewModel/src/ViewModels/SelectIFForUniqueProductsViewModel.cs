@@ -32,7 +32,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
             this.SupportIFList = this.MsUseCase.TargetPrinter?.SupportIFPriorityList;
             
             // 既に設定済み(再生)の場合は上書きしない
-            if (this.SelectedIF == ConnectIF.NotSet)
+            if (this.SelectedIF == ConnectIF.Empty)
             {
                 // The first entry is the printer's most preferred interface and becomes the
                 // initial selection; an empty or null list leaves it NotSet.

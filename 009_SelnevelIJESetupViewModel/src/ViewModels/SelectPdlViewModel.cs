@@ -48,7 +48,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels {
             this.MsUseCase = base.ExtractAppUseCase<IESetupDriverSetupUseCase>();
 
             this.ShowErrorPopupCommand = base.RegisterCommand(() => {
-                                                                  this.ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? PopupType.SelectPdlError_Uluru : PopupType.SelectPdlError);
+                                                                  this.ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? PopupType.UluruInstallError : PopupType.InstallError);
                                                               },
                                                               "ShowErrorPopupCommand",
                                                               ViewCommandType.PopupOk);

@@ -33,7 +33,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 
                 var errorType = this.myPreparationUseCase.StartupCheck_Uluru();
                 // None means the check passed; any other value is the message box to show.
-                if (errorType != MessageBoxType.None)
+                if (errorType != MessageBoxType.Empty)
                 {
                     this.ShowMessageBox(errorType);
                     this.CloseWindow();

@@ -52,7 +52,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
           if (IsShowDefaultPrinter)
           {
             MsUseCase.DefaultPrinterDriver = defaultPrinterDriver;
-            MsUseCase.SetPrinterIconAsDefault(isDefaultPrinter: IsDefaultPrinter);
+            MsUseCase.SetPrinterIconAsDefault(isSetInstalledIconAsDefault: IsDefaultPrinter);
           }
 
           bool isNeedReboot = this.MsUseCase_addon.IsNeedReboot();
@@ -60,9 +60,9 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
           // The driver is passed whether or not the option was shown, so the success record always
           // names a driver, which may be the original one.
           MsUseCase.CreateJsonForSuccess(
-              isRebootNeededFlag: isNeedReboot,
-              isCreateShortcutNeededFlag: isAvailableCreateShortcut,
-              selectedPrinterDriver: this.defaultPrinterDriver);
+              isNeedReboot: isNeedReboot,
+              isNetWork: isAvailableCreateShortcut,
+              defaultPrt: this.defaultPrinterDriver);
 
           // The window closes only after the success record is written.
           base.CloseWindow();
@@ -93,7 +93,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
     }
     public ObservableCollection<String> InstalledDrivers { get; internal set; }
 
-    public Base.CommandExecutor NextButtonCommand { get; set; }
+    public CommandExecutor NextButtonCommand { get; set; }
     protected IESetupDriverSetupUseCase MsUseCase { get; }
     protected IESetupAddonPreparationUseCase MsUseCase_addon { get; }
 

@@ -17,7 +17,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels {
         public UniqueProductsDLCancelingViewModel(object[] objectArgs) : base(objectArgs) {
             // The popup type is chosen each time the command runs, not once at construction.
             this.ShowCanceledPopupCommand = this.RegisterCommand(() => {
-                                                                     this.ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? PopupType.UluruUniqueManual : PopupType.UniqueManual);
+                                                                     this.ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? PopupType.UluruUniqueDownloadCancel : PopupType.UniqueDownloadCancel);
                                                                  },
                                                                  "ShowCanceledPopupCommand",
                                                                  ViewCommandType.PopupOk);

@@ -46,12 +46,12 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels.Common
             // below makes the same choice.
             ShowConfirmPopupCommand = RegisterCommand(() =>
             {
-                ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? Properties.PopupType.InstallInterruptionConfirm : Properties.PopupType.CommonDriverInterruptionConfirm);
+                ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? Properties.PopupType.UluruInstallError : Properties.PopupType.InstallError);
             }, nameof(ShowConfirmPopupCommand), ViewCommandType.Popup);
 
             ShowCertErrorConfirmPopupCommand = RegisterCommand(() =>
             {
-                ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? Properties.PopupType.InstallCertErrorConfirm : Properties.PopupType.CommonDriverCertErrorConfirm);
+                ShowPopupDialog(ViewModelSettings.IsUluruLaunch ? Properties.PopupType.UluruCertCheckError : Properties.PopupType.CertCheckError);
             }, nameof(ShowCertErrorConfirmPopupCommand), ViewCommandType.Popup);
 
             // Both exit commands call TerminateInstaller before leaving, and closing also runs
