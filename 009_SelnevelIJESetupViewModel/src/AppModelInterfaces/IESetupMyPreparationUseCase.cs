@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 
 namespace Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces
@@ -34,6 +35,21 @@ namespace Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces
         /// </summary>
         /// <returns>インストール結果</returns>
         ESPInstallResult InstallESP();
+
+        /// <summary>
+        /// ディレクトリ:AppFolder直下のESPパッケージを、PESPインストールへの同意の有無を渡して起動する
+        /// </summary>
+        /// <param name="isAgree">同意した場合true、同意しない場合false</param>
+        /// <returns>インストール結果</returns>
+        ESPInstallResult InstallESP(bool isAgree);
+
+        /// <summary>
+        /// 指定言語でのESP文言を取得する
+        /// </summary>
+        /// <param name="langCultureId">言語のカルチャ名(例: ja-JP)</param>
+        /// <param name="resourceIDs">取得するESP文言のリソースID一覧</param>
+        /// <returns>リソースIDをキーとするESP文言の辞書</returns>
+        Dictionary<string, string> GetShowSendInfoEULA(string langCultureId, List<string> resourceIDs);
 
         /// <summary>
         /// プリンター製品マスタファイルロード
