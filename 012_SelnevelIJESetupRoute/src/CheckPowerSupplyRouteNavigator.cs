@@ -20,9 +20,9 @@ namespace Selnevel.IJ.ESetup.Route
         public override string GetNextViewModelName()
         {
             // The as-cast gives null for a result of any other type, and null never equals
-            // DisableWifi, so such results lead to the search.
+            // Disable, so such results lead to the search.
             var wifiNicState = ActivityHistory.LastProcessAsClone.ProcessResult as WifiNicState?;
-            if (wifiNicState == WifiNicState.DisableWifi)
+            if (wifiNicState == WifiNicState.Disable)
             {
                 return "WirelessNicEnableViewModel";
             }

@@ -1,7 +1,8 @@
 /*
  * Picks the next screen after a successful connection from the first earlier step named
- * PreNextProcess or PreAutoNavigateProcess in the last process list: a true result leads to the
- * unique products download, false to the other download screen.
+ * PreNextProcess or PreAutoNavigateProcess in the last process list: a true result, an Uluru launch
+ * that may download the PESP package, leads to that download first, false to the unique products
+ * download.
  */
 using Selnevel.IJ.Common.ViewModel.Activity;
 using Selnevel.IJ.Common.ViewModel.Base;
@@ -24,9 +25,9 @@ namespace Selnevel.IJ.ESetup.Route
             // a boxed bool for Value to be read.
             if ((ActivityHistory.LastProcessListAsClone.FirstOrDefault(vp => vp.ProcessName == "PreNextProcess" || vp.ProcessName == "PreAutoNavigateProcess")?.ProcessResult as bool?).Value)
             {
-                return "UniqueProductsDLViewModel";
+                return "UluruPESPDLViewModel";
             }
-            return "UluruPESPDLViewModel";
+            return "UniqueProductsDLViewModel";
         }
     }
 }

@@ -42,10 +42,10 @@ namespace Selnevel.IJ.ESetup.Route
                     {
                         return "WirelessRouterCheckViewModel";
                     }
-                    else if (cLSInductionResult == AppCLSInductionResult.Again)
+                    else if (cLSInductionResult == AppCLSInductionResult.Executable)
                     {
-                        // Example: Again with IP not true goes to the WCKey check; Again with IP
-                        // true and TRL true goes to location service induction; Again with IP true
+                        // Example: Executable with IP not true goes to the WCKey check; Executable with IP
+                        // true and TRL true goes to location service induction; Executable with IP true
                         // but TRL not true falls through to the manual screen.
                         if (iPAddressAccessible == true)
                         {
@@ -59,9 +59,9 @@ namespace Selnevel.IJ.ESetup.Route
                             return "WCKeyCheckViewModel";
                         }
                     }
-                    else if (cLSInductionResult == AppCLSInductionResult.Skip)
+                    else if (cLSInductionResult == AppCLSInductionResult.Indeterminant)
                     {
-                        // Skip needs both flags true; any other value, or another induction
+                        // Indeterminant needs both flags true; any other value, or another induction
                         // result, ends on the manual screen with a back button.
                         if (iPAddressAccessible == true
                             && tRLAccessible == true)
@@ -80,11 +80,11 @@ namespace Selnevel.IJ.ESetup.Route
         }
 
         /// <summary>
-        /// True only for WifiNicState.Conected; null and every other state count as not connected.
+        /// True only for WifiNicState.Connected; null and every other state count as not connected.
         /// </summary>
         private bool IsWifiNicConnected(WifiNicState? wifiNicState)
         {
-            if (wifiNicState == WifiNicState.Conected)
+            if (wifiNicState == WifiNicState.Connected)
             {
                 return true;
             }

@@ -50,7 +50,7 @@ namespace Selnevel.IJ.ESetup.Route
                         // The induction checks follow the same rules as in the common-products
                         // navigator.
                         if (appCLSInductionResult.HasValue &&
-                            appCLSInductionResult.Value == AppCLSInductionResult.ConnectTypeUsb)
+                            appCLSInductionResult.Value == AppCLSInductionResult.Executable)
                         {
                             if (isITPSupport.HasValue && isITPSupport.Value)
                             {
@@ -65,7 +65,7 @@ namespace Selnevel.IJ.ESetup.Route
                             }
                         }
                         else if (appCLSInductionResult.HasValue &&
-                            appCLSInductionResult.Value == AppCLSInductionResult.Skip &&
+                            appCLSInductionResult.Value == AppCLSInductionResult.Indeterminant &&
                             isITPSupport.HasValue && isITPSupport.Value &&
                             isCLSSupport.HasValue && isCLSSupport.Value)
                         {

@@ -31,9 +31,9 @@ namespace Selnevel.IJ.ESetup.Route
                         return "ConnectionCheckForNWPrinterViewModel";
                     }
 
-                    // UseWC with the save flag not true goes to the key check; with it true but no
+                    // Executable with the save flag not true goes to the key check; with it true but no
                     // connection it falls through to the manual screen.
-                    if (inductionResult != null && inductionResult == AppCLSInductionResult.UseWC)
+                    if (inductionResult != null && inductionResult == AppCLSInductionResult.Executable)
                     {
                         if (saveCLSLocationInfo != null && saveCLSLocationInfo == true)
                         {
@@ -47,7 +47,7 @@ namespace Selnevel.IJ.ESetup.Route
                             return "WCKeyCheckViewModel";
                         }
                     }
-                    else if (inductionResult != null && inductionResult == AppCLSInductionResult.UseCLS)
+                    else if (inductionResult != null && inductionResult == AppCLSInductionResult.Indeterminant)
                     {
                         if (saveCLSLocationInfo != null && saveCLSLocationInfo == true)
                         {
