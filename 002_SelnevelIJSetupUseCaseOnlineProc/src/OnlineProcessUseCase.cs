@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Selnevel.IJ.Common.Core.Storage;
-using Selnevel.IJ.Common.Core.TraceLog;
 using Selnevel.IJ.Common.Utility;
 using Selnevel.IJ.Setup.Core.ICoreHandlers;
 using Selnevel.IJ.Setup.Core.ICoreObjects;
@@ -226,7 +225,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
         {
             // IsCanceling is set before the token is cancelled, so workers stopped by the token
             // also find the flag set. With no run in progress only the flag is set, and the next
-            // run returns DLError once and clears it.
+            // run returns Error once and clears it.
             lock (this.cancelSyncObject)
             {
                 this.IsCanceling = true;
@@ -248,15 +247,15 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             // so a later download run for that printer can reuse them.
             if (!this.CreateLatestProcessFolders())
             {
-                return DownloadSetupResult.DLError;
+                return DownloadSetupResult.Error;
             }
 
             if (this.DownloadModelLatestXML(deviceID) == null)
             {
-                return DownloadSetupResult.DLError;
+                return DownloadSetupResult.Error;
             }
 
-            return DownloadSetupResult.DLSucceeded;
+            return DownloadSetupResult.Completed;
         }
 
         /// <summary>
@@ -270,15 +269,15 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             // following ExecuteLatestDLProcess of the same type skip this step.
             if (!this.CreateLatestProcessFolders())
             {
-                return DownloadSetupResult.DLError;
+                return DownloadSetupResult.Error;
             }
 
             if (this.DownloadLatestXML(latestType) == null)
             {
-                return DownloadSetupResult.DLError;
+                return DownloadSetupResult.Error;
             }
 
-            return DownloadSetupResult.DLSucceeded;
+            return DownloadSetupResult.Completed;
         }
 
         /// <summary>
@@ -296,7 +295,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
 
             if (!this.CreateLatestProcessFolders())
             {
-                return DownloadSetupResult.DLError;
+                return DownloadSetupResult.Error;
             }
 
             List<IAppDownloadInfo> appDownloadList = this.DownloadLatestXML(latestType);
@@ -310,12 +309,12 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                     // back for plain failures, when there is nothing to clear.
                     this.IsCanceling = false;
                 }
-                return DownloadSetupResult.DLError;
+                return DownloadSetupResult.Error;
             }
 
-            if (latestType == LatestType.Initial)
+            if (latestType == LatestType.Common)
             {
-                // Only the initial run fetches the send-details file. It runs after
+                // Only the common run fetches the send-details file. It runs after
                 // DownloadLatestXML so it uses the proxy settled there.
                 this.DownloadSendDetails();
             }
@@ -337,7 +336,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                 {
                     // ﾕｰｻﾞ任意のｷｬﾝｾﾙボタン押下
                     this.IsCanceling = false;
-                    return DownloadSetupResult.DLError;
+                    return DownloadSetupResult.Error;
                 }
 
                 // Each run gets a fresh token source, since a cancelled one cannot be reset.
@@ -348,7 +347,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             // Progress restarts at zero after CountOfAppDLStep has set the new total.
             this.CurrentProcessCount = 0;
 
-            DownloadSetupResult resultRet = DownloadSetupResult.DLSucceeded;
+            DownloadSetupResult resultRet = DownloadSetupResult.Completed;
             try
             {
                 // DL処理 - 並列処理
@@ -358,10 +357,10 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                     if (result == false)
                     {
                         // A failed optional package does not change the overall result; only a
-                        // required package turns it into DLError.
+                        // required package turns it into Error.
                         if (n.IsRequiredApp)
                         {
-                            resultRet = DownloadSetupResult.DLError;
+                            resultRet = DownloadSetupResult.Error;
                         }
                     }
                 });
@@ -370,7 +369,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             {
                 // ﾕｰｻﾞ任意のｷｬﾝｾﾙボタン押下
                 this.IsCanceling = false;
-                resultRet = DownloadSetupResult.DLError;
+                resultRet = DownloadSetupResult.Error;
             }
             finally
             {
@@ -380,10 +379,10 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             // DownloadLatestXML set isFirstDownload earlier in this call, and it is true only when
             // the latest-information file was actually fetched. So the statistics are recorded for
             // a fresh download and never for a run that reused cached data.
-            if (this.isFirstDownload && latestType == LatestType.Initial)
+            if (this.isFirstDownload && latestType == LatestType.Common)
             {
                 // 全てのｱﾌﾟﾘｺﾞｰﾙ一式がDL済（解凍待ち以降）の場合
-                bool hit = appDownloadList.All(n => n.AppDLProcessStep >= AppDLProcessStep.AppModuleUnZip);
+                bool hit = appDownloadList.All(n => n.AppDLProcessStep >= AppDLProcessStep.FinishModuleDL);
                 // DL完了した場合
                 if (hit)
                 {
@@ -417,7 +416,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
         /// <param name="disposing">ﾌﾗｸﾞ</param>        
         protected virtual void Dispose(bool disposing)
         {
-            if (this.isDisposed)
+            if (!this.isDisposed)
             {
                 this.cts.Dispose();
                 this.isDisposed = true;
@@ -474,7 +473,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             // 直近の最新情報情報
             ILatestXMLInfo latestXMLInfo = null;
             
-            if (latestType == LatestType.Initial)
+            if (latestType == LatestType.Common)
             {
                 // 共通部記憶情報から再利用情報を取得
                 latestFullPath = CommonReuseDLInfo.LatestFullPath;
@@ -527,7 +526,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                     // OSｰｶﾞﾗＩＥから習得
                     // プロキシ要求 その１
                     // OSのデフォルトブラウザで設定されている後でプロキシ情報を確認
-                    this.latestProcessService.GetProxyInfoFromOS(out proxyInfo);
+                    this.latestProcessService.GetProxyInfoFromOS(ref proxyInfo);
                 }
                 // 最新情報の取得を行う（1回目）
                 DownloadResult result = this.latestProcessService.ExecuteObtainFile(latestSrc, latestFullPath, this.proxyInfo);
@@ -536,7 +535,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                 // stored on success, so later calls skip the OS lookup.
                 bool isShowedUI = false;
                 // 初期WEB要求でﾚｽﾎﾟﾝｽｺｰﾄﾞ407の場合
-                if (result == DownloadResult.AuProxy)
+                if (result == DownloadResult.ProxyError)
                 {
                     isShowedUI = true;
                     // 要プロキシ認証の場合は集計に記録する
@@ -548,11 +547,11 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                         // 社内ネットワークの場合、プロキシ情報が取れないことがあるので、
                         // プロキシ要求 その２
                         // プロキシ情報が取得できなかった場合は、ユーザーに入力を依頼するUIを開く
-                        if (this.latestProcessService.GetProxyInfoFromUI(out proxyInfo, ref isShowedUI))
+                        if (this.latestProcessService.GetProxyInfoFromUI(ref proxyInfo, ref isShowedUI))
                         {
                             result = this.latestProcessService.ExecuteObtainFile(latestSrc, latestFullPath, this.proxyInfo);
                             // ユーザー入力値で再チャレンジして407が返却されたらループで処理する
-                            if (result == DownloadResult.AuProxy)
+                            if (result == DownloadResult.ProxyError)
                             {
                                 continue;
                             }
@@ -570,7 +569,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                     }
                 }
                 // 処理成功の場合
-                if (result == DownloadResult.Succeeded)
+                if (result == DownloadResult.Success)
                 {
                     // プロキシ情報を設定する
                     StorageFactory.GetSharedInstance<IProxyInfo>().Add(this.proxyInfo);
@@ -581,7 +580,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                         // プロキシサーバ設定処理
                         this.latestProcessService.SetProxyInfoToOS(this.proxyInfo);
                     }
-                    if (latestType == LatestType.Initial)
+                    if (latestType == LatestType.Common)
                     {
                         // 常に保存しておいて、ﾌｪｰｽﾞ2以降の最新情報DLで参照するように使用する
                         CommonReuseDLInfo.LatestFullPath = latestFullPath;
@@ -623,7 +622,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                 {
                     appDownloadList = resultList;
                     latestXMLInfo = info;
-                    if (latestType == LatestType.Initial)
+                    if (latestType == LatestType.Common)
                     {
                         // 常に保存しておいて、ﾌｪｰｽﾞ2以降の最新情報DLで参照するように使用する
                         CommonReuseDLInfo.AppDownloadList = appDownloadList;
@@ -644,7 +643,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             // 常に更新しておいて、UIでも参照するように
             if (latestType == LatestType.Model)
             {
-                // Only model runs publish the parsed info for the UI; initial runs keep it in
+                // Only model runs publish the parsed info for the UI; common runs keep it in
                 // CommonReuseDLInfo alone.
                 Selnevel.IJ.Common.Core.Storage.StorageFactory.GetSharedInstance<ILatestXMLInfo>().Add(latestXMLInfo);
             }
@@ -716,13 +715,13 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                     // OSｰｶﾞﾗＩＥから習得
                     // プロキシ要求 その１
                     // OSのデフォルトブラウザで設定されている後でプロキシ情報を確認
-                    this.latestProcessService.GetProxyInfoFromOS(out proxyInfo);
+                    this.latestProcessService.GetProxyInfoFromOS(ref proxyInfo);
                 }
                 // 最新情報の取得を行う（1回目）
                 DownloadResult result = this.latestProcessService.ExecuteObtainFile(latestSrc, latestFullPath, this.proxyInfo);
                 bool isShowedUI = false;
                 // 初期WEB要求でﾚｽﾎﾟﾝｽｺｰﾄﾞ407の場合
-                if (result == DownloadResult.AuProxy)
+                if (result == DownloadResult.ProxyError)
                 {
                     isShowedUI = true;
                     // 要プロキシ認証の場合は集計に記録する
@@ -734,11 +733,11 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                         // 社内ネットワークの場合、プロキシ情報が取れないことがあるので、
                         // プロキシ要求 その２
                         // プロキシ情報が取得できなかった場合は、ユーザーに入力を依頼するUIを開く
-                        if (this.latestProcessService.GetProxyInfoFromUI(out proxyInfo, ref isShowedUI))
+                        if (this.latestProcessService.GetProxyInfoFromUI(ref proxyInfo, ref isShowedUI))
                         {
                             result = this.latestProcessService.ExecuteObtainFile(latestSrc, latestFullPath, this.proxyInfo);
                             // ユーザー入力値で再チャレンジして407が返却されたらループで処理する
-                            if (result == DownloadResult.AuProxy)
+                            if (result == DownloadResult.ProxyError)
                             {
                                 continue;
                             }
@@ -756,7 +755,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                     }
                 }
                 // 処理成功の場合
-                if (result == DownloadResult.Succeeded)
+                if (result == DownloadResult.Success)
                 {
                     // プロキシ情報を設定する
                     StorageFactory.GetSharedInstance<IProxyInfo>().Add(this.proxyInfo);
@@ -820,29 +819,29 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
         {
             int total = 0;
             int totalDL = 0;
-            // The weights match the CountSync calls in DownloadAppModule. An item at Start ticks
+            // The weights match the CountSync calls in DownloadAppModule. An item at Empty ticks
             // three times (after the app XML step, the module download step and the unzip step;
             // the XML parse is not counted) and needs two downloads. For example, one item at
-            // Start and one at AppModuleUnZip give total 4 and totalDL 2.
+            // Empty and one at FinishModuleDL give total 4 and totalDL 2.
             foreach (IAppDownloadInfo n in appDownloadList)
             {
                 switch (n.AppDLProcessStep)
                 {
-                    case AppDLProcessStep.Start:
+                    case AppDLProcessStep.Empty:
                         total += 3;
                         totalDL += 2;
                         break;
-                    case AppDLProcessStep.AppXMLParse:
-                    case AppDLProcessStep.AppModuleDL:
+                    case AppDLProcessStep.FinishXMLDL:
+                    case AppDLProcessStep.FinishXMLParse:
                         //DLも解凍もしていない
                         total += 2;
                         totalDL++;
                         break;
-                    case AppDLProcessStep.AppModuleUnZip:
+                    case AppDLProcessStep.FinishModuleDL:
                         // DLしていない、+1はUnZip分
                         total++;
                         break;
-                    case AppDLProcessStep.AppModuleUnZipped:
+                    case AppDLProcessStep.FinishModuleUnZip:
                         // もうやることは無い
                         break;
                 }
@@ -869,7 +868,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             DownloadResult result = this.latestProcessService.ExecuteObtainFile(latestSrc, latestFullPath, this.proxyInfo);
             // A failed download or parse is not treated as an error; the stored send-details info
             // is then left as it was.
-            if (result == DownloadResult.Succeeded)
+            if (result == DownloadResult.Success)
             {
                 // XMLを解析する
                 SendDetailsXMLInfo info;
@@ -904,13 +903,13 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                 return false;
             }
 
-            // The stage checks rely on the order Start < AppXMLParse < AppModuleDL <
-            // AppModuleUnZip < AppModuleUnZipped. An item reused from an earlier run resumes at
+            // The stage checks rely on the order Empty < FinishXMLDL < FinishXMLParse <
+            // FinishModuleDL < FinishModuleUnZip. An item reused from an earlier run resumes at
             // its stored step. A failed step leaves the step unchanged, so every later stage does
             // nothing for that item.
-            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.AppXMLParse)
+            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.FinishXMLDL)
             {
-                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.Start)
+                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.Empty)
                 {
                     this.ExecuteAPPXMLDownload(ref appDownloadInfo, latestType);
                 }
@@ -928,9 +927,9 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             }
 
             // 自己解凍圧縮XMLの解析は進捗Countに反映しない
-            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.AppModuleDL)
+            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.FinishXMLParse)
             {
-                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.AppXMLParse)
+                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.FinishXMLDL)
                 {
                     this.ExecuteAPPXMLParse(ref appDownloadInfo, latestType);
                 }
@@ -942,9 +941,9 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                 return false;
             }
 
-            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.AppModuleUnZip)
+            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.FinishModuleDL)
             {
-                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.AppModuleDL)
+                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.FinishXMLParse)
                 {
                     this.ExecuteAPPModuleDownload(ref appDownloadInfo, latestType);
                 }
@@ -957,9 +956,9 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                 return false;
             }
 
-            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.AppModuleUnZipped)
+            if (appDownloadInfo.AppDLProcessStep < AppDLProcessStep.FinishModuleUnZip)
             {
-                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.AppModuleUnZip)
+                if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.FinishModuleDL)
                 {
                     this.ExecuteAPPModuleUnZip(ref appDownloadInfo, latestType);
                 }
@@ -967,7 +966,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             }
 
             // ｱﾌﾟﾘｺﾞｰﾙﾓｼﾞｭｰﾙ解凍済の場合
-            if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.AppModuleUnZipped)
+            if (appDownloadInfo.AppDLProcessStep == AppDLProcessStep.FinishModuleUnZip)
             {
                 // 置き換え予定のパスとVerを保管
                 // 自己解凍圧縮の実行ファイルのフルパス名 = →解凍済ﾌｫﾙﾀﾞのﾌﾙﾊﾟｽを格納する
@@ -1008,9 +1007,9 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                 appDownloadInfo.AppXMLFullPath = dstFullPath;
                 // The step advances in the item and in the cache together, so a cancelled or
                 // failed run resumes after the last finished step.
-                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.AppXMLParse;
+                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.FinishXMLDL;
 
-                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.AppXMLParse, dstFullPath);
+                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.FinishXMLDL, dstFullPath);
             }
             else
             {
@@ -1042,9 +1041,9 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             {
                 appDownloadInfo.AppVer = appVer;
                 appDownloadInfo.AppModuleURL = appModuleURL;
-                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.AppModuleDL;
+                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.FinishXMLParse;
 
-                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.AppModuleDL, appModuleURL);
+                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.FinishXMLParse, appModuleURL);
             }
             else
             {
@@ -1073,9 +1072,9 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             if (this.applicationDLProcessService.ExecuteObtainFile(srcFullPath, dstFullPath, proxyInfo))
             {
                 appDownloadInfo.AppModuleFullPath = dstFullPath;
-                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.AppModuleUnZip;
+                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.FinishModuleDL;
 
-                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.AppModuleUnZip, dstFullPath);
+                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.FinishModuleDL, dstFullPath);
             }
             else
             {
@@ -1095,14 +1094,14 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
             // ｱﾌﾟﾘｺﾞｰﾙﾓｼﾞｭｰﾙの解凍処理
             string unZipPath = this.applicationDLProcessService.ExecuteApplicationUnZip(appDownloadInfo.AppModuleFullPath);
 
-            // A null path means unzipping failed. The step stays at AppModuleUnZip, so a later run
+            // A null path means unzipping failed. The step stays at FinishModuleDL, so a later run
             // retries from the downloaded file.
             if (unZipPath != null)
             {
                 appDownloadInfo.AppModuleUnZipFullPath = unZipPath;
-                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.AppModuleUnZipped;
+                appDownloadInfo.AppDLProcessStep = AppDLProcessStep.FinishModuleUnZip;
 
-                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.AppModuleUnZipped, unZipPath);
+                SaveAppProcessReuseInfo(latestType, appDownloadInfo.AppID, AppDLProcessStep.FinishModuleUnZip, unZipPath);
             }
             else
             {
@@ -1137,7 +1136,7 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
         private static void SaveAppProcessReuseInfo(LatestType latestType, string targetAppID, AppDLProcessStep appDLProcessStep, string source)
         {
             var target = new List<IAppDownloadInfo>();
-            if (latestType == LatestType.Initial)
+            if (latestType == LatestType.Common)
             {
                 target = CommonReuseDLInfo.AppDownloadList;
             }
@@ -1160,16 +1159,16 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
                     info.AppDLProcessStep = appDLProcessStep;
                     switch (appDLProcessStep)
                     {
-                        case AppDLProcessStep.AppXMLParse:
+                        case AppDLProcessStep.FinishXMLDL:
                             info.AppXMLFullPath = source;
                             break;
-                        case AppDLProcessStep.AppModuleDL:
+                        case AppDLProcessStep.FinishXMLParse:
                             info.AppModuleURL = source;
                             break;
-                        case AppDLProcessStep.AppModuleUnZip:
+                        case AppDLProcessStep.FinishModuleDL:
                             info.AppModuleFullPath = source;
                             break;
-                        case AppDLProcessStep.AppModuleUnZipped:
+                        case AppDLProcessStep.FinishModuleUnZip:
                             info.AppModuleUnZipFullPath = source;
                             break;
                     }

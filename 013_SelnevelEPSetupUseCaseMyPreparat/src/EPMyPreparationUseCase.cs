@@ -74,11 +74,10 @@ namespace Selnevel.EP.Setup.UseCase.MyPreparation
             if (!string.IsNullOrEmpty(userLocale) && userLocale.Equals("KR", StringComparison.Ordinal))
             {
                 uint type = 0;
-                this.registerService.GetRegistryValueSendInfoAgree(SendInfoAgreeType.FOR_LOCALE_KR_BELOW_14, ref type);
+                this.registerService.GetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_VERIFY_AGE_OVER14, out type);
 
-                // A stored value of 1 for the under-14 entry skips the question; any other value,
-                // including the starting 0 if the read leaves type unchanged, makes the method
-                // return true.
+                // A stored value of 1 for the age-check entry (over 14) skips the question; any
+                // other value, including the 0 the read starts from, makes the method return true.
                 if (type == 1)
                 {
                     result = false;
@@ -128,7 +127,7 @@ namespace Selnevel.EP.Setup.UseCase.MyPreparation
         {
             uint type = 0;
             // Installs with consent only when the stored service value is exactly 1.
-            this.registerService.GetRegistryValueSendInfoAgree(SendInfoAgreeType.SERVICE, ref type);
+            this.registerService.GetRegistryValueSendInfoAgree(SendInfoAgreeType.SENDINFO_SERVICE, out type);
             return appInstallService?.InstallESP(installer, type == 1) ?? false;
         }
 
