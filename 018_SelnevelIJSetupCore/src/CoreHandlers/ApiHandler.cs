@@ -232,7 +232,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
                 {
                     // Each case must build its array in the exact order and types of the wrapper
                     // parameters, or the invoke fails.
-                    case nameof(ICnwwapiProxy.CnwwapiCreateRegKey):
+                    case nameof(ICnwwapiWrapper.CnwwapiCreateRegKey):
                         {
                             var r = typeof(CnwwapiHkeyFlag);
                             var k = paramSplit?.ElementAtOrDefault(0);
@@ -249,7 +249,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
                         }
 
                         break;
-                    case nameof(ICnwwapiProxy.CnwwapiSetRegMultiString):
+                    case nameof(ICnwwapiWrapper.CnwwapiSetRegMultiString):
                         {
                             var r = typeof(CnwwapiHkeyFlag);
                             var k = paramSplit?.ElementAtOrDefault(0);
@@ -270,7 +270,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
                         }
 
                         break;
-                    case nameof(ICnwwapiProxy.CnwwapiSetRegValue):
+                    case nameof(ICnwwapiWrapper.CnwwapiSetRegValue):
                         {
                             var r = typeof(CnwwapiHkeyFlag);
                             var k = paramSplit?.ElementAtOrDefault(0);
@@ -318,7 +318,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
                         }
 
                         break;
-                    case nameof(ICnwwapiProxy.CnwwapiDeleteRegKey):
+                    case nameof(ICnwwapiWrapper.CnwwapiDeleteRegKey):
                         {
                             var r = typeof(CnwwapiHkeyFlag);
                             var k = paramSplit?.ElementAtOrDefault(0);
@@ -332,7 +332,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
                         }
 
                         break;
-                    case nameof(ICnwwapiProxy.CnwwapiSHDeleteValue):
+                    case nameof(ICnwwapiWrapper.CnwwapiSHDeleteValue):
                         {
                             var r = typeof(CnwwapiHkeyFlag);
                             var k = paramSplit?.ElementAtOrDefault(0);
@@ -349,7 +349,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
 
                         break;
                     // Only the printer name is read; any extra fields are ignored.
-                    case nameof(ICnwwapiProxy.CnwwapiSetDefaultPrinter):
+                    case nameof(ICnwwapiWrapper.CnwwapiSetDefaultPrinter):
                         {
                             var printerName = paramSplit?.ElementAtOrDefault(0);
                             paramArray = new object[]

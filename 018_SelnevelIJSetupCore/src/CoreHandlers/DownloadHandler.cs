@@ -93,7 +93,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
             {
                 var userAgent = this.getApplicationUniqueInfoHandler.GetApplicationUserAgent();
                 var result = this.cnwhdlWrapper.StartDownload(this.dlInstance, userAgent, url, path, this.Latest_CollectionChanged);
-                if (result != CnwhdlResult.SUCCESS)
+                if (result != CnwhdlError.CNWHDL_ERROR_CODE_SUCCESS)
                 {
                     return DownloadResult.OtherError;
                 }

@@ -1,4 +1,3 @@
-using Selnevel.IJ.Setup.Core.Classes;
 using Selnevel.IJ.Setup.Core.ICoreObjects;
 using Selnevel.IJ.Setup.Core.IDllWrappers;
 using Selnevel.IJ.Setup.Core.Properties;

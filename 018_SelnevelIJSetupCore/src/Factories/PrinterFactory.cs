@@ -1,4 +1,3 @@
-using Selnevel.IJ.Core.Log;
 using Selnevel.IJ.Setup.Core.CoreObjects.Printers;
 using Selnevel.IJ.Setup.Core.ICoreObjects;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IPrinters;

@@ -1,5 +1,3 @@
-using Common.Utility.Enums;
-
 namespace Selnevel.IJ.Setup.Core.Properties
 {
     /// <summary>

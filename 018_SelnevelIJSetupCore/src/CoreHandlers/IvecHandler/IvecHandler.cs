@@ -451,19 +451,19 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.IvecHandler
 				// interface type, then IP, then control URL.
 				var ip = parameter?.FirstOrDefault();
 				if (this.cnmpu2Wrapper.Pu2SetIF(handle, Cnmpu2IfType.CNMPU2_IFTYPE_HTTP) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+					Cnmpu2Error.CNMPU2_ERR_SUCCESS)
 				{
 					return false;
 				}
 
 				if (this.cnmpu2Wrapper.Pu2SetIP(handle, ip) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+					Cnmpu2Error.CNMPU2_ERR_SUCCESS)
 				{
 					return false;
 				}
 
 				if (this.cnmpu2Wrapper.Pu2SetUrl(handle, CoreConstants.CnmpuUrlControl) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+					Cnmpu2Error.CNMPU2_ERR_SUCCESS)
 				{
 					return false;
 				}
@@ -481,7 +481,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.IvecHandler
 				{
 					var udiOrGroupAlias = parameter.ElementAtOrDefault(0);
 					if (this.cnmpu3Wrapper.Pu3SetPortName(handle, udiOrGroupAlias) !=
-						Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+						Cnmpu3Error.CNMPU3_ERR_SUCCESS)
 					{
 						return false;
 					}
@@ -492,7 +492,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.IvecHandler
 					var value = parameter.ElementAtOrDefault(1);
 
 					if (this.cnmpu3Wrapper.Pu3SetDeviceInfo(handle, country, value) !=
-						Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+						Cnmpu3Error.CNMPU3_ERR_SUCCESS)
 					{
 						return false;
 					}
@@ -503,7 +503,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.IvecHandler
 				}
 
 				if (this.cnmpu3Wrapper.Pu3SetUrl(handle, CoreConstants.CnmpuUrlControl) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+					Cnmpu3Error.CNMPU3_ERR_SUCCESS)
 				{
 					return false;
 				}
@@ -588,7 +588,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.IvecHandler
 				}
 
 				if (this.cnmpu2Wrapper.Pu2Write(handle, writeIvecData) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+					Cnmpu2Error.CNMPU2_ERR_SUCCESS)
 				{
 					return false;
 				}
@@ -597,7 +597,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.IvecHandler
 				// rejected by the success check below.
 				if (this.cnmpu2Wrapper.Pu2Read(handle, out readIvecData,
 						this.ivecSettingInfo.PuConnectionTimeout) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+					Cnmpu2Error.CNMPU2_ERR_SUCCESS)
 				{
 					return false;
 				}
@@ -610,14 +610,14 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.IvecHandler
 				}
 
 				if (this.cnmpu3Wrapper.Pu3Write(handle, writeIvecData) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS)
+					Cnmpu3Error.CNMPU3_ERR_SUCCESS)
 				{
 					return false;
 				}
 
 				if (this.cnmpu3Wrapper.Pu3Read(handle, out readIvecData,
 						this.ivecSettingInfo.PuConnectionTimeout) !=
-					Wrappers.CnmpuErrors.CNMPU_SUCCESS ||
+					Cnmpu3Error.CNMPU3_ERR_SUCCESS ||
 					string.IsNullOrEmpty(readIvecData))
 				{
 					return false;
