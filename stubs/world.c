@@ -18,7 +18,7 @@
 #include <sys/stat.h>
 #include <unistd.h>
 
-static char world_dir_buf[4096];
+static __thread char world_dir_buf[4096];
 
 const char *world_dir(void)
 {

@@ -9,13 +9,43 @@
  *                    stand-ins; a stand-in that changes a device rewrites it (world_save).
  *   queues/<name>/   one folder per print queue (queue_dir), holding "port" and the jobs printed.
  *   default_printer  the name of the default queue.
- *   ... and the logs and stores of each stand-in (see README).
+ *   ... and the logs and stores of each stand-in (listed below).
  *
  * world.txt format: UTF-8 lines. Blank lines and lines starting with '#' are skipped. A line
  * "[kind]" starts a new record of that kind (kinds repeat: one [printer] per printer). A line
  * "key = value" adds a pair to the current record: the key is trimmed, the value is the rest of
  * the line after the first '=', trimmed (it may hold spaces, '=' and '#'). A key may repeat
  * within a record (a list). Lines before the first "[kind]" are ignored.
+ *
+ * Kinds and keys (a missing key takes the default in brackets):
+ *   [os]           version = major.minor.build [10.0.19045], product_type = 1 workstation,
+ *                  2 domain controller, 3 server [1], service_pack = major[.minor] [0], suite [0]
+ *   [pc]           internet = 0|1 [1], location_denied = 0|1 [0],
+ *                  windows_manages_default_printer = 0|1 [0],
+ *                  browser = path of the default browser [bin/esetup-browser; empty: none]
+ *   [proxy]        user, password: the PC reaches the internet through a proxy that answers 407
+ *                  unless given these credentials [no proxy]
+ *   [proxy_dialog] what the user types into the proxy dialog: user, password, save = 0|1,
+ *                  answer = ok|cancel [ok]; without this record the user cancels the dialog
+ *   [network]      bytes_per_second = the line's speed [unlimited]
+ *   [installer]    exit_code = what the stand-in installers exit with [0]
+ *   [signature]    sha256 = hex digest of a file's content, signer = the certificate's name:
+ *                  that file is signed by that signer (one record per file)
+ *   [adapter]      one per network adapter of the PC: index, name, description,
+ *                  type = wired|wireless, connected = 0|1, gateway, mac, ipv4, ipv6, ssid (the
+ *                  access point a wireless adapter is connected to), power = 0|1
+ *   [ap]           one per access point the PC sees: ssid, bssid, channel, band = 2.4|5,
+ *                  signal (0-100), auth, encryption, password
+ *   [printer]      one per printer: model (the device ID, a product_name of
+ *                  ESetupDeviceInfo.xml), usb_port = USB001 when connected by USB, device_id
+ *                  (IEEE-1284 "MFG:...;MDL:...;"), ip, ipv6, mac (12 hex digits), serial,
+ *                  connection = wired|infra|direct|none, ssid (its network), cls = 0|1 (in
+ *                  cableless setup mode), cls_ssid, sees_ap = ssid (a list), pdl (a list),
+ *                  snmp = <oid> <value> (a list)
+ *
+ * Files of the world besides world.txt: queues/<name>/port and job-NNNN.txt (one per test page),
+ * default_printer, firewall.txt, credentials.txt (proxy store), dialogs.log, processes.log,
+ * browser.log, installs.log, desktop/<name>.url.
  */
 #ifndef ESETUP_WORLD_H
 #define ESETUP_WORLD_H
