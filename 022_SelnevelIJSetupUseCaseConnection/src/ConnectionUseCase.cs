@@ -69,14 +69,14 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// </summary>
         public ICrossModel.IUsageInfo WirelessNicCount { get; } =
             new UsageInfo(p =>
-                (p as IConnectionUseCase)?.AllNics.FindAll(n => n.NicType == NicType.Wlan)?.Count, nameof(WirelessNicCount));
+                (p as IConnectionUseCase)?.AllNics.FindAll(n => n.NicType == NicType.Wifi)?.Count, nameof(WirelessNicCount));
 
         /// <summary>
         /// <inheritdoc />
         /// </summary>
         public ICrossModel.IUsageInfo IsExistIpv4EnableNic { get; } =
             new UsageInfo(p =>
-                (p as IConnectionUseCase)?.AllNics.Exists((n) => n.IsIpv4Enable && n.NicType == NicType.Wlan), nameof(IsExistIpv4EnableNic));
+                (p as IConnectionUseCase)?.AllNics.Exists((n) => n.IsIpv4Enable && n.NicType == NicType.Wifi), nameof(IsExistIpv4EnableNic));
 
         /// <summary>
         /// <inheritdoc />
@@ -89,7 +89,7 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// </summary>
         public ICrossModel.IUsageInfo WiredNicCount { get; } =
             new UsageInfo(p =>
-                (p as IConnectionUseCase)?.AllNics.FindAll(n => n.NicType == NicType.Lan)?.Count, nameof(WiredNicCount));
+                (p as IConnectionUseCase)?.AllNics.FindAll(n => n.NicType == NicType.Wired)?.Count, nameof(WiredNicCount));
 
         /// <summary>
         /// <inheritdoc/>
@@ -331,17 +331,17 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
             // result.
             if (!clsService.InitializeCls(executeClsNic, apConnectedBeforeCls, clsPrinter))
             {
-                return CLSProcessResult.UnmatchTargetApResult;
+                return CLSProcessResult.NonExecutionableEnvironment;
             }
 
             if (!clsService.ClsExistenceCheck())
             {
-                return CLSProcessResult.ClsPrinterNotExist;
+                return CLSProcessResult.ClsDetectionFailed;
             }
 
             if (!clsService.ConnectClsPrinter())
             {
-                return CLSProcessResult.NoPrinterConnect;
+                return CLSProcessResult.ClsConnectionFailed;
             }
 
             CLSProcessResult clsProcessResult = ApSearchByPrinter(apConnectedBeforeCls);
@@ -481,14 +481,14 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                             InCompleteSearchProcessName = string.IsNullOrEmpty(InCompleteSearchProcessName) ? "CLS" : InCompleteSearchProcessName + "/CLS";
                         }
 
-                        return SearchResult.Cancelled;
+                        return SearchResult.Canceled;
                     }
                 }
 
                 Thread.Sleep(10);
             } while (whenAllTasks.IsCompleted == false);
 
-            return SearchResult.Success;
+            return SearchResult.Completed;
         }
 
         /// <summary>
@@ -513,7 +513,7 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         {
             DetectedAllPrinters.Clear();
 
-            return SearchUsbPrintersWithLock() ? SearchResult.Success : SearchResult.Faild;
+            return SearchUsbPrintersWithLock() ? SearchResult.Completed : SearchResult.Error;
         }
 
         /// <summary>
@@ -719,12 +719,12 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         {
             if (!SearchTargetWifiLanPrinterAfterCLS(ref printer))
             {
-                return CLSAfterChangePCSsidResult.TargetPrinterSearchIsFailed;
+                return CLSAfterChangePCSsidResult.NotFoundCLSPrinter;
             }
 
             if (!clsService.IsInternetEnabled())
             {
-                return CLSAfterChangePCSsidResult.InternetIsDisconnected;
+                return CLSAfterChangePCSsidResult.NotConnectInternet;
             }
 
             return CLSAfterChangePCSsidResult.Success;
@@ -961,25 +961,25 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                 {
                     if (cancelToken.Token.IsCancellationRequested)
                     {
-                        return SearchResult.Cancelled;
+                        return SearchResult.Canceled;
                     }
                 }
 
                 Thread.Sleep(10);
             } while (t.IsCompleted == false);
 
-            // Only a task that ran to completion and returned true maps to Success. A faulted or
-            // cancelled task, or a false result, maps to Faild.
+            // Only a task that ran to completion and returned true maps to Completed. A faulted or
+            // cancelled task, or a false result, maps to Error.
             switch (t.Status)
             {
                 case TaskStatus.RanToCompletion:
-                    return t.Result ? SearchResult.Success : SearchResult.Faild;
+                    return t.Result ? SearchResult.Completed : SearchResult.Error;
                 case TaskStatus.Faulted:
                     CrossModelHandler.TraceLog("t.Status is Faulted");
-                    return SearchResult.Faild;
+                    return SearchResult.Error;
                 default:
                     CrossModelHandler.TraceLog("t.Status is Execption");
-                    return SearchResult.Faild;
+                    return SearchResult.Error;
             }
         }
 
@@ -1080,18 +1080,18 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                     foreach (var ap in candidatedApList)
                     {
                         var apSearchResult = clsService.DesignatedAPSearch(ap);
-                        if (apSearchResult == CLSApSearchResult.Detected)
+                        if (apSearchResult == CLSApSearchResult.Success)
                         {
-                            // A Detected result counts only if the printer actually reported at
+                            // A Success result counts only if the printer actually reported at
                             // least one AP; otherwise the next candidate is tried.
                             if (ApsDetectedByPrinter.Count > 0)
                             {
-                                return CLSProcessResult.DetectSamePrinter;
+                                return CLSProcessResult.ApSearchByPrinterSuccess;
                             }
                         }
                         else if (apSearchResult == CLSApSearchResult.DisconnectedPrinterAp)
                         {
-                            return CLSProcessResult.DisconnectedPrinterAp;
+                            return CLSProcessResult.ApSearchByPrinterFailed;
                         }
                         else if (apSearchResult == CLSApSearchResult.TimeOut)
                         {
@@ -1107,10 +1107,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
             // still needs at least one AP reported by the printer.
             if (clsService.FullApSearch() && ApsDetectedByPrinter.Count > 0)
             {
-                return CLSProcessResult.DetectSamePrinter;
+                return CLSProcessResult.ApSearchByPrinterSuccess;
             }
 
-            return CLSProcessResult.DisconnectedPrinterAp;
+            return CLSProcessResult.ApSearchByPrinterFailed;
         }
 
         /// <summary>
@@ -1322,7 +1322,7 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
             {
                 tmpAp = DetectedAllAps?.Find((a) =>
                   n.ConnectSsid == a.Ssid &&
-                  (a.ExistProfile || a.Authentication == ApPassAuthentication.OpenSystem));
+                  (a.ExistProfile || a.Authentication == ApPassAuthentication.Open));
 
                 if (tmpAp == null)
                 {
@@ -1378,7 +1378,7 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
 
             // チェック2：無線LAN有効チェック(WirelessNicDisable)
             var listNicWirelessEnabled = inputNicList?.
-              FindAll((n) => n.NicType == NicType.Wlan && n.IsEnabled);
+              FindAll((n) => n.NicType == NicType.Wifi && n.IsEnabled);
             if (listNicWirelessEnabled == null || listNicWirelessEnabled?.Count == 0)
             {
                 CrossModelHandler.TraceLog("CheckCommonTermsForManualCLS：CLSInductionResult.WirelessNicDisable");
@@ -1409,7 +1409,7 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
 
                 tmpAp = DetectedAllAps?.Find((a) =>
                   n.ConnectSsid == a.Ssid &&
-                  (a.ExistProfile || a.Authentication == ApPassAuthentication.OpenSystem));
+                  (a.ExistProfile || a.Authentication == ApPassAuthentication.Open));
 
                 if (tmpAp == null)
                 {
@@ -1442,22 +1442,22 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// <returns>CLSInductionResult</returns>
         private CLSInductionResult ConvertToCLSInductionResult(CLSInductionResultReason cLSInductionResultReason)
         {
-            // Every NIC, IPv4 and DHCP reason collapses into CheckFailed. Only a missing profile
-            // keeps its own result, and any reason not listed maps to NoInitialize.
+            // Every NIC, IPv4 and DHCP reason collapses into NotExecutable. Only a missing profile
+            // keeps its own result, and any reason not listed maps to Empty.
             switch (cLSInductionResultReason)
             {
                 case CLSInductionResultReason.EnableCLS:
-                    return CLSInductionResult.EnableCLS;
+                    return CLSInductionResult.Executable;
                 case CLSInductionResultReason.ProfileNoSave:
-                    return CLSInductionResult.ProfileMGRNoSave;
+                    return CLSInductionResult.Indeterminant;
                 case CLSInductionResultReason.WirelessNicNoConnect:
                 case CLSInductionResultReason.IPv4Disabled:
                 case CLSInductionResultReason.NicNoConnect:
                 case CLSInductionResultReason.WirelessNicDisable:
                 case CLSInductionResultReason.DhcpDisabled:
-                    return CLSInductionResult.CheckFailed;
+                    return CLSInductionResult.NotExecutable;
                 default:
-                    return CLSInductionResult.NoInitialize;
+                    return CLSInductionResult.Empty;
             }
         }
     }
