@@ -523,6 +523,11 @@ namespace Selnevel.IJ.Setup.Core.Properties
         internal static string CnmpuUrlControl { get; } = "/selnevel/ij/command2/port1";
 
         /// <summary>
+        /// SNMP version of the packets cnwidcs builds: SNMPv1, whose message version field is 0.
+        /// </summary>
+        public static int SnmpVersionV1 { get; } = 0;
+
+        /// <summary>
         /// Test用Ivecデータ
         /// </summary>
         internal static string TestIvecData
