@@ -12,6 +12,10 @@ namespace Selnevel.IJ.ESetup.ViewModel.Properties
         None,
         WpaWpa2,
         Wpa3,
-        Wpa2Wpa3
+        Wpa2Wpa3,
+        /// <summary>
+        /// WEP. Last, so the members above keep their values.
+        /// </summary>
+        Wep
     }
 }
