@@ -17,10 +17,13 @@ using Selnevel.IJ.Setup.Core.ICoreHandlers;
 using Selnevel.IJ.Setup.Core.ICoreObjects;
 using Selnevel.IJ.Setup.Core.IDllWrappers;
 using Selnevel.IJ.Setup.Core.IServices;
-using Properties = Selnevel.IJ.Setup.Core.Properties;
 
 namespace Selnevel.EP.Setup.Core.CoreHandlers
 {
+    // Declared inside the namespace: at file level the alias is hidden by the namespace
+    // Selnevel.EP.Setup.Core.Properties, which the lookup meets first.
+    using Properties = Selnevel.IJ.Setup.Core.Properties;
+
     public class DownloadHandler : IDownloadHandler
     {
         #region [Private Member]
@@ -74,14 +77,14 @@ namespace Selnevel.EP.Setup.Core.CoreHandlers
             // Check cnwhdlWrapper is nullable.
             if (this.cnwhdlWrapper == null)
             {
-                return Properties.DownloadResult.Failed;
+                return Properties.DownloadResult.OtherError;
             }
 
             // Execute pre-process of download.
             var resultPre = this.PreDownloadProcess(proxyInfo);
             if (resultPre == false)
             {
-                return Properties.DownloadResult.Failed;
+                return Properties.DownloadResult.OtherError;
             }
 
             try
@@ -97,18 +100,18 @@ namespace Selnevel.EP.Setup.Core.CoreHandlers
                     path,
                     Latest_CollectionChanged);
 
-                // Any StartDownload error returns Failed; the finally block still destroys the
+                // Any StartDownload error returns OtherError; the finally block still destroys the
                 // instance.
-                if (errCode != CnwhdlError.NoError)
+                if (errCode != CnwhdlError.CNWHDL_ERROR_CODE_SUCCESS)
                 {
-                    return Properties.DownloadResult.Failed;
+                    return Properties.DownloadResult.OtherError;
                 }
 
                 CrossModelHandler.TraceLog(message: "The download process is Started");
 
                 // According to the progress of download, set value which each control refers and the process whether it cancel.
                 while (this.cnwhdlDownloadStateInfo == null ||
-                    this.cnwhdlDownloadStateInfo.DownloadState == CnwhdlDownloadState.Downloading)
+                    this.cnwhdlDownloadStateInfo.DownloadState == CnwhdlDownloadState.CNWHDL_DOWNLOAD_STATE_PROCESSING)
                 {
                     // Until the first state report arrives, each tick only runs the cancel check
                     // and the sleep.
@@ -138,7 +141,7 @@ namespace Selnevel.EP.Setup.Core.CoreHandlers
 
                     if (this.isCanceling == true)
                     {
-                        // Called again on every tick while the state stays Downloading; the loop
+                        // Called again on every tick while the state stays PROCESSING; the loop
                         // ends only when the native side reports another state.
                         this.cnwhdlWrapper.CancelDownload(instance: dlInstance);
                     }
@@ -157,18 +160,18 @@ namespace Selnevel.EP.Setup.Core.CoreHandlers
 
                 switch (this.cnwhdlDownloadStateInfo.DownloadState)
                 {
-                    case CnwhdlDownloadState.Complete:
-                        return Properties.DownloadResult.Successful;
-                    case CnwhdlDownloadState.Canceled:
-                        return Properties.DownloadResult.Canceled;
-                    case CnwhdlDownloadState.AuthFailed:
-                        return Properties.DownloadResult.AuthenticationError;
-                    case CnwhdlDownloadState.Timeout:
+                    case CnwhdlDownloadState.CNWHDL_DOWNLOAD_STATE_COMPLETE:
+                        return Properties.DownloadResult.Success;
+                    case CnwhdlDownloadState.CNWHDL_DOWNLOAD_STATE_CANCELED:
+                        return Properties.DownloadResult.Cancel;
+                    case CnwhdlDownloadState.CNWHDL_DOWNLOAD_STATE_ERR_PROXY:
+                        return Properties.DownloadResult.ProxyError;
+                    case CnwhdlDownloadState.CNWHDL_DOWNLOAD_STATE_ERR_TIMEOUT:
                         CrossModelHandler.TraceLog(message: "Timeout occurred during the download");
-                        return Properties.DownloadResult.Timeout;
-                    // Any other final state maps to Failed.
+                        return Properties.DownloadResult.TimeoutError;
+                    // Any other final state maps to OtherError.
                     default:
-                        return Properties.DownloadResult.Failed;
+                        return Properties.DownloadResult.OtherError;
                 }
             }
             finally
@@ -229,7 +232,7 @@ namespace Selnevel.EP.Setup.Core.CoreHandlers
         /// <returns><c>true</c>, if download process successful, <c>false</c> otherwise.</returns>
         private bool PreDownloadProcess(IProxyInfo proxyInfo)
         {
-            // A Zero handle makes ExecuteDownload return Failed before its try block, so nothing
+            // A Zero handle makes ExecuteDownload return OtherError before its try block, so nothing
             // is destroyed.
             this.dlInstance = this.cnwhdlWrapper.CreateInstance();
 
@@ -245,8 +248,8 @@ namespace Selnevel.EP.Setup.Core.CoreHandlers
                 // Credentials are set only when both name and password are non-null.
                 this.cnwhdlWrapper.SetCredential(
                     instance: this.dlInstance,
-                    userName: proxyInfo.Identification,
-                    authToken: proxyInfo.Password);
+                    username: proxyInfo.Identification,
+                    password: proxyInfo.Password);
             }
 
             return true;

@@ -18,6 +18,16 @@ namespace Selnevel.IJ.ESetup.Core.ICoreObjects
         List<string> MdlNameList { get; set; }
         EPProductType ProductType { get; set; }
         List<IEPBlockProduct> BlockProductList { get; set; }
+
+        /// <summary>
+        /// URL format of the model's portal site ({0}: encoded device ID, {1}: ISO language ID).
+        /// </summary>
+        string PortalSite { get; set; }
+
+        /// <summary>
+        /// URL format of the model's online manual ({0}: encoded device ID, {1}: ISO language ID).
+        /// </summary>
+        string OnlineManual { get; set; }
     }
 
     public interface IEPResidence
