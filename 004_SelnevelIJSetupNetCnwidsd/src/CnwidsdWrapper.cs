@@ -197,7 +197,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
                 callback = new CnwidsdMethods.SearchCallback(this.SearchNotificationV4);
             }
 
-            CnwidsdError result = CnwidsdError.ErrUnknown;
+            CnwidsdError result = CnwidsdError.CNWNSCH_ERROR_CODE_OTHER;
             if (Environment.Is64BitProcess)
             {
                 // The callback runs from inside this call, so the delegate stays referenced by the
@@ -216,8 +216,8 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
                 this.GetSearchedPrinterInfoV4().CollectionChanged -= eh;
             }
 
-            // Negative codes are failures; a non-negative code other than NoError is still
-            // reported as NoError below.
+            // Negative codes are failures; a non-negative code other than SUCCESS is still
+            // reported as SUCCESS below.
             if (result < 0)
             {
                 count = 0;
@@ -227,7 +227,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
             // The count covers everything in the store, including printers kept from earlier
             // searches, not only those found by this call.
             count = (uint)this.GetSearchedPrinterInfoV4().Count;
-            return CnwidsdError.NoError;
+            return CnwidsdError.CNWNSCH_ERROR_CODE_SUCCESS;
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
                 callback = new CnwidsdMethods.SearchCallback(this.SearchNotificationV6);
             }
 
-            // The native result is ignored here, so this method returns NoError even when the
+            // The native result is ignored here, so this method returns SUCCESS even when the
             // search fails.
             if (Environment.Is64BitProcess)
             {
@@ -275,7 +275,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
 
             // As with IPv4, the count includes entries left in the store by earlier searches.
             count = (uint)this.GetSearchedPrinterInfoV6().Count;
-            return CnwidsdError.NoError;
+            return CnwidsdError.CNWNSCH_ERROR_CODE_SUCCESS;
         }
 
         /// <summary>
@@ -330,9 +330,9 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
                     retVal = NativeMethods.CNWNSCH_EnumSearchInfo(instance, IntPtr.Zero, ref size);
                 }
 
-                // Only ErrBufferOverflow with a nonzero size means there are results to fetch;
-                // otherwise the first call's code is returned with an empty list.
-                if (retVal != CnwidsdError.ErrBufferOverflow || size == 0)
+                // Only MEMORY (the buffer is too small) with a nonzero size means there are
+                // results to fetch; otherwise the first call's code is returned with an empty list.
+                if (retVal != CnwidsdError.CNWNSCH_ERROR_CODE_MEMORY || size == 0)
                 {
                     return retVal;
                 }
@@ -349,7 +349,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
                     retVal = NativeMethods.CNWNSCH_EnumSearchInfo(instance, ptParam, ref size);
                 }
 
-                if (retVal != CnwidsdError.NoError)
+                if (retVal != CnwidsdError.CNWNSCH_ERROR_CODE_SUCCESS)
                 {
                     return retVal;
                 }
@@ -374,13 +374,13 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
                     printerInfoList.Add(ConvertSearchPrinterInfo(wkPrinterInfo[i]));
                 }
 
-                return CnwidsdError.NoError;
+                return CnwidsdError.CNWNSCH_ERROR_CODE_SUCCESS;
             }
             catch (ArgumentException)
             {
                 // A marshalling failure gives an empty list, not a partial one.
                 printerInfoList = new List<ICnwidsdPrinterInfo>();
-                return CnwidsdError.ErrUnknown;
+                return CnwidsdError.CNWNSCH_ERROR_CODE_OTHER;
             }
             finally
             {
