@@ -31,22 +31,22 @@ namespace Selnevel.IJ.ESetup.View.Converter
 
             // Matched by name string, so a value of any enum or a string with the same member name
             // gives the same label.
-            if (ApPassAuth.Wep128.ToString() == value.ToString())
+            if ("Wep128" == value.ToString())
             {
                 return Resources.MSID_LABEL_020;
             }
 
-            if (ApPassAuth.Wep40.ToString() == value.ToString())
+            if ("Wep40" == value.ToString())
             {
                 return Resources.MSID_LABEL_021;
             }
 
-            if (ApPassAuth.WpaPsk.ToString() == value.ToString())
+            if ("WpaPsk" == value.ToString())
             {
                 return Resources.MSID_LABEL_045;
             }
 
-            if (ApPassAuth.Wpa2Psk.ToString() == value.ToString())
+            if ("Wpa2Psk" == value.ToString())
             {
                 return Resources.MSID_LABEL_046;
             }

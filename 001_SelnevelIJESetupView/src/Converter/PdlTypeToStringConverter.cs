@@ -33,31 +33,31 @@ namespace Selnevel.IJ.ESetup.View.Converter
 
             // Comparison is by member name, so a string such as "Pcl6" converts like the enum
             // value itself.
-            if (PdlType.Bjc.ToString() == value.ToString())
+            if ("Bjc" == value.ToString())
             {
                 return ESE_View.Resources.MSID_PDRIVER_001;
             }
-            else if (PdlType.Pcl5C.ToString() == value.ToString())
+            else if ("Pcl5C" == value.ToString())
             {
                 return ESE_View.Resources.MSID_PDRIVER_002;
             }
-            else if (PdlType.Pcl5e.ToString() == value.ToString())
+            else if ("Pcl5e" == value.ToString())
             {
                 return ESE_View.Resources.MSID_PDRIVER_003;
             }
-            else if (PdlType.Pcl6.ToString() == value.ToString())
+            else if (PdlType.PDL_PCL6.ToString() == value.ToString())
             {
                 return ESE_View.Resources.MSID_PDRIVER_004;
             }
-            else if (PdlType.UfrII.ToString() == value.ToString())
+            else if (PdlType.PDL_UFRII.ToString() == value.ToString())
             {
                 return ESE_View.Resources.MSID_PDRIVER_005;
             }
-            else if (PdlType.UfrIIc.ToString() == value.ToString())
+            else if ("UfrIIc" == value.ToString())
             {
                 return ESE_View.Resources.MSID_PDRIVER_006;
             }
-            else if (PdlType.FmpPdl.ToString() == value.ToString())
+            else if ("FmpPdl" == value.ToString())
             {
                 return ESE_View.Resources.MSID_PDRIVER_007;
             }

@@ -33,11 +33,11 @@ namespace Selnevel.IJ.ESetup.View.Converter
 
             // Peripheral and Printer each insert their own application name into the template;
             // other categories give an empty string.
-            if (PrinterCategory.Peripheral.ToString() == value.ToString())
+            if ("Peripheral" == value.ToString())
             {
                 return SetText(parameter.ToString() , ESE_View.Resources.MSID_APPNAME_001);
             }
-            else if (PrinterCategory.Printer.ToString() == value.ToString())
+            else if ("Printer" == value.ToString())
             {
                 return SetText(parameter.ToString() , ESE_View.Resources.MSID_APPNAME_002);
             }

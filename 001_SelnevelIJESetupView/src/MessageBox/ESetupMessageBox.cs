@@ -66,7 +66,7 @@ namespace Selnevel.IJ.ESetup.View.MessageBox
 				case MessageBoxResult.No:
 					return MessageBoxReturnType.No;
 				case MessageBoxResult.OK:
-					return MessageBoxReturnType.OK;
+					return MessageBoxReturnType.Ok;
 				case MessageBoxResult.Yes:
 					return MessageBoxReturnType.Yes;
 				// Results with no counterpart here, such as a value outside the listed five, are

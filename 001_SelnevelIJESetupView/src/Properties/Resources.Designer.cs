@@ -1810,5 +1810,41 @@ namespace Selnevel.IJ.ESetup.View.Properties {
                 return ResourceManager.GetString("MSID_PDRIVER_012", resourceCulture);
             }
         }
+        
+        public static string MSID_ERR_005 {
+            get {
+                return ResourceManager.GetString("MSID_ERR_005", resourceCulture);
+            }
+        }
+        
+        public static string MSID_ERR_006 {
+            get {
+                return ResourceManager.GetString("MSID_ERR_006", resourceCulture);
+            }
+        }
+        
+        public static string MSID_ERR_007 {
+            get {
+                return ResourceManager.GetString("MSID_ERR_007", resourceCulture);
+            }
+        }
+        
+        public static string MSID_MSG_171 {
+            get {
+                return ResourceManager.GetString("MSID_MSG_171", resourceCulture);
+            }
+        }
+        
+        public static string MSID_MSG_173 {
+            get {
+                return ResourceManager.GetString("MSID_MSG_173", resourceCulture);
+            }
+        }
+        
+        public static string MSID_MSG_174 {
+            get {
+                return ResourceManager.GetString("MSID_MSG_174", resourceCulture);
+            }
+        }
     }
 }

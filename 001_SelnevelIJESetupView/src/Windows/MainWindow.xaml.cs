@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Selnevel.IJ.Common.View.Properties;
-using Selnevel.IJ.Common.View.ViewMessageBox;
 using Selnevel.IJ.Common.View.Windows;
 using Selnevel.IJ.Common.ViewModel.FactoryInterfaces;
 using Selnevel.IJ.Common.ViewModel.ViewInterfaces;
