@@ -5,3 +5,6 @@ using System.Runtime.CompilerServices;
 // the public surface of the core.
 [assembly: InternalsVisibleTo("Selnevel.IJ.Setup.Core.Services")]
 [assembly: InternalsVisibleTo("Selnevel.EP.Setup.Core.Services")]
+
+// The core's tests check the rules of those internal factories and objects directly.
+[assembly: InternalsVisibleTo("Core.Tests")]
