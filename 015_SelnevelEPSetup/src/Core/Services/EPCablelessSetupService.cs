@@ -61,7 +61,7 @@ namespace Selnevel.EP.Setup.Core.Services
         /// <summary>
         /// プリンターがサポートしている周波数。
         /// </summary>
-        private SupportFrequencyBand frequencyOfPrinter = SupportFrequencyBand.Unknown;
+        private SupportFrequencyBand frequencyOfPrinter = SupportFrequencyBand.Empty;
         #endregion メンバ変数
 
         //==================================================
@@ -100,18 +100,18 @@ namespace Selnevel.EP.Setup.Core.Services
         {
             get
             {
-                // The band is read from the printer only while the cached value is Unknown. Once a
+                // The band is read from the printer only while the cached value is Empty. Once a
                 // defined band is stored it is reused for the life of this instance. A failed
-                // GetInfo or an undefined band value leaves it Unknown, so the next access asks
+                // GetInfo or an undefined band value leaves it Empty, so the next access asks
                 // the printer again.
-                if (frequencyOfPrinter == SupportFrequencyBand.Unknown)
+                if (frequencyOfPrinter == SupportFrequencyBand.Empty)
                 {
                     if (cnwidssWrapper != null)
                     {
                         // InstallerSystem上がっているプリンターだと Band2_4GHz となる
                         // Cls非サポート機でも Band2_4GHz となる
                         // Cls復旧時に正確な周波数を使用したいので、CLS対応機であることをチェックしてから周波数を取得する
-                        if (cnwidssWrapper.GetInfo(TargetClsPrinter.IPv4AddressStr, TargetClsPrinter.MacAddress, ExecuteClsNic?.NicIndex ?? 0, out ICnwidssSetupProtocolInfo protocolInfo) == CnwidssError.SUCCESS)
+                        if (cnwidssWrapper.GetInfo(TargetClsPrinter.IPv4AddressStr, TargetClsPrinter.MacAddress, ExecuteClsNic?.NicIndex ?? 0, out ICnwidssSetupProtocolInfo protocolInfo) == CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
                         {
                             // Only values defined in SupportFrequencyBand are cached, so an
                             // out-of-range value from the printer never reaches the switch in
@@ -186,13 +186,13 @@ namespace Selnevel.EP.Setup.Core.Services
         {
             IEnumerable<INic> nicList = this.GetAllNics();
 
-            // Cable接続のNicがない場合、CLS検索の準備ができないので検索しない。
-            if (!nicList.ToList().Exists(n => n.NicType == NicType.Ethernet && n.IsEnabled))
+            // 有効な無線LANのNicがない場合、CLS検索の準備ができないので検索しない。
+            if (!nicList.ToList().Exists(n => n.NicType == NicType.Wifi && n.IsEnabled))
             {
                 return false;
             }
 
-            // Ethernet接続を完了してからの検索になる。
+            // APとClsプリンターは無線LANのNicで検索する。
             this.SearchAllApAndClsPrinters(nicList);
             return true;
         }
@@ -315,13 +315,13 @@ namespace Selnevel.EP.Setup.Core.Services
                 result = cnwidssWrapper.ConnectCLS((int)ExecuteClsNic.NicIndex, ((IAccessPoint)TargetClsPrinter).Ssid, TargetClsPrinter.MacAddress, out ipAddress);
                 // This code is only logged. Like any other non-success result, it makes the method
                 // return false.
-                if(result == CnwidssError.ERROR_INVALID_TARGET_NIC)
+                if(result == CnwidssError.CNWIDSS_ERROR_CODE_ENABLE_DHCP)
                 {
                     CrossModelHandler.TraceLog("ConnectCLS cannot be changed dhcp settings");
                 }
             }
 
-            if (result != CnwidssError.SUCCESS)
+            if (result != CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -377,15 +377,15 @@ namespace Selnevel.EP.Setup.Core.Services
             if (targetAp == null)
             {
                 CrossModelHandler.TraceLog("targetAp is null");
-                return CLSApSearchResult.Error;
+                return CLSApSearchResult.Failed;
             }
             else if (this.IsSupportApSearchWithParams == false)
             {
-                return CLSApSearchResult.NotSupported;
+                return CLSApSearchResult.NotSupportSearchWithParams;
             }
             else if (!this.IsMatchFrequency(targetAp.Frequency))
             {
-                return CLSApSearchResult.DifferentFreqSsid;
+                return CLSApSearchResult.NotSupportFrequency;
             }
 
             var result = this.ApSearchWithParams(targetAp);
@@ -396,7 +396,7 @@ namespace Selnevel.EP.Setup.Core.Services
 
             // Even after a successful search request, the result counts as success only if the
             // results can be read back from the printer.
-            return this.GetApSearchResult() ? CLSApSearchResult.Success : CLSApSearchResult.Error;
+            return this.GetApSearchResult() ? CLSApSearchResult.Success : CLSApSearchResult.Failed;
         }
 
         /// <summary>
@@ -407,7 +407,7 @@ namespace Selnevel.EP.Setup.Core.Services
             // バーチャル対策
             if (this.IsSupportApSearchWithParams != false)
             {
-                if (this.ApSearchWithParams(null) == CLSApSearchResult.Error)
+                if (this.ApSearchWithParams(null) == CLSApSearchResult.Failed)
                 {
                     return false;
                 }
@@ -424,23 +424,23 @@ namespace Selnevel.EP.Setup.Core.Services
             if (targetAp == null)
             {
                 CrossModelHandler.TraceLog("targetAp is null");
-                return CLSProcessResult.Failed;
+                return CLSProcessResult.CommunicationFailed;
             }
             if (detectApByPrinter == null)
             {
                 CrossModelHandler.TraceLog("detectApByPrinter is null");
-                return CLSProcessResult.Failed;
+                return CLSProcessResult.CommunicationFailed;
             }
             if (cnwidssWrapper == null)
             {
                 CrossModelHandler.TraceLog("cnwidssWrapper is null");
-                return CLSProcessResult.Failed;
+                return CLSProcessResult.CommunicationFailed;
             }
             // Reads the printer's current infra settings so that only the fields set in
             // SetSendInfraInfo are changed before they are written back.
-            if (cnwidssWrapper.GetInfo(TargetClsPrinter.IPv4AddressStr, TargetClsPrinter.MacAddress, ExecuteClsNic?.NicIndex ?? 0, out ICnwidssSetupInfraInfo infraInfo) != CnwidssError.SUCCESS || infraInfo == null)
+            if (cnwidssWrapper.GetInfo(TargetClsPrinter.IPv4AddressStr, TargetClsPrinter.MacAddress, ExecuteClsNic?.NicIndex ?? 0, out ICnwidssSetupInfraInfo infraInfo) != CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS || infraInfo == null)
             {
-                return CLSProcessResult.Failed;
+                return CLSProcessResult.CommunicationFailed;
             }
 
             // The boolean result is not checked here. If validation stops early, the settings
@@ -448,13 +448,13 @@ namespace Selnevel.EP.Setup.Core.Services
             this.SetSendInfraInfo(targetAp, detectApByPrinter, ref infraInfo);
 
             // CLS時もcnwidss_default_timeoutでタイムアウトを実施
-            if (cnwidssWrapper.SetInfo(TargetClsPrinter.IPv4AddressStr, TargetClsPrinter.MacAddress, 0, infraInfo, ExecuteClsNic?.NicIndex ?? 0) == CnwidssError.SUCCESS)
+            if (cnwidssWrapper.SetInfo(TargetClsPrinter.IPv4AddressStr, TargetClsPrinter.MacAddress, 0, infraInfo, ExecuteClsNic?.NicIndex ?? 0) == CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
             {
-                return CLSProcessResult.Success;
+                return CLSProcessResult.SendApInfoSuccess;
             }
             else
             {
-                return CLSProcessResult.Failed;
+                return CLSProcessResult.CommunicationFailed;
             }
         }
 
@@ -466,17 +466,17 @@ namespace Selnevel.EP.Setup.Core.Services
         {
             if (this.ApSelectedForCls == null)
             {
-                return CLSChangePCSsidResult.UnconnectedFailed;
+                return CLSChangePCSsidResult.ConnectSelectedApFailed;
             }
 
             // GetPassword prefers the saved profile key over the entered password. isTemporary is
             // true here and false in ChangePCSsidToSelected.
             if (!this.DisconnectAndConnectApWithDhcpAssign(this.ApSelectedForCls?.Ssid, GetPassword(this.ApSelectedForCls), true))
             {
-                return CLSChangePCSsidResult.UnconnectedFailed;
+                return CLSChangePCSsidResult.ConnectSelectedApFailed;
             }
 
-            return CLSChangePCSsidResult.Success;
+            return CLSChangePCSsidResult.ConnectSelectedApSuccess;
         }
 
 
@@ -488,16 +488,16 @@ namespace Selnevel.EP.Setup.Core.Services
         {
             if (this.ApSelectedForCls == null)
             {
-                return CLSReconnectPCSsidResult.FailedToDisconnection;
+                return CLSReconnectPCSsidResult.ReConnectSelectedApFailed;
             }
 
             // 新しいSSIDへ再接続
             if (!this.DisconnectAndConnectApWithDhcpAssign(this.ApSelectedForCls?.Ssid, GetPassword(this.ApSelectedForCls), false))
             {
-                return CLSReconnectPCSsidResult.FailedToDisconnection;
+                return CLSReconnectPCSsidResult.ReConnectSelectedApFailed;
             }
 
-            return CLSReconnectPCSsidResult.Success;
+            return CLSReconnectPCSsidResult.ReConnectSelectedApSuccess;
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ namespace Selnevel.EP.Setup.Core.Services
             if (this.cnwidssWrapper == null)
             {
                 CrossModelHandler.TraceLog("cnwidssWrapper is null");
-                return CLSDisconnectResult.FailedOtherReason;
+                return CLSDisconnectResult.DiconnectionFailed;
             }
 
 
@@ -577,30 +577,30 @@ namespace Selnevel.EP.Setup.Core.Services
             if (this.ExecuteClsNic?.IsDhcpEnable is true)
             {
                 // IPアドレスが保持されている状態でCLS切断でIPアドレスが変わらない
-                result = this.cnwidssWrapper.DisConnectCLSWithoutDhcpChange(ClsConnectInfo: null);
+                result = this.cnwidssWrapper.DisConnectCLSWithoutDhcpChange(clsConnectInfo: null);
             }
             else
             {
-                result = this.cnwidssWrapper.DisConnectCLS(ClsConnectInfo: null);
-                if(result == CnwidssError.ERROR_INVALID_TARGET_NIC)
+                result = this.cnwidssWrapper.DisConnectCLS(clsConnectInfo: null);
+                if(result == CnwidssError.CNWIDSS_ERROR_CODE_ENABLE_DHCP)
                 {
                     CrossModelHandler.TraceLog("DisConnectCLS cannot be reset dhcp settings");
                 }
             }
 
             // 切断試行時にエラーだった場合、切断後にDHCP運用してプロファイルが同じならもともと接続していたかもしれないので、そのままAP復帰を試みる
-            if (result != CnwidssError.SUCCESS && this.ApConnectedBeforeCls != null)
+            if (result != CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS && this.ApConnectedBeforeCls != null)
             {
-                return CLSDisconnectResult.FailedReconnectAp;
+                return CLSDisconnectResult.ReconnectApFailed;
             }
 
             // 既接続のAPが無い場合はSTA状態での待機として扱う
             if (this.ApConnectedBeforeCls == null)
             {
-                return CLSDisconnectResult.WaitStaAfterSuccess;
+                return CLSDisconnectResult.DisconnectionSuccess;
             }
 
-            return CLSDisconnectResult.FinishedClsAndReconnectAp;
+            return CLSDisconnectResult.ReconnectApSuccess;
         }
 
         /// <summary>
@@ -761,19 +761,15 @@ namespace Selnevel.EP.Setup.Core.Services
             {
                 case ApPassAuthentication.WpaPsk:
                 case ApPassAuthentication.Wpa2Psk:
-                case ApPassAuthentication.Wpa2Psk2:
-                case ApPassAuthentication.Wpa3Trans:
-                case ApPassAuthentication.Wpa3Sae:
-                case ApPassAuthentication.Wpa2Wpa3MixPsk:
-                    // WPA_PSK, WPA2_PSK, WPA2_PSK2, WPA3_TRANS, WPA3_SAE, WPA2_WPA3MIX_PSK
+                case ApPassAuthentication.WpaWpa2mixPsk:
+                case ApPassAuthentication.Wpa2Wpa3mixPsk:
+                    // WPA_PSK, WPA2_PSK, WPA2_PSK2, WPA3_TRANS, WPA2_WPA3MIX_PSK
                     return CheckWpaWpa2Wpa2Wpa3PasswordFormat(apPassword);
-                case ApPassAuthentication.Wpa3Psk:
-                case ApPassAuthentication.Wpa3Psk2:
-                case ApPassAuthentication.Wpa3Psk3:
-                    // WPA3_PSK, WPA3_PSK2, WPA3_PSK3
+                case ApPassAuthentication.Wpa3Sae:
+                    // WPA3_PSK, WPA3_PSK2, WPA3_PSK3 (AUTH_WPA3_SAE)
                     return CheckWpa3PasswordFormat(apPassword);
-                case ApPassAuthentication.Wpa2Enterprise:
-                case ApPassAuthentication.Wpa3Enterprise:
+                case ApPassAuthentication.Wpa2Eap:
+                case ApPassAuthentication.Wpa3Eap:
                     // WPA2_ENTERPRISE, WPA3_ENTERPRISE
                     return CheckWpaWpa2Wpa2Wpa3PasswordFormat(apPassword);
                 default:
@@ -817,7 +813,7 @@ namespace Selnevel.EP.Setup.Core.Services
                 throw new ArgumentException("IP種類が未定義の場合はエラー", nameof(printer));
             }
 
-            if (tmpResult != CnwidssError.SUCCESS)
+            if (tmpResult != CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -994,12 +990,12 @@ namespace Selnevel.EP.Setup.Core.Services
             this.cnwidssWrapper.EnumNicInfo(out List<ICnwidssSetupNicInfo> nicInfos);
 
             // スキャンを待つ時間（10秒）
-            this.cnwidifWrapper.SetTimeout(10000, CnwidifTimeoutCode.Apinfo);
+            this.cnwidifWrapper.SetTimeout(10000, CnwidifTimeoutCode.CNWIDIF_TIMEOUT_CODE_SCANAP);
 
             foreach (var nic in nicList)
             {
-                // Only Ethernet NICs are scanned for CLS printers and APs.
-                if (nic.NicType != NicType.Ethernet)
+                // Only Wi-Fi NICs are scanned for CLS printers and APs.
+                if (nic.NicType != NicType.Wifi)
                 {
                     continue;
                 }
@@ -1070,12 +1066,12 @@ namespace Selnevel.EP.Setup.Core.Services
             // この周波数でなければCLSの送信ができない周波数
             switch (this.FrequencyOfPrinter)
             {
-                case SupportFrequencyBand.Band2_4and5GHz:
-                        return frequency == WifiFrequencyBand.Band2_4GHz || frequency == WifiFrequencyBand.Band5GHz;
-                case SupportFrequencyBand.Band2_4GHz:
-                        return frequency == WifiFrequencyBand.Band2_4GHz;
-                case SupportFrequencyBand.Band5GHz:
-                        return frequency == WifiFrequencyBand.Band5GHz;
+                case SupportFrequencyBand._24_5GHz:
+                        return frequency == WifiFrequencyBand._24GHz || frequency == WifiFrequencyBand._5GHz;
+                case SupportFrequencyBand._24GHz:
+                        return frequency == WifiFrequencyBand._24GHz;
+                case SupportFrequencyBand._5GHz:
+                        return frequency == WifiFrequencyBand._5GHz;
             }
 
             return false;
@@ -1174,7 +1170,7 @@ namespace Selnevel.EP.Setup.Core.Services
                 Thread.Sleep(2000);
 
                 var result = this.cnwidifWrapper.ConnectAp(this.ExecuteClsNic.NicIndex, ssid, macAdress, password, isTemporary);
-                if (result == CnwidifError.SUCCESS)
+                if (result == CnwidifError.CNWIDIF_ERROR_CODE_SUCCESS)
                 {
                     return true;
                 }
@@ -1199,7 +1195,7 @@ namespace Selnevel.EP.Setup.Core.Services
             }
 
             // The DHCP lease is requested only when DHCP is enabled. A static NIC always passes.
-            if (this.ExecuteClsNic.IsDhcpEnable && this.cnwidifWrapper.DhcpV4LeaseObtain(this.ExecuteClsNic.NicIndex) != CnwidifError.SUCCESS)
+            if (this.ExecuteClsNic.IsDhcpEnable && this.cnwidifWrapper.DhcpV4LeaseObtain(this.ExecuteClsNic.NicIndex) != CnwidifError.CNWIDIF_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -1247,20 +1243,16 @@ namespace Selnevel.EP.Setup.Core.Services
                     return AUTH_NONE;
                 case ApPassAuthentication.WpaPsk:
                 case ApPassAuthentication.Wpa2Psk:
-                case ApPassAuthentication.Wpa2Psk2:
-                case ApPassAuthentication.Wpa3Trans:
-                case ApPassAuthentication.Wpa3Sae:
-                case ApPassAuthentication.Wpa2Wpa3MixPsk:
+                case ApPassAuthentication.WpaWpa2mixPsk:
+                case ApPassAuthentication.Wpa2Wpa3mixPsk:
                     // プリンター側にWPA3/WPA2-Mix系が存在する場合、WPA3で通信が行われることになるので、WPA2/mixを指定しない様に変更（プリンターでは上記の認証チェック無し）
                     return AUTH_WPA2MIX_PSK;
-                case ApPassAuthentication.Wpa3Psk:
-                case ApPassAuthentication.Wpa3Psk2:
-                case ApPassAuthentication.Wpa3Psk3:
-                    // The WPA3 PSK variants map to the SAE value and therefore use the
-                    // 256-character passkey field.
+                case ApPassAuthentication.Wpa3Sae:
+                    // WPA3 personal (the printer's WPA3 PSK variants) maps to the SAE value and
+                    // therefore uses the 256-character passkey field.
                     return AUTH_WPA3_SAE;
-                case ApPassAuthentication.Wpa2Enterprise:
-                case ApPassAuthentication.Wpa3Enterprise:
+                case ApPassAuthentication.Wpa2Eap:
+                case ApPassAuthentication.Wpa3Eap:
                     // プリンター側にWPA3-Enterprise系が存在する場合、WPA3で通信が行われることになるので、WPA2/mixを指定しない様に変更（プリンターでは上記の認証チェック無し）
                         return AUTH_WPA2_WPA3MIX_PSK;
                 default:
@@ -1276,24 +1268,24 @@ namespace Selnevel.EP.Setup.Core.Services
             if (this.cnwidssWrapper == null)
             {
                 CrossModelHandler.TraceLog("cnwidssWrapper is null");
-                return CLSApSearchResult.Error;
+                return CLSApSearchResult.Failed;
             }
 
             // A null targetAp sends no SSID or channel, which makes this a full search. The NIC
             // index falls back to 0 when no NIC is set.
             CnwidssError result = this.cnwidssWrapper.ApSearchExecuteWithParams(this.TargetClsPrinter.IPv4AddressStr, this.TargetClsPrinter.MacAddress, targetAp?.Ssid, null, (int?)targetAp?.Channel, this.FrequencyOfPrinter, this.ExecuteClsNic?.NicIndex ?? 0);
             // These two errors mark the printer as not supporting parameterized search, so later
-            // DesignatedAPSearch calls return NotSupported without asking. Any other result marks
-            // it as supported.
-            if (result == CnwidssError.ERROR_PRM || result == CnwidssError.ERROR_CHANFREQ)
+            // DesignatedAPSearch calls return NotSupportSearchWithParams without asking. Any other
+            // result marks it as supported.
+            if (result == CnwidssError.CNWIDSS_ERROR_CODE_PARAM || result == CnwidssError.CNWIDSS_ERROR_CODE_NO_SUPPORT)
             {
                 this.IsSupportApSearchWithParams = false;
-                return CLSApSearchResult.NotSupported;
+                return CLSApSearchResult.NotSupportSearchWithParams;
             }
 
             this.IsSupportApSearchWithParams = true;
 
-            return result == CnwidssError.SUCCESS ? CLSApSearchResult.Success : CLSApSearchResult.Error;
+            return result == CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS ? CLSApSearchResult.Success : CLSApSearchResult.Failed;
         }
 
 
@@ -1309,7 +1301,7 @@ namespace Selnevel.EP.Setup.Core.Services
             }
 
             var tmpResult = this.cnwidssWrapper.GetInfo(this.TargetClsPrinter.IPv4AddressStr, this.TargetClsPrinter.MacAddress, this.ExecuteClsNic?.NicIndex ?? 0, out ICnwidssSetupApSearchInfo apSearchInfo);
-            if (tmpResult != CnwidssError.SUCCESS)
+            if (tmpResult != CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -1324,7 +1316,7 @@ namespace Selnevel.EP.Setup.Core.Services
             // The cast is safe because negative counts were rejected above.
             this.cnwidssWrapper.GetApSearchInfoList(this.TargetClsPrinter.IPv4AddressStr, this.TargetClsPrinter.MacAddress, (uint)count.Value, this.ExecuteClsNic?.NicIndex ?? 0, out List<ICnwidssSetupApSearchResultInfo> apSearchResultInfoList);
 
-            if (tmpResult != CnwidssError.SUCCESS)
+            if (tmpResult != CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
             {
                 return false;
             }

@@ -8,16 +8,12 @@ using Selnevel.EP.Setup.Core.CoreObjects.Printers;
 using Selnevel.EP.Setup.Core.Factories;
 using Selnevel.EP.Setup.Core.IDllWrappers;
 using Selnevel.IJ.Common.Core.Storage;
-using Selnevel.IJ.Common.Core.Storage.Extensions;
-using Selnevel.IJ.Common.Core.Storage.Reflection;
 using Selnevel.IJ.Common.Utility;
-using Selnevel.IJ.Common.Utility.Wrappers;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IInstallers;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IPrinters;
 using Selnevel.IJ.Setup.Core.IDllWrappers;
 using Selnevel.IJ.Setup.Core.IServices;
-using Selnevel.IJ.Setup.Core.Storage.Extensions;
 
 namespace Selnevel.EP.Setup.Core.Services
 {
@@ -237,7 +233,7 @@ namespace Selnevel.EP.Setup.Core.Services
                 // For a USB printer the cast gives null, so a null IP address is passed to the
                 // native call.
                 if (cnwiimmWrapper.GetSupportPdl(instance, infraPrinter?.IPAddressStr, out int defaultPdl, out int[] pdlList) !=
-                    EPCnwiimmErrorCode.Success)
+                    EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
                 {
                     return null;
                 }
@@ -294,7 +290,7 @@ namespace Selnevel.EP.Setup.Core.Services
             if (targetPrinter is IUsbPrinter)
             {
                 // USB
-                if (cnwiimmWrapper.InstallDriverByUSB(instance) != EPCnwiimmErrorCode.Success)
+                if (cnwiimmWrapper.InstallDriverByUSB(instance) != EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
                 {
                     return false;
                 }
@@ -314,7 +310,7 @@ namespace Selnevel.EP.Setup.Core.Services
                 // together with the array.
                 if (cnwiimmWrapper.InstallDriverByNetwork(
                         instance, infraPrinter.IPAddressStr, infraPrinter.MacAddress, supportPdlList, supportPdlList.Length) !=
-                    EPCnwiimmErrorCode.Success)
+                    EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
                 {
                     return false;
                 }
@@ -339,7 +335,7 @@ namespace Selnevel.EP.Setup.Core.Services
             }
 
             if (cnwiimmWrapper.ExecuteAfterInstall(instance, out var printQueueInfoList, out string defaultQueue) !=
-                EPCnwiimmErrorCode.Success)
+                EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
             {
                 return false;
             }
@@ -472,7 +468,7 @@ namespace Selnevel.EP.Setup.Core.Services
             // This is called with the stored handle; when AfterInstallDriver reaches it, the
             // handle has already been checked as created.
             var result = cnwiimmWrapper.GetRebootInfo(instance, out var isNeedReboot);
-            if (result != EPCnwiimmErrorCode.Success)
+            if (result != EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
             {
                 return false;
             }

@@ -6,10 +6,7 @@ using System.Threading.Tasks;
 using Selnevel.EP.Setup.Core.CoreObjects.Printers;
 using Selnevel.EP.Setup.Core.Factories;
 using Selnevel.IJ.Common.Core.Storage;
-using Selnevel.IJ.Common.Core.Storage.Common;
-using Selnevel.IJ.Common.Core.Storage.Extensions;
 using Selnevel.IJ.Common.Utility;
-using Selnevel.IJ.Common.Utility.Wrappers;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IPrinters;
 using Selnevel.IJ.Setup.Core.IDllWrappers;
@@ -190,10 +187,10 @@ namespace Selnevel.EP.Setup.Core.Services
         internal IPrinter WrapCreateUsbPrinter(string deviceIdStr, string portName)
         {
             // Create device name
-            var deviceName = ParseDeviceID(deviceIdStr, DeviceIDTagType.m);
+            var deviceName = ParseDeviceID(deviceIdStr, DeviceIDTagType.MDL);
             var modelName = ReplaceDeviceName(deviceName);
 
-            string deviceId = ParseDeviceID(deviceIdStr, DeviceIDTagType.mdl);
+            string deviceId = ParseDeviceID(deviceIdStr, DeviceIDTagType.MDL);
             return EPPrinterFactory.CreateUsbPrinter(modelName, deviceId, portName);
         }
 
@@ -225,9 +222,9 @@ namespace Selnevel.EP.Setup.Core.Services
             bool result = false;
             // Short-circuit order: the URL and the port name must both be set before the device ID
             // is read, and a failed step skips the steps after it.
-            if (cnmpu3Wrapper.Pu3SetUrl(instance, urlStr) == Cnmpu3Error.Success &&
-                cnmpu3Wrapper.Pu3SetPortName(instance, portName) == Cnmpu3Error.Success &&
-                cnmpu3Wrapper.Pu3GetDeviceID(instance, out deviceID) == Cnmpu3Error.Success)
+            if (cnmpu3Wrapper.Pu3SetUrl(instance, urlStr) == Cnmpu3Error.CNMPU3_ERR_SUCCESS &&
+                cnmpu3Wrapper.Pu3SetPortName(instance, portName) == Cnmpu3Error.CNMPU3_ERR_SUCCESS &&
+                cnmpu3Wrapper.Pu3GetDeviceID(instance, out deviceID) == Cnmpu3Error.CNMPU3_ERR_SUCCESS)
             {
                 result = true;
             }
@@ -327,9 +324,9 @@ namespace Selnevel.EP.Setup.Core.Services
                     // manufacturer is manufactureStr.
                     var result = cnwiiusWrapper.QueryDeviceList(null, manufactureStr, out var deviceInfoList);
 
-                    // The flags are set only when the result is not Success, so a Success result
-                    // leaves both flags false.
-                    if (result != CnwiiusError.Success)
+                    // The flags are set only when the query succeeded; a failed query leaves both
+                    // flags false.
+                    if (result == CnwiiusError.CNWIIUS_ERROR_SUCCESS)
                     {
                         isSuccess = true;
                         isDetect = deviceInfoList?.Count > 0;

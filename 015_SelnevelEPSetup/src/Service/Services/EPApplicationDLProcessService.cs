@@ -163,7 +163,7 @@ namespace Selnevel.EP.Setup.Service.Services
         /// <returns>True if success, otherwise false.</returns>
         public virtual bool GetSrcDstForAppXML(IAppDownloadInfo appDownloadInfo, LatestType latestType, out string src, out string dst)
         {
-            if (latestType == LatestType.Old)
+            if (latestType == LatestType.Common)
             {
                 src = appDownloadInfo?.AppXMLURL;
                 dst = this.DLSrcDstMakeHandler?.GetAppXMLFilePath(appDownloadInfo.AppID);
@@ -204,7 +204,7 @@ namespace Selnevel.EP.Setup.Service.Services
         /// <returns>True if success, otherwise false.</returns>
         public virtual bool GetSrcDstForAppModule(IAppDownloadInfo appDownloadInfo, LatestType latestType, out string src, out string dst)
         {
-            if (latestType == LatestType.Old)
+            if (latestType == LatestType.Common)
             {
                 src = appDownloadInfo?.AppModuleURL;
                 dst = this.DLSrcDstMakeHandler?.GetAppModuleFilePath(appDownloadInfo.AppID);
