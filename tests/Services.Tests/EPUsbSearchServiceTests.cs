@@ -13,10 +13,10 @@ namespace Services.Tests
     /// </summary>
     public class EPUsbSearchServiceTests
     {
-        private static EPUsbSearchService Service(int selnevelDevicesOnBus, out FakeWrapper<ICnwwapiWrapper> cnwwapi)
+        private static EPUsbSearchService Service(int selnevelDevicesOnBus, out Fake<ICnwwapiWrapper> cnwwapi)
         {
-            var device = FakeWrapper<ICnwiiusConnectDeviceInfo>.Create(new Dictionary<string, Func<object[], object>>());
-            var cnwiius = FakeWrapper<ICnwiiusWrapper>.Create(new Dictionary<string, Func<object[], object>>
+            var device = Fake<ICnwiiusConnectDeviceInfo>.Create(new Dictionary<string, Func<object[], object>>());
+            var cnwiius = Fake<ICnwiiusWrapper>.Create(new Dictionary<string, Func<object[], object>>
             {
                 ["QueryDeviceList"] = a =>
                 {
@@ -30,7 +30,7 @@ namespace Services.Tests
                     return (string)a[1] == "Selnevel" ? CnwiiusError.CNWIIUS_ERROR_SUCCESS : CnwiiusError.CNWIIUS_ERROR_FATAL;
                 },
             });
-            var wapi = FakeWrapper<ICnwwapiWrapper>.Create(new Dictionary<string, Func<object[], object>>
+            var wapi = Fake<ICnwwapiWrapper>.Create(new Dictionary<string, Func<object[], object>>
             {
                 ["CnwwapiEnumPorts"] = a =>
                 {
@@ -39,7 +39,7 @@ namespace Services.Tests
                 },
             }, out cnwwapi);
             string portOfPu3 = null;
-            var cnmpu3 = FakeWrapper<ICnmpu3Wrapper>.Create(new Dictionary<string, Func<object[], object>>
+            var cnmpu3 = Fake<ICnmpu3Wrapper>.Create(new Dictionary<string, Func<object[], object>>
             {
                 ["Pu3Open"] = a => new IntPtr(7),
                 ["Pu3SetUrl"] = a => Cnmpu3Error.CNMPU3_ERR_SUCCESS,

@@ -7,17 +7,17 @@ using System.Runtime.Remoting.Proxies;
 namespace Services.Tests
 {
     /// <summary>
-    /// A wrapper interface of the core answered by the test: each named method runs the given
-    /// body over the call's arguments (out arguments are set in the array); any other method
-    /// returns the default of its type. The calls made are recorded by name.
+    /// An interface of the core (a DLL wrapper, a handler) answered by the test: each named method
+    /// runs the given body over the call's arguments (out arguments are set in the array); any
+    /// other method returns the default of its type. The calls made are recorded by name.
     /// </summary>
-    /// <typeparam name="T">The wrapper interface.</typeparam>
-    internal sealed class FakeWrapper<T> : RealProxy
+    /// <typeparam name="T">The interface.</typeparam>
+    internal sealed class Fake<T> : RealProxy
         where T : class
     {
         private readonly Dictionary<string, Func<object[], object>> answers;
 
-        private FakeWrapper(Dictionary<string, Func<object[], object>> answers)
+        private Fake(Dictionary<string, Func<object[], object>> answers)
             : base(typeof(T))
         {
             this.answers = answers;
@@ -25,9 +25,9 @@ namespace Services.Tests
 
         public List<string> Calls { get; } = new List<string>();
 
-        public static T Create(Dictionary<string, Func<object[], object>> answers, out FakeWrapper<T> fake)
+        public static T Create(Dictionary<string, Func<object[], object>> answers, out Fake<T> fake)
         {
-            fake = new FakeWrapper<T>(answers);
+            fake = new Fake<T>(answers);
             return (T)fake.GetTransparentProxy();
         }
 
@@ -36,7 +36,11 @@ namespace Services.Tests
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
-            this.Calls.Add(call.MethodName);
+            lock (this.Calls)
+            {
+                this.Calls.Add(call.MethodName);
+            }
+
             object[] args = call.Args.ToArray();
             var returnType = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
             object result = this.answers.TryGetValue(call.MethodName, out var body)
