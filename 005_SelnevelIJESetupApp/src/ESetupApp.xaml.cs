@@ -40,7 +40,7 @@ namespace Selnevel.IJ.ESetup.App
             {
                 // Close processes are registered before the app runs so that the finally block can
                 // execute them even when startup throws.
-                ESetupAppModels.ESetupCloseProcesses.RegisterCloseProcess();
+                AppModel.ESetupAppModels.ESetupCloseProcesses.RegisterCloseProcess();
 
                 var app = new ESetupApp();
                 app.Startup += App_Startup;

@@ -22,5 +22,7 @@ namespace Selnevel.IJ.ESetup.App
         TsharkAdapterName = 14,
         TsharkArgs = 15,
         TsharkPath = 16,
+        UserName = 17,
+        INTEGRATIONFOLDERNAME = 18,
     }
 }

@@ -131,6 +131,30 @@ namespace Selnevel.IJ.ESetup.App.Properties
             get;
         } = "jp.co.selnevel.MasterSetup_Proxy";
 
+        /// <summary>
+        /// Proxy name used when the application was launched by the store app ("Uluru").
+        /// </summary>
+        public string PROXY_NAME_ULURU
+        {
+            get;
+        } = "34791E63_SelnevelPRINT";
+
+        /// <summary>
+        /// Path of the file telling where the SNMP community name is stored; none is given.
+        /// </summary>
+        public string CommunityNameStoreLocationIndicateFilePath
+        {
+            get;
+        } = string.Empty;
+
+        /// <summary>
+        /// Devices that do not support an access point without authentication; none is listed.
+        /// </summary>
+        public List<string> AuthNoneUnsupportedDeviceList
+        {
+            get;
+        } = new List<string>();
+
         public string REG_SERIAL_DEFAULT
         {
             get;
@@ -315,6 +339,16 @@ namespace Selnevel.IJ.ESetup.App.Properties
         internal static string EXEPARAM_TSHARK_PATH { get; } = "/TSHARKPATH";
 
         internal static string EXEPARAM_DEFAULT { get; } = "/DEFAULT";
+
+        /// <summary>
+        /// Store-app user whose app folder holds the launch JSON.
+        /// </summary>
+        internal static string EXEPARAM_USERNAME { get; } = "/USERNAME";
+
+        /// <summary>
+        /// Folder, within the store app's folder, that holds the launch JSON.
+        /// </summary>
+        internal static string EXEPARAM_INTEGRATIONFOLDERNAME { get; } = "/INTEGRATIONFOLDERNAME";
 
         /// <summary>
         /// Both names point to the same file; its presence in the working directory gates debug and

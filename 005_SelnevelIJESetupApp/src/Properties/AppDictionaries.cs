@@ -115,7 +115,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 // with GetType() ==. A null slot, caught by ?., or a value of another enum type is
                 // dropped instead of failing the unboxing cast that follows. After this filter the
                 // (PopupType) cast cannot throw. Each PopupType must still appear once. Several
-                // may share a view type: DLFail, ESP_DLFail and WirelessRouterCheck_DLFail all map
+                // may share a view type: CommonDownloadError, UniqueDownloadError and PrinterInfoDownloadError all map
                 // to DownloadErrorPopupView.
                 return DataLinkedToPopup
                     .Where(x => x[1]?.GetType() == typeof(ViewModel.Properties.PopupType))
@@ -140,8 +140,8 @@ namespace Selnevel.IJ.ESetup.App.Properties
             {
                 // Unlike PopupTypeDictionary there is no type filter, so every row's slot 1
                 // becomes a key. A lookup with a plain enum argument still works, because a boxed
-                // enum compares and hashes by value: PopupType.EULA finds the "1-3-3" row. IDs
-                // repeat across popups, for example the three SelectSSID_* rows all give "2-7-2",
+                // enum compares and hashes by value: PopupType.CommonEULA finds the "1-3-3" row. IDs
+                // repeat across popups, for example the three SelectSsid* rows all give "2-7-2",
                 // so an ID alone does not tell which popup it came from. A null slot 1 would throw
                 // ArgumentNullException here, even though the filtered property skips such a row.
                 return DataLinkedToPopup.ToDictionary(
@@ -187,7 +187,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
             get 
             {
                 // There is no type filter, so every row contributes a key. A boxed key is matched
-                // by value: MessageBoxType.CancelEULA gives "1-3-2". Each MessageBoxType may
+                // by value: MessageBoxType.DisagreeEULA gives "1-3-2". Each MessageBoxType may
                 // appear only once, or ToDictionary throws on every read. Popup and message-box
                 // IDs live in separate dictionaries, so the same ID text in both tables causes no
                 // clash here.
@@ -1429,31 +1429,31 @@ namespace Selnevel.IJ.ESetup.App.Properties
 
         /// <summary>
         /// Gives a folder name for each of the four DLProcessType download steps. For example,
-        /// DLProcessType.AppModuleDL gives "APP_MODULE" and DriverModuleDL gives "SendDetails". The
+        /// DLProcessType.APPMODULE gives "APP_MODULE" and SENDDETAILS gives "SendDetails". The
         /// values contain no path separators, and a DLProcessType not listed here has no folder
         /// entry.
         /// </summary>
         public IReadOnlyDictionary<DLProcessType, string> DLProcessTypeFolderDictionary { get; } = new Dictionary<DLProcessType, string>()
         {
-            { DLProcessType.OnlineVersionCheck, "LATEST_XML" },
-            { DLProcessType.XmlCheck, "APP_XML" },
-            { DLProcessType.AppModuleDL, "APP_MODULE" },
-            { DLProcessType.DriverModuleDL, "SendDetails" },
+            { DLProcessType.LATEST, "LATEST_XML" },
+            { DLProcessType.APPXML, "APP_XML" },
+            { DLProcessType.APPMODULE, "APP_MODULE" },
+            { DLProcessType.SENDDETAILS, "SendDetails" },
         };
 
         /// <summary>
         /// Gives a default resource key for each ESPControlType. The numbers in the values do not
-        /// follow the enum order: ESP5System3 gives "PSVM24", ESP5SystemCore gives "PSVM25" and
-        /// ESP5System3Exten gives "PSVM26". Each value must be read from its own row, and a control
+        /// follow the enum order: ESP_FOOTER gives "PSVM24", ESP_DISAGREEBTN gives "PSVM25" and
+        /// ESP_AGREEBTN gives "PSVM26". Each value must be read from its own row, and a control
         /// type not listed has no default.
         /// </summary>
         public IReadOnlyDictionary<ViewModel.Properties.ESPControlType, string> ESPDefaultResouceDictionary { get; } = new Dictionary<ViewModel.Properties.ESPControlType, string>()
         {
-            { ViewModel.Properties.ESPControlType.ESP5System2, "PSVM21" },
-            { ViewModel.Properties.ESPControlType.ESP5System2Exten, "PSVM22" },
-            { ViewModel.Properties.ESPControlType.ESP5System3, "PSVM24" },
-            { ViewModel.Properties.ESPControlType.ESP5System3Exten, "PSVM26" },
-            { ViewModel.Properties.ESPControlType.ESP5SystemCore, "PSVM25" },
+            { ViewModel.Properties.ESPControlType.ESP_TITLE, "PSVM21" },
+            { ViewModel.Properties.ESPControlType.ESP_MESSAGE, "PSVM22" },
+            { ViewModel.Properties.ESPControlType.ESP_FOOTER, "PSVM24" },
+            { ViewModel.Properties.ESPControlType.ESP_AGREEBTN, "PSVM26" },
+            { ViewModel.Properties.ESPControlType.ESP_DISAGREEBTN, "PSVM25" },
         };
 
         /// <summary>
@@ -2217,188 +2217,188 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "1-3-3",
-                    ViewModel.Properties.PopupType.EULA,
+                    ViewModel.Properties.PopupType.CommonEULA,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.CommonEULAPopupView)
                 },
                 new object []
                 {
                     "2-3-4",
-                    ViewModel.Properties.PopupType.CLSConfirmConnect,
+                    ViewModel.Properties.PopupType.ClSConfirmConnectMethodSetup,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.CLSConfirmConnectPopupView)
                 },
                 new object []
                 {
                     "2-3-13",
-                    ViewModel.Properties.PopupType.CLSConfirmConnectNoBack,
+                    ViewModel.Properties.PopupType.ClSConfirmConnectContinueSetup,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.CLSConfirmConnectPopupView)
                 },
                 new object []
                 {
                     "2-3-7",
-                    ViewModel.Properties.PopupType.CLSConfirmPrinterName,
+                    ViewModel.Properties.PopupType.ClSConfirmPrinterNameSetup,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.CLSConfirmPrinterNamePopupView)
                 },
                 new object []
                 {
                     "2-5-4",
-                    ViewModel.Properties.PopupType.NetWorkSwitchOFF,
+                    ViewModel.Properties.PopupType.NicDiable,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.NicDiablePopupView)
                 },
                 new object []
                 {
                     "2-10-4",
-                    ViewModel.Properties.PopupType.SelectPrinterForNWConnectFail,
+                    ViewModel.Properties.PopupType.ConnectionFail,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.ConnectionFailPopupView)
                 },
                 new object []
                 {
                     "2-10-4u",
-                    ViewModel.Properties.PopupType.UluruSelectPrinterForNWConnectFail,
+                    ViewModel.Properties.PopupType.UluruConnectionFail,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruConnectionFailPopupView)
                 },
                 
                 new object []
                 {
                     "2-7-2",
-                    ViewModel.Properties.PopupType.SelectSSID_AP,
+                    ViewModel.Properties.PopupType.SelectSsidApSearch,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.SelectSsidApSearchPopupView)
                 },
                 new object []
                 {
                     "2-7-2",
-                    ViewModel.Properties.PopupType.SelectSSID_5GHz,
+                    ViewModel.Properties.PopupType.SelectSsid5GHz,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.SelectSsid5GHzPopupView)
                 },
                 new object []
                 {
                     "2-7-2",
-                    ViewModel.Properties.PopupType.SelectSSID_NotConnected,
+                    ViewModel.Properties.PopupType.SelectSsidNotConnected,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.SelectSsidNotConnectedPopupView)
                 },
                 new object []
                 {
                     "2-9-3",
-                    ViewModel.Properties.PopupType.IP_SearchFail,
+                    ViewModel.Properties.PopupType.SearchWithIPFail,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.IPSearchFailPopupView)
                 },
                 new object []
                 {
                     "2-9-3u",
-                    ViewModel.Properties.PopupType.IP_SearchFailUluru,
+                    ViewModel.Properties.PopupType.UluruSearchWithIPFail,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruIPSearchFailPopupView)
                 },
                 new object []
                 {
                     "2-9-4",
-                    ViewModel.Properties.PopupType.IP_UnsupportDevice,
+                    ViewModel.Properties.PopupType.SearchWithIPFail_UnsupportDevice,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.IPSearchFailUnsupportPopupView)
                 },
                 new object []
                 {
                     "1-2-4",
-                    ViewModel.Properties.PopupType.DLFail,
+                    ViewModel.Properties.PopupType.CommonDownloadError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.DownloadErrorPopupView)
                 },
                 new object []
                 {
                     "3-1-4",
-                    ViewModel.Properties.PopupType.ESP_DLFail,
+                    ViewModel.Properties.PopupType.UniqueDownloadError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.DownloadErrorPopupView)
                 },
                 new object []
                 {
                     "2-5-7",
-                    ViewModel.Properties.PopupType.WirelessRouterCheck_DLFail,
+                    ViewModel.Properties.PopupType.PrinterInfoDownloadError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.DownloadErrorPopupView)
                 },
                 new object []
                 {
                     "2-5-7u",
-                    ViewModel.Properties.PopupType.UluruWirelessRouterCheck_DLFail,
+                    ViewModel.Properties.PopupType.UluruPrinterInfoDownloadError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruDownloadErrorPopupView)
                 },
                 new object []
                 {
                     "1-2-3",
-                    ViewModel.Properties.PopupType.CancelModuleDL,
+                    ViewModel.Properties.PopupType.CommonDownloadCancel,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.DownloadCancelPopupView)
                 },
                 new object []
                 {
                     "3-1-3",
-                    ViewModel.Properties.PopupType.ESP_CancelModuleDL,
+                    ViewModel.Properties.PopupType.UniqueDownloadCancel,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.DownloadCancelPopupView)
                 },
                 new object []
                 {
                     "3-1-3u",
-                    ViewModel.Properties.PopupType.UluruESP_CancelModuleDL,
+                    ViewModel.Properties.PopupType.UluruUniqueDownloadCancel,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruDownloadCancelPopupView)
                 },
                 new object []
                 {
                     "3-1-4u",
-                    ViewModel.Properties.PopupType.UluruESP_DLFail,
+                    ViewModel.Properties.PopupType.UluruDownloadError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruDownloadErrorPopupView)
                 },
                 new object []
                 {
                     "3-2-2",
-                    ViewModel.Properties.PopupType.DriverInstallError,
+                    ViewModel.Properties.PopupType.InstallError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.DriverInstallErrorPopupView)
                 },
                 new object []
                 {
                     "3-2-2u",
-                    ViewModel.Properties.PopupType.DriverInstallErrorUluru,
+                    ViewModel.Properties.PopupType.UluruInstallError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruDriverInstallErrorPopupView)
                 },
                 new object []
                 {
                     "3-2-3",
-                    ViewModel.Properties.PopupType.CertDriverInstallError,
+                    ViewModel.Properties.PopupType.CertCheckError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.CertDriverInstallErrorPopupView)
                 },
                 new object []
                 {
                     "3-2-3u",
-                    ViewModel.Properties.PopupType.CertDriverInstallErrorUluru,
+                    ViewModel.Properties.PopupType.UluruCertCheckError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruCertDriverInstallErrorPopupView)
                 },
                 new object []
                 {
                     "2-3-10",
-                    ViewModel.Properties.PopupType.WiredConfirmConnectMethod,
+                    ViewModel.Properties.PopupType.WiredConfirmConnectMethodSetup,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.WiredConfirmConnectMethodPopupView)
                 },
                 new object []
                 {
                     "2-3-9",
-                    ViewModel.Properties.PopupType.USBConfirmConnectMethod,
+                    ViewModel.Properties.PopupType.USBConfirmConnectMethodSetup,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.USBConfirmConnectMethodPopupView)
                 },
                 new object []
                 {
                     "2-3-8",
-                    ViewModel.Properties.PopupType.WirelessConfirmConnectMethod,
+                    ViewModel.Properties.PopupType.WirelessConfirmConnectMethodSetup,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.WirelessConfirmConnectMethodPopupView)
                 },
                 new object []
                 {
                     "2-10-5",
-                    ViewModel.Properties.PopupType.CompositeExists,
+                    ViewModel.Properties.PopupType.CompositeExistsError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.CompositeExistsPopupView)
                 },
                 new object []
                 {
                     "2-10-6",
-                    ViewModel.Properties.PopupType.IPSearchCompositeExists,
+                    ViewModel.Properties.PopupType.IPSearchCompositeExistsError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.IPSearchCompositeExistsPopupView)
                 },
                 new object []
                 {
                     "2-10-5u",
-                    ViewModel.Properties.PopupType.UluruCompositeExists,
+                    ViewModel.Properties.PopupType.UluruCompositeExistsError,
                     typeof(Selnevel.IJ.ESetup.View.PopupViews.UluruCompositeExistsPopupView)
                 },
             };
@@ -2418,7 +2418,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "2-11-1", 
-                    ViewModel.Properties.MessageBoxType.EndSetUp,
+                    ViewModel.Properties.MessageBoxType.NetworkTroubleShootGuide,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_111), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.None )
                 },
@@ -2427,14 +2427,14 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "2-3-6", 
-                    ViewModel.Properties.MessageBoxType.CancelSearching,
+                    ViewModel.Properties.MessageBoxType.DetectUnsupportedPrinterCLS,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_031), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.None )
                 },
                 new object []
                 {
                     "2-3-6u", 
-                    ViewModel.Properties.MessageBoxType.UluruCancelSearching,
+                    ViewModel.Properties.MessageBoxType.NetworkTroubleShootGuide_Uluru,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_171), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.None )
                 },
@@ -2443,7 +2443,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "2-6-3", 
-                    ViewModel.Properties.MessageBoxType.NoDetectUSBDevice,
+                    ViewModel.Properties.MessageBoxType.RecommendOpenUSBWebManual,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_046), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.None )
                 },
@@ -2452,7 +2452,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "3-7-2", 
-                    ViewModel.Properties.MessageBoxType.StopDriverInstall,
+                    ViewModel.Properties.MessageBoxType.SendTestPrintData,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_101), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.None )
                 },
@@ -2461,7 +2461,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "1-3-2", 
-                    ViewModel.Properties.MessageBoxType.CancelEULA,
+                    ViewModel.Properties.MessageBoxType.DisagreeEULA,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_019), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.None )
                 },
@@ -2470,7 +2470,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "1-4-5", 
-                    ViewModel.Properties.MessageBoxType.SecureOffSendingInfo,
+                    ViewModel.Properties.MessageBoxType.AskAgeForSendingInformation,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_LEGAL_018), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.None )
                 },
@@ -2479,7 +2479,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "1-0-2u", 
-                    ViewModel.Properties.MessageBoxType.DlNotFoundUluru,
+                    ViewModel.Properties.MessageBoxType.ReadJsonFailed,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_ERR_007), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.None )
                 },
@@ -2488,7 +2488,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "1-0-3u", 
-                    ViewModel.Properties.MessageBoxType.DlNotFoundUluru_Relocate,
+                    ViewModel.Properties.MessageBoxType.NotSupportOS,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_ERR_006), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.None )
                 },
@@ -2497,7 +2497,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "1-0-4u", 
-                    ViewModel.Properties.MessageBoxType.DlWriteErrorUluru,
+                    ViewModel.Properties.MessageBoxType.NotSupportResolution,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_ERR_005), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.None )
                 },
@@ -2506,7 +2506,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "3-2-7", 
-                    ViewModel.Properties.MessageBoxType.StopUninstallDriver,
+                    ViewModel.Properties.MessageBoxType.ConfirmCancelDriverInstall,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_173), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.None )
                 },
@@ -2515,7 +2515,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "3-2-7u", 
-                    ViewModel.Properties.MessageBoxType.UluruStopUninstallDriver,
+                    ViewModel.Properties.MessageBoxType.ConfirmCancelDriverInstall_Uluru,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_174), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.None )
                 },

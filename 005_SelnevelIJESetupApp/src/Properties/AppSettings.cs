@@ -24,7 +24,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                                  IUtilitySettings,
                                  IViewSettings,
                                  IViewModelSettings,
-                                 IAppModelSettings
+                                 Selnevel.IJ.ESetup.AppModel.Properties.IAppModelSettings
     {
         /// <summary>
         /// Application initialization
@@ -39,8 +39,8 @@ namespace Selnevel.IJ.ESetup.App.Properties
             // Sets the login user account.
             var paramValueOfLoginUserAccount = ExtractParamValue(exeParams, ExeParamName.LoginUserAccount);
 
-            // An absent parameter becomes an empty string; if that key has no entry, LimitedUser
-            // is kept.
+            // An absent parameter becomes an empty string; if that key has no entry, Standard (a
+            // limited user) is kept.
             if (AppDictionaries.LoginUserAccountDictionary.TryGetValue(paramValueOfLoginUserAccount, out AccountType loginUserAccountType))
             {
                 LoginUserAccount = loginUserAccountType;
@@ -105,7 +105,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
         /// <summary>
         /// Gets or sets the login user account.
         /// </summary>
-        public AccountType LoginUserAccount { get; set; } = AccountType.LimitedUser;
+        public AccountType LoginUserAccount { get; set; } = AccountType.Standard;
 
         /// <summary>
         /// Gets or sets the WaitTimeForApPassCheck (ms).
@@ -151,6 +151,12 @@ namespace Selnevel.IJ.ESetup.App.Properties
         /// Upper counterpart of RadioAntennaLevelLow, set to 79 against 39.
         /// </summary>
         public int RadioAntennaLevelHigh { get; set; } = 79;
+
+        /// <summary>
+        /// Gets whether the application was launched by the store app ("Uluru"): the flag that
+        /// ESetupJsonHandler keeps once it accepted the store app's JSON.
+        /// </summary>
+        public bool IsUluruLaunch => Selnevel.IJ.ESetup.AppModel.ESetupAppModels.ESetupJsonHandler.IsLaunchFromUluru;
         #endregion
 
         #region Private Method
