@@ -96,7 +96,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwhdl
         {
             if (eh == null)
             {
-                return CnwhdlError.CnwhdlError_FAIL;
+                return CnwhdlError.CNWHDL_ERROR_CODE_PARAM;
             }
             // Handlers accumulate: each call adds eh again, so a handler passed twice is raised
             // twice per progress report.

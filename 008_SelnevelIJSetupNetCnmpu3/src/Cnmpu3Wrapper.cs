@@ -49,7 +49,7 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
         public Cnmpu3Error Pu3EnumDeviceInfo(out List<ICnmpu3DeviceInfo> deviceInfoList)
         {
             deviceInfoList = new List<ICnmpu3DeviceInfo>();
-            var ret = Cnmpu3Error.Success;
+            var ret = Cnmpu3Error.CNMPU3_ERR_SUCCESS;
 
             Cnmpu3Method.TagDeviceInfo[] deviceInfo;
             ret = EnumDeviceInfo(out deviceInfo);
@@ -76,13 +76,13 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
         /// <returns>Result of pu3SetDeviceInfo.</returns>
         public Cnmpu3Error Pu3SetDeviceInfo(nint handle, string modelName, string instanceID)
         {
-            var ret = Cnmpu3Error.Success;
+            var ret = Cnmpu3Error.CNMPU3_ERR_SUCCESS;
             Cnmpu3Method.TagDeviceInfo[] deviceInfoArray;
             ret = EnumDeviceInfo(out deviceInfoArray);
 
             // On failure deviceInfoArray may be null, so this return also keeps the loop below
             // from iterating a null array.
-            if (ret != Cnmpu3Error.Success)
+            if (ret != Cnmpu3Error.CNMPU3_ERR_SUCCESS)
             {
                 return ret;
             }
@@ -104,7 +104,7 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
             if (deviceInfo.DevInfoSize == 0)
             {
                 // If it is not possible to acquire object information from the device name.
-                return Cnmpu3Error.NoExist;
+                return Cnmpu3Error.CNMPU3_ERR_INTERFACE_NOT_FOUND;
             }
 
             // The buffer is sized by DevInfoSize as reported natively, not by Marshal.SizeOf, so
@@ -173,8 +173,8 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
             Marshal.Copy(sendData, 0, sendBuffer, sendData.Length);
 
             return Environment.Is64BitProcess
-                ? NativeMethods.CNMPU3_pu3Write64(handle, sendBuffer, bufSize, Cnmpu3Bool.False)
-                : NativeMethods.CNMPU3_pu3Write(handle, sendBuffer, bufSize, Cnmpu3Bool.False);
+                ? NativeMethods.CNMPU3_pu3Write64(handle, sendBuffer, bufSize, Cnmpu3Bool.CNMPU3_FALSE)
+                : NativeMethods.CNMPU3_pu3Write(handle, sendBuffer, bufSize, Cnmpu3Bool.CNMPU3_FALSE);
         }
 
         /// <summary>
@@ -186,15 +186,15 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
         /// <returns>Result of pu3Read.</returns>
         public Cnmpu3Error Pu3Read(nint handle, out string recvString, int timeout)
         {
-            Cnmpu3Bool isContinue = Cnmpu3Bool.True;
-            Cnmpu3Error ret = Cnmpu3Error.Success;
+            Cnmpu3Bool isContinue = Cnmpu3Bool.CNMPU3_TRUE;
+            Cnmpu3Error ret = Cnmpu3Error.CNMPU3_ERR_SUCCESS;
             recvString = string.Empty;
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
 
             // The library clears isContinue when no more data remains; a timeout sets it back to
             // True so the loop keeps polling.
-            while (isContinue == Cnmpu3Bool.True)
+            while (isContinue == Cnmpu3Bool.CNMPU3_TRUE)
             {
                 byte[] recvData = new byte[CoreConstants.PU3READ_BUFSIZE];
                 int bufSize = Marshal.SizeOf(recvData[0]) * recvData.Length;
@@ -206,23 +206,23 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
                     ? NativeMethods.CNMPU3_pu3Read64(handle, recvBuffer, ref bufSize, ref isContinue)
                     : NativeMethods.CNMPU3_pu3Read(handle, recvBuffer, ref bufSize, ref isContinue);
 
-                if (ret != Cnmpu3Error.Success)
+                if (ret != Cnmpu3Error.CNMPU3_ERR_SUCCESS)
                 {
-                    if (ret == Cnmpu3Error.Timeout)
+                    if (ret == Cnmpu3Error.CNMPU3_ERR_READING_TIMEOUT)
                     {
                         // Because some printers return "no contents" for various situations,
                         // when we get timeout, we retry until we reach timeout.
                         if (stopWatch.ElapsedMilliseconds < timeout)
                         {
                             Thread.Sleep(CoreConstants.PU3READ_NOCONTENT_RETRY_WAIT);
-                            isContinue = Cnmpu3Bool.True;
+                            isContinue = Cnmpu3Bool.CNMPU3_TRUE;
                             continue;
                         }
                         else
                         {
-                            // Once the overall timeout has elapsed, the timeout is reported as
-                            // ReadError.
-                            ret = Cnmpu3Error.ReadError;
+                            // Once the overall timeout has elapsed, the reading timeout is
+                            // returned.
+                            ret = Cnmpu3Error.CNMPU3_ERR_READING_TIMEOUT;
                         }
                     }
 
@@ -262,7 +262,7 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
                 ? NativeMethods.CNMPU3_pu3GetDeviceID64(handle, readBuffer, ref bufSize)
                 : NativeMethods.CNMPU3_pu3GetDeviceID(handle, readBuffer, ref bufSize);
 
-            if (ret == Cnmpu3Error.Success)
+            if (ret == Cnmpu3Error.CNMPU3_ERR_SUCCESS)
             {
                 // bufSize is the byte count reported by the library, and only that many bytes are
                 // decoded.
@@ -289,10 +289,10 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
                 ? NativeMethods.CNMPU3_pu3EnumDeviceInfo64(IntPtr.Zero, ref size, ref count)
                 : NativeMethods.CNMPU3_pu3EnumDeviceInfo(IntPtr.Zero, ref size, ref count);
 
-            // The first call passes no buffer only to learn the size; anything but BufOver with a
-            // nonzero size is returned as is, so an empty device list comes back with that code
-            // and infos null.
-            if ((int)ret != (int)Cnmpu3Error.BufOver || size == 0)
+            // The first call passes no buffer only to learn the size; anything but
+            // INSUFFICIENT_BUFFER with a nonzero size is returned as is, so an empty device list
+            // comes back with that code and infos null.
+            if ((int)ret != (int)Cnmpu3Error.CNMPU3_ERR_INSUFFICIENT_BUFFER || size == 0)
             {
                 return ret;
             }
@@ -304,7 +304,7 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
             ret = Environment.Is64BitProcess
                 ? NativeMethods.CNMPU3_pu3EnumDeviceInfo64(infoBuff, ref size, ref count)
                 : NativeMethods.CNMPU3_pu3EnumDeviceInfo(infoBuff, ref size, ref count);
-            if (ret != Cnmpu3Error.Success)
+            if (ret != Cnmpu3Error.CNMPU3_ERR_SUCCESS)
             {
                 Marshal.FreeHGlobal(infoBuff);
                 return ret;

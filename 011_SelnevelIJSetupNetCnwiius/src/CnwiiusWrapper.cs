@@ -32,7 +32,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwiius {
                     : NativeMethods.CNWIIUS_QueryDeviceList(deviceName, manufacturer, ref connectedDeviceList);
                 // On failure, or on success with no list, the caller still gets an empty list
                 // rather than null, and no release call is made because nothing was handed out.
-                if (ret != CnwiiusError.Success || connectedDeviceList == IntPtr.Zero) {
+                if (ret != CnwiiusError.CNWIIUS_ERROR_SUCCESS || connectedDeviceList == IntPtr.Zero) {
                     connectDeviceInfoList = new List<ICnwiiusConnectDeviceInfo>();
                     return ret;
                 }

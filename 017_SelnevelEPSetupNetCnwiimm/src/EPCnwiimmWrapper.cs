@@ -133,11 +133,11 @@ namespace Selnevel.EP.Setup.Net.Cnwiimm
         public EPCnwiimmErrorCode InstallDriverByNetwork(
             nint instance, string ipAddress, string macAddress, int[] pdls, int pdlCount)
         {
-            // Returns NOTLOAD without tracing when the entry point is missing, so only real
+            // Returns OTHER without tracing when the entry point is missing, so only real
             // install attempts are logged.
             if (cnwiimmInstallDriverByNetwork == null)
             {
-                return EPCnwiimmErrorCode.ERROR_CNWIIMM_NOTLOAD;
+                return EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_OTHER;
             }
 
             CrossModelHandler.TraceLog(
@@ -162,7 +162,7 @@ namespace Selnevel.EP.Setup.Net.Cnwiimm
         {
             if (cnwiimmInstallDriverByUSB == null)
             {
-                return EPCnwiimmErrorCode.ERROR_CNWIIMM_NOTLOAD;
+                return EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_OTHER;
             }
 
             CrossModelHandler.TraceLog(
@@ -184,20 +184,20 @@ namespace Selnevel.EP.Setup.Net.Cnwiimm
         public EPCnwiimmErrorCode ExecuteAfterInstall(nint instance, out List<ICnwiimmPrinterQueueInfo> printerInfoList, out string defaultPrinter)
         {
             // Outputs are set before any early return so callers always get a non-null list and
-            // string, even on NOTLOAD or a native error.
+            // string, even when the library is not loaded or on a native error.
             printerInfoList = [];
             defaultPrinter = string.Empty;
 
             if (cnwiimmExecuteAfterInstall == null)
             {
-                return EPCnwiimmErrorCode.ERROR_CNWIIMM_NOTLOAD;
+                return EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_OTHER;
             }
 
             //Call API->CNWIIMM_ExecuteAfterInstall
             var iRet = cnwiimmExecuteAfterInstall(instance, out var printerQueueInfoList);
             var error = (EPCnwiimmErrorCode)Enum.ToObject(typeof(EPCnwiimmErrorCode), iRet);
             // On a native error the list is never parsed, so the outputs stay empty.
-            if (error != EPCnwiimmErrorCode.ERROR_CNWIIMM_NONE)
+            if (error != EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
             {
                 return error;
             }
@@ -253,7 +253,7 @@ namespace Selnevel.EP.Setup.Net.Cnwiimm
                 // needReboot must be assigned on this path because it is an out parameter; false
                 // is reported when the library is not loaded.
                 needReboot = false;
-                return EPCnwiimmErrorCode.ERROR_CNWIIMM_NOTLOAD;
+                return EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_OTHER;
             }
 
             //Call API->CNWIIMM_GetRebootInfo
@@ -278,7 +278,7 @@ namespace Selnevel.EP.Setup.Net.Cnwiimm
 
             if (cnwiimmGetSupportPdl == null)
             {
-                return EPCnwiimmErrorCode.ERROR_CNWIIMM_NOTLOAD;
+                return EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_OTHER;
             }
 
             //Call API->CNWIIMM_GetSupportPDL
@@ -288,7 +288,7 @@ namespace Selnevel.EP.Setup.Net.Cnwiimm
             // The PDL array is copied only on success with a non-null pointer and a positive
             // count; otherwise defaultPdl stays 0 and pdls stays empty even when the call
             // succeeded.
-            if (error == EPCnwiimmErrorCode.ERROR_CNWIIMM_NONE
+            if (error == EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS
                 && pIniPdls != IntPtr.Zero
                 && pdlCount > 0)
             {

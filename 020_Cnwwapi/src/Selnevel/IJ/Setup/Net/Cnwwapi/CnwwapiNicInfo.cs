@@ -1,5 +1,3 @@
-using Common.Utility;
-
 namespace Selnevel.IJ.Setup.Net.Cnwwapi
 {
     /// <summary>

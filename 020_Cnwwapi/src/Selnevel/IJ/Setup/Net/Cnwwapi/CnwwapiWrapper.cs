@@ -40,7 +40,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
         /// <summary>
         /// Account type chosen at construction and never changed. It decides which native entry
         /// point the wrappers call. The printer, test-print and user-authority process wrappers
-        /// accept only NormalUser or AdminUser. Any other value makes them log and throw
+        /// accept only Standard or Admin. Any other value makes them log and throw
         /// InvalidOperationException.
         /// </summary>
         private readonly LoginUserAccountType _accountType;
@@ -101,8 +101,8 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
             uint result;
             // Only the send-info-agree key gets account-aware routing; every other key goes
             // straight to CreateRegKey. That key goes through the HKCU impersonation entry point
-            // under admin authority, or when the account is anything other than NormalUser. A
-            // NormalUser without admin authority writes through the ordinary call with the given
+            // under admin authority, or when the account is anything other than Standard. A
+            // Standard without admin authority writes through the ordinary call with the given
             // hive.
             if (subKey == CoreConstants.RegistryKeyForSendInfoAgree)
             {
@@ -119,7 +119,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 }
                 else
                 {
-                    if (_accountType == LoginUserAccountType.NormalUser)
+                    if (_accountType == LoginUserAccountType.Standard)
                     {
                         if (Environment.Is64BitProcess)
                         {
@@ -183,7 +183,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 }
                 else
                 {
-                    if (_accountType == LoginUserAccountType.NormalUser)
+                    if (_accountType == LoginUserAccountType.Standard)
                     {
                         if (Environment.Is64BitProcess)
                         {
@@ -321,7 +321,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 }
                 else
                 {
-                    if (_accountType == LoginUserAccountType.NormalUser)
+                    if (_accountType == LoginUserAccountType.Standard)
                     {
                         if (Environment.Is64BitProcess)
                         {
@@ -402,7 +402,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 }
                 else
                 {
-                    if (_accountType == LoginUserAccountType.NormalUser)
+                    if (_accountType == LoginUserAccountType.Standard)
                     {
                         if (Environment.Is64BitProcess)
                         {
@@ -466,7 +466,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 }
                 else
                 {
-                    if (_accountType == LoginUserAccountType.NormalUser)
+                    if (_accountType == LoginUserAccountType.Standard)
                     {
                         if (Environment.Is64BitProcess)
                         {
@@ -781,8 +781,8 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
             {
                 result = NativeMethods.CNWWAPI_AddFireawllSetting(path, name, fwProfile, description);
             }
-            // Only CNWWAPI_OK counts as success; every other error code maps to false.
-            return result == CnwwapiError.CNWWAPI_OK;
+            // Only CNWWAPI_ERROR_CODE_SUCCESS counts; every other error code maps to false.
+            return result == CnwwapiError.CNWWAPI_ERROR_CODE_SUCCESS;
         }
 
         /// <summary>
@@ -802,7 +802,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
             {
                 result = NativeMethods.CNWWAPI_RemoveFirewallSetting(path, name);
             }
-            return result == CnwwapiError.CNWWAPI_OK;
+            return result == CnwwapiError.CNWWAPI_ERROR_CODE_SUCCESS;
         }
 
         /// <summary>
@@ -950,8 +950,8 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 ifPtr += typesize;
 
                 // Only for wired and wireless connect type, store nic info. 
-                if (adapters[i].ConnectMode == (int)CnwwapiConnectMode.CNWWAPI_CM_WIRED_NIC ||
-                    adapters[i].ConnectMode == (int)CnwwapiConnectMode.CNWWAPI_CM_WIRELESS_NIC)
+                if (adapters[i].ConnectMode == (int)CnwwapiConnectMode.CNWWAPI_CONNECT_MODE_WIRED ||
+                    adapters[i].ConnectMode == (int)CnwwapiConnectMode.CNWWAPI_CONNECT_MODE_WIRELESS)
                 {
                     nicInfo.Add(ConvertNicInfo(adapters[i]));
                 }
@@ -1178,12 +1178,12 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
 
         /// <summary>
         /// The user-authority test print is used whenever CoreConstants.IsAdminAuth is false.
-        /// NormalUser and AdminUser are handled identically. Any other account type is logged and
+        /// Standard and Admin are handled identically. Any other account type is logged and
         /// throws.
         /// </summary>
         private bool WrapTestPrint(string printerName)
         {
-            if (_accountType == LoginUserAccountType.NormalUser)
+            if (_accountType == LoginUserAccountType.Standard)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1203,7 +1203,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 }
 
             }
-            if (_accountType == LoginUserAccountType.AdminUser)
+            if (_accountType == LoginUserAccountType.Admin)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1223,7 +1223,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 }
 
             }
-            // Reached only when the account type is neither NormalUser nor AdminUser. It is logged
+            // Reached only when the account type is neither Standard nor Admin. It is logged
             // before throwing so the unexpected value is recorded.
             CrossModelHandler.TraceLog($"LoginUserAccountType is {_accountType}");
             throw new InvalidOperationException();
@@ -1231,12 +1231,12 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
 
         /// <summary>
         /// Routing rule: the UserAuthority entry point is used only when CoreConstants.IsAdminAuth
-        /// is set. NormalUser and AdminUser follow the same rule. Without admin authority the plain
+        /// is set. Standard and Admin follow the same rule. Without admin authority the plain
         /// CreateProcess entry point is used.
         /// </summary>
         private CnwwapiError WrapCreateProcessUserAuthority(string cmdLine, string currentDir, out uint exitCode, uint waitProcessTimeout)
         {
-            if (_accountType == LoginUserAccountType.NormalUser)
+            if (_accountType == LoginUserAccountType.Standard)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1255,7 +1255,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                     return NativeMethods.CNWWAPI_CreateProcess(cmdLine, currentDir, out exitCode, waitProcessTimeout);
                 }
             }
-            if (_accountType == LoginUserAccountType.AdminUser)
+            if (_accountType == LoginUserAccountType.Admin)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1276,13 +1276,13 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
         }
 
         /// <summary>
-        /// The ImpAuth variant is used only for AdminUser while CoreConstants.IsAdminAuth is set.
+        /// The ImpAuth variant is used only for Admin while CoreConstants.IsAdminAuth is set.
         /// Every other supported combination reads the default printer through the plain entry
         /// point.
         /// </summary>
         private bool WrapGetDefaultPrinter(StringBuilder getPrinterName, ref uint size)
         {
-            if (_accountType == LoginUserAccountType.NormalUser)
+            if (_accountType == LoginUserAccountType.Standard)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1301,7 +1301,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                     return NativeMethods.CNWWAPI_GetDefaultPrinter(getPrinterName, ref size);
                 }
             }
-            if (_accountType == LoginUserAccountType.AdminUser)
+            if (_accountType == LoginUserAccountType.Admin)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1326,12 +1326,12 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
         }
 
         /// <summary>
-        /// The routing matches WrapGetDefaultPrinter. ImpAuth is used only for AdminUser with admin
+        /// The routing matches WrapGetDefaultPrinter. ImpAuth is used only for Admin with admin
         /// authority, so the get and set calls act on the same user's setting.
         /// </summary>
         private bool WrapSetDefaultPrinter(string setPrinterName)
         {
-            if (_accountType == LoginUserAccountType.NormalUser)
+            if (_accountType == LoginUserAccountType.Standard)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1350,7 +1350,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                     return NativeMethods.CNWWAPI_SetDefaultPrinter(setPrinterName);
                 }
             }
-            if (_accountType == LoginUserAccountType.AdminUser)
+            if (_accountType == LoginUserAccountType.Admin)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1375,11 +1375,11 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
 
         /// <summary>
         /// The routing matches the default-printer get and set wrappers. ImpAuth is used only for
-        /// AdminUser with admin authority.
+        /// Admin with admin authority.
         /// </summary>
         private bool WrapCheckOSDefPrinterFuncStatus()
         {
-            if (_accountType == LoginUserAccountType.NormalUser)
+            if (_accountType == LoginUserAccountType.Standard)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
@@ -1398,7 +1398,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                     return NativeMethods.CNWWAPI_CheckOSDefPrinterFuncStatus();
                 }
             }
-            if (_accountType == LoginUserAccountType.AdminUser)
+            if (_accountType == LoginUserAccountType.Admin)
             {
                 if (CoreConstants.IsAdminAuth)
                 {
