@@ -67,3 +67,4 @@ lib cnwidsd cnwidsd.c devices.c devices.h
 lib cnwiius cnwiius.c devices.c devices.h
 lib cnmpu3 cnmpu3.c devices.c devices.h
 lib cnwidss cnwidss.c devices.c devices.h
+lib epcnwiimm epcnwiimm.c devices.c devices.h

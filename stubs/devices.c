@@ -16,7 +16,9 @@ int dev_connect_mode(const world_rec *printer)
     const char *c = world_get(printer, "connection");
     if (c == NULL)
     {
-        return 0;
+        /* A printer given an address and no connection is on the wire. */
+        const char *ip = world_get(printer, "ip"), *ipv6 = world_get(printer, "ipv6");
+        return (ip != NULL && *ip) || (ipv6 != NULL && *ipv6) ? 3 : 0;
     }
     if (strcasecmp(c, "wired") == 0)
     {

@@ -26,7 +26,7 @@
  * open. A printer sees the access points its sees_ap lists (all [ap] without the key) on the
  * bands it supports.
  *
- * A printer is on the PC's network when it has an address of the family asked for, is wired,
+ * A printer with an address and no connection key is wired. A printer is on the PC's network when it has an address of the family asked for, is wired,
  * on an access point (infra) or in Wi-Fi Direct mode (not in cableless setup mode unless wired),
  * and a connected adapter of the PC (power not 0) is on its network: any connected adapter for a
  * printer without an ssid, one whose ssid is the printer's ssid otherwise. A world without
