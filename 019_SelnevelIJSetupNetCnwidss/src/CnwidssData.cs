@@ -1,6 +1,5 @@
 using System;
 using Selnevel.IJ.Common.Utility;
-using Selnevel.IJ.Setup.Core.LIJError;
 using Selnevel.IJ.Setup.Core.IDllWrappers;
 
 namespace Selnevel.IJ.Setup.Net.Cnwidss
@@ -943,6 +942,53 @@ namespace Selnevel.IJ.Setup.Net.Cnwidss
         public int          Dot11Channel
         { get;set; }
         public int          Dot11Frequency
+        { get;set; }
+    }
+    #endregion
+
+    #region ProfileInfo
+
+    /// <summary>
+    /// Wraps one saved Wi-Fi profile of the PC. The key is the plain network key the PC keeps for
+    /// the profile, so callers can offer it again when they reconnect to that network.
+    /// </summary>
+    internal class CnwidssSetupProfileInfo : ICnwidssSetupProfileInfo
+    {
+        public CnwidssSetupProfileInfo(CnwidssMethod.TagSetupProfileInfo iInfo)
+        {
+            HostNicIndex        = iInfo.HostNicIndex;
+            ProfileName         = iInfo.ProfileName;
+            // The network name and the key arrive as UTF-8 bytes, like every SSID, and are
+            // decoded up to their terminator. The encrypted key is already a string.
+            Dot11Ssid           = GeneralPurposeOperator.ConvertByteToStringUtf8(iInfo.Dot11Ssid);
+            Dot11Authentication = iInfo.Dot11Authentication;
+            Dot11Encryption     = iInfo.Dot11Encryption;
+            Dot11Key            = GeneralPurposeOperator.ConvertByteToStringUtf8(iInfo.Dot11Key);
+            Dot11EncryptKey     = iInfo.Dot11EncryptKey;
+            IsPassPhrase        = iInfo.IsPassPhrase;
+            Dot11KeySize        = iInfo.Dot11KeySize;
+            Dot11WepKeyPid      = iInfo.Dot11WepKeyPid;
+        }
+
+        public int          HostNicIndex
+        { get;set; }
+        public string       ProfileName
+        { get;set; }
+        public string       Dot11Ssid
+        { get;set; }
+        public int          Dot11Authentication
+        { get;set; }
+        public int          Dot11Encryption
+        { get;set; }
+        public string       Dot11Key
+        { get;set; }
+        public string       Dot11EncryptKey
+        { get;set; }
+        public bool         IsPassPhrase
+        { get;set; }
+        public int          Dot11KeySize
+        { get;set; }
+        public int          Dot11WepKeyPid
         { get;set; }
     }
     #endregion
