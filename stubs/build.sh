@@ -68,3 +68,4 @@ lib cnwiius cnwiius.c devices.c devices.h
 lib cnmpu3 cnmpu3.c devices.c devices.h
 lib cnwidss cnwidss.c devices.c devices.h
 lib epcnwiimm epcnwiimm.c devices.c devices.h
+lib cnwidif cnwidif.c devices.c devices.h

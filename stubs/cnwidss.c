@@ -926,11 +926,19 @@ static int32_t disconnect_cls(Instance *in, world *w, const TagSetupClsConnectIn
     {
         return CNWIDSS_ERR_NIC;
     }
+    in->cls_nic = 0;
+    const char *now = world_get(a, "ssid");
+    if ((info == NULL || info->Ssid[0] == 0) && dev_adapter_on(a, NULL) && now != NULL && *now &&
+        dev_cls_printer(w, now) == NULL && world_find(w, "ap", "ssid", now) != NULL)
+    {
+        /* Already back on a network of its own. */
+        world_set(a, "previous_ssid", "");
+        return CNWIDSS_SUCCESS;
+    }
     char previous[128] = "";
     dev_copy(previous, sizeof previous, world_get(a, "previous_ssid"));
+    dev_leave(w, a);
     world_set(a, "previous_ssid", "");
-    in->cls_nic = 0;
-    dev_leave(a);
     if (info != NULL && info->Ssid[0])
     {
         char ssid[33], key[66];

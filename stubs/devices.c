@@ -450,14 +450,22 @@ const char *dev_adapter_ipv4(world *w, const world_rec *adapter, char *buf, size
         snprintf(buf, n, "%s", ip);
         return buf;
     }
-    world_rec *ap = ssid && adapter_up(adapter) ? world_find(w, "ap", "ssid", ssid) : NULL;
-    if (ap == NULL)
+    world_rec *ap = ssid && *ssid && adapter_up(adapter) ? world_find(w, "ap", "ssid", ssid) : NULL;
+    const char *gateway = world_get(adapter, "gateway");
+    const char *dot = gateway ? strrchr(gateway, '.') : NULL;
+    if (ap != NULL)
     {
-        return NULL;
+        const char *prefix = world_get(ap, "dhcp_prefix");
+        snprintf(buf, n, "%s.%d", prefix ? prefix : "192.168.1", 50 + position(w, adapter));
+        return buf;
     }
-    const char *prefix = world_get(ap, "dhcp_prefix");
-    snprintf(buf, n, "%s.%d", prefix ? prefix : "192.168.1", 50 + position(w, adapter));
-    return buf;
+    /* On a wired network the router's network hands out the address. */
+    if (dot != NULL && adapter_up(adapter))
+    {
+        snprintf(buf, n, "%.*s.%d", (int)(dot - gateway), gateway, 50 + position(w, adapter));
+        return buf;
+    }
+    return NULL;
 }
 
 int dev_join(world *w, world_rec *adapter, const char *ssid, const char *bssid, const char *password)
@@ -477,7 +485,11 @@ int dev_join(world *w, world_rec *adapter, const char *ssid, const char *bssid, 
             return DEV_BAD_PASSWORD;
         }
         const char *was = world_get(adapter, "ssid");
-        if (aps[i].printer != NULL && was != NULL && *was && adapter_up(adapter) && dev_cls_printer(w, was) == NULL)
+        if (aps[i].printer == NULL)
+        {
+            world_set(adapter, "previous_ssid", "");
+        }
+        else if (was != NULL && *was && adapter_up(adapter) && dev_cls_printer(w, was) == NULL)
         {
             world_set(adapter, "previous_ssid", was);
         }
@@ -488,8 +500,13 @@ int dev_join(world *w, world_rec *adapter, const char *ssid, const char *bssid, 
     return DEV_NO_AP;
 }
 
-void dev_leave(world_rec *adapter)
+void dev_leave(world *w, world_rec *adapter)
 {
+    const char *was = world_get(adapter, "ssid");
+    if (was != NULL && *was && dev_cls_printer(w, was) == NULL && world_find(w, "ap", "ssid", was) != NULL)
+    {
+        world_set(adapter, "previous_ssid", was);
+    }
     world_set(adapter, "connected", "0");
     world_set(adapter, "ssid", "");
 }

@@ -99,16 +99,18 @@ world_rec *dev_adapter(world *w, long index);
 /* 1 when the adapter is connected, powered and joined to ssid (any when ssid is NULL). */
 int dev_adapter_on(const world_rec *adapter, const char *ssid);
 /* The adapter's IPv4 address: on a printer's setup access point the one it hands out, else its
-   ipv4, else one the access point it is on hands out. Into buf; NULL when it has none. */
+   ipv4, else one the access point it is on (or its router's network) hands out. Into buf; NULL
+   when it has none. */
 const char *dev_adapter_ipv4(world *w, const world_rec *adapter, char *buf, size_t n);
 /* Joins the Wi-Fi adapter to the access point ssid (bssid, when given, must match) with the
    password: 0, DEV_NO_AP when the adapter doesn't see it, DEV_BAD_PASSWORD when the password
-   isn't the access point's. Leaving: previous_ssid is kept when the access point left is no
-   setup access point. The caller saves the world. */
+   isn't the access point's. The network an adapter leaves, or leaves for a printer's setup access
+   point, is kept as its previous_ssid (Windows goes back to it after cableless setup); joining
+   another network forgets it. The caller saves the world. */
 #define DEV_NO_AP (-1)
 #define DEV_BAD_PASSWORD (-2)
 int dev_join(world *w, world_rec *adapter, const char *ssid, const char *bssid, const char *password);
-void dev_leave(world_rec *adapter);
+void dev_leave(world *w, world_rec *adapter);
 /* A printer joining the access point ssid with the password (its infrastructure settings):
    on success it is on that network (connection infra, ssid, channel, an address), out of
    cableless setup mode; otherwise it is on no network. Returns 0 or DEV_NO_AP/DEV_BAD_PASSWORD. */
