@@ -69,3 +69,4 @@ lib cnmpu3 cnmpu3.c devices.c devices.h
 lib cnwidss cnwidss.c devices.c devices.h
 lib epcnwiimm epcnwiimm.c devices.c devices.h
 lib cnwidif cnwidif.c devices.c devices.h
+lib cnwidcs cnwidcs.c devices.c devices.h
