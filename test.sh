@@ -5,4 +5,6 @@ set -euo pipefail
 cd "$(dirname "$0")"
 if [ -x stubs/build.sh ]; then stubs/build.sh; fi
 export MONO_IOMAP=all
+# The wrappers' dllmap lines name the stand-in libraries, which Mono finds here.
+export LD_LIBRARY_PATH="$PWD/stubs/build/lib${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 xvfb-run -a dotnet test ESetup.slnx "$@"
