@@ -1,10 +1,8 @@
-using System;
 using System.ComponentModel;
 using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
+using Selnevel.IJ.ESetup.AppModel.ESetupAppModels;
 using Selnevel.IJ.Setup.Core.CoreObjects;
-using Selnevel.IJ.Setup.Core.ICoreHandlers;
 using Selnevel.IJ.Setup.Core.ICoreObjects;
 using Selnevel.IJ.Setup.Core.Properties;
 using Selnevel.IJ.Setup.Core.Services;
@@ -25,30 +23,11 @@ namespace Wrappers.Tests
 
         private const string EspPackageUrl = "https://downloads.example/rmds/ij/ijs/app/pkg/LESP.zip";
 
-        /// <summary>
-        /// What the application tells the core about itself: a user agent and the name its proxy
-        /// credentials are kept under.
-        /// </summary>
-        private sealed class ApplicationInfo : IGetApplicationUniqueInfoHandler
-        {
-            public string GetApplicationUserAgent() => "MasterSetup";
-
-            public string GetApplicationProxyName() => "jp.co.selnevel.MasterSetup_Proxy";
-
-            public void GetProxyDialogMessages(out string title, out string description)
-            {
-                title = "Proxy";
-                description = "Enter the proxy user name and password.";
-            }
-
-            public IntPtr GetWindowHandle() => IntPtr.Zero;
-        }
-
         private static LatestProcessService Service(params object[] wrappers)
         {
             var service = new LatestProcessService(wrappers);
             PropertyChangedEventHandler usecaseEvents = null;
-            service.Initialize(null, null, new ApplicationInfo(), ref usecaseEvents);
+            service.Initialize(null, null, new ESetupGetApplicationUniqueInfoHandler(), ref usecaseEvents);
             return service;
         }
 
