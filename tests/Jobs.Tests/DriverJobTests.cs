@@ -1,0 +1,67 @@
+using System.Linq;
+using Selnevel.IJ.Common.Core.Storage;
+using Selnevel.IJ.Common.ViewModel.Properties;
+using Selnevel.IJ.ESetup.AppModel.ESetupObjects;
+using Selnevel.IJ.ESetup.AppModel.ESetupUseCases;
+using Selnevel.IJ.ESetup.Core.ICoreObjects;
+using Selnevel.IJ.ESetup.Route;
+using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
+using Selnevel.IJ.ESetup.ViewModel.Properties;
+using Selnevel.IJ.ESetup.ViewModel.ViewModels;
+using Xunit;
+
+namespace Jobs.Tests
+{
+    /// <summary>
+    /// The driver jobs (J29-J35): connection success, model download, print language choice,
+    /// driver install, queue creation, setup complete and finish, from their screens down to the
+    /// stand-ins.
+    /// </summary>
+    public class DriverJobTests
+    {
+        /// <summary>The PC on its wired LAN and the LX-7000 on it, answering SNMP.</summary>
+        private const string NetworkPrinter =
+            "[adapter]\nindex = 2\ntype = wired\nconnected = 1\nipv4 = 192.0.2.5\n\n" +
+            "[printer]\nmodel = LX-7000 series\nserial = NET0000001\nip = 192.0.2.30\nmac = 001122334430\n";
+
+        /// <summary>Its print languages over SNMP: BDL, PCL 6 and PS, PS the default; a FAX unit.</summary>
+        private const string ThreeLanguages =
+            "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 1\nsnmp = 1.3.6.1.2.1.43.15.1.1.2.1.2 47\nsnmp = 1.3.6.1.2.1.43.15.1.1.2.1.3 6\n" +
+            "snmp = 1.3.6.1.2.1.43.15.1.1.5.1.1 LIPSLX\n" +
+            "snmp = 1.3.6.1.4.1.1602.1.4.73.1.0 6\n" +
+            "snmp = 1.3.6.1.4.1.1602.1.5.5.1.2.1.2.1.1 3\n";
+
+        /// <summary>The printer found at its address, as the IP search screen leaves it.</summary>
+        private static void FindPrinterAt(Job job, string ip)
+        {
+            var connection = (IESetupConnectionUseCase)job.UseCaseFactory.GetAppUseCase(typeof(ESetupConnectionUseCase));
+            var search = new ESetupIPSearchInfo();
+            search.UpdateIPSearchInfo(ip, IPSearchType.IPv4);
+            Assert.Equal(ViewProcessResult.Success, connection.SearchTargetPrinterByIpAddress(search));
+        }
+
+        [Fact]
+        public void ConnectionSuccessOffersTheLanguageChoiceForAPrinterOfSeveralAndGoesToTheModelDownload()
+        {
+            using (var job = new Job(NetworkPrinter + ThreeLanguages))
+            {
+                FindPrinterAt(job, "192.0.2.30");
+
+                var screen = job.Show<SearchPrinterWithIPAddressSuccessViewModel>(
+                    typeof(ConnectionSuccessRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupInitialSetupUseCase));
+
+                Assert.True(screen.IsShowSelectPDL);
+                Assert.Empty(job.Window.Navigations);
+                screen.IsSelectPDL = true;
+                screen.InnerGotoNextCommand.Execute(null);
+
+                Assert.Equal("UniqueProductsDLViewModel", job.Window.LastNavigation);
+                var selection = StorageFactory.GetSharedInstanceAsReadOnly<IESelectDriverInfo>().ListAllAsReadOnly().Single();
+                Assert.True(selection.IsShowDialog);
+                Assert.Equal(new[] { (int)PdlType.PDL_BDL, (int)PdlType.PDL_PCL5, (int)PdlType.PDL_PS3 }, selection.SelectedPdlList);
+                Assert.Equal((int)PdlType.PDL_PS3, selection.DefaultPdl);
+                Assert.True(selection.IsSupportFAX);
+            }
+        }
+    }
+}
