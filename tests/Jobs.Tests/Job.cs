@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -11,6 +12,7 @@ using Selnevel.IJ.Common.ViewModel.ViewInterfaces;
 using Selnevel.IJ.ESetup.AppModel.Factories;
 using Selnevel.IJ.ESetup.AppModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
+using Selnevel.IJ.Setup.UseCase.OnlineProcess;
 using Xunit;
 
 // The stand-ins find their world through one environment variable of the process, and the
@@ -29,6 +31,10 @@ namespace Jobs.Tests
     internal sealed class Job : IDisposable
     {
         private readonly string previousWorld = Environment.GetEnvironmentVariable("ESETUP_WORLD");
+        private readonly string previousServer = Environment.GetEnvironmentVariable("ESETUP_DOWNLOAD_SERVER");
+        private readonly string previousAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly CultureInfo previousCulture = CultureInfo.CurrentCulture;
+        private readonly CultureInfo previousUICulture = CultureInfo.CurrentUICulture;
         private readonly List<ViewModelFactory> factories = new List<ViewModelFactory>();
 
         /// <summary>
@@ -40,6 +46,14 @@ namespace Jobs.Tests
             Directory.CreateDirectory(this.WorldDir);
             File.WriteAllText(this.WorldPath("world.txt"), worldText);
             Environment.SetEnvironmentVariable("ESETUP_WORLD", this.WorldDir);
+
+            // A run is a new process of a new user: the downloads it reuses from earlier runs
+            // are none, and its %APPDATA% (Mono reads XDG_CONFIG_HOME) is empty.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", this.WorldPath("AppData"));
+            OnlineProcessUseCase.CommonReuseDLInfo.LatestFullPath = null;
+            OnlineProcessUseCase.CommonReuseDLInfo.AppDownloadList = null;
+            OnlineProcessUseCase.CommonReuseDLInfo.LatestXMLInfo = null;
+            OnlineProcessUseCase.ModelReuseDLInfo.Clear();
 
             this.Settings = settings ?? new JobSettings();
             this.Dictionaries = dictionaries ?? new JobDictionaries();
@@ -73,6 +87,31 @@ namespace Jobs.Tests
         public string WorldPath(string relative) => Path.Combine(this.WorldDir, relative);
 
         /// <summary>
+        /// The file of the stand-in download server that answers url (https://host/path): the
+        /// first call makes the world's own server folder the one the cnwhdl stand-in serves.
+        /// </summary>
+        public string Served(string url)
+        {
+            var server = this.WorldPath("server");
+            Environment.SetEnvironmentVariable("ESETUP_DOWNLOAD_SERVER", server);
+            var path = Path.Combine(server, new Uri(url).Host + Uri.UnescapeDataString(new Uri(url).AbsolutePath));
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            return path;
+        }
+
+        /// <summary>
+        /// Runs the job in a culture (a region and a UI language), as a PC set to it would.
+        /// </summary>
+        public void UseCulture(string name)
+        {
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(name);
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo(name);
+
+            // The region is kept once read; a change of the PC's settings clears it.
+            CultureInfo.CurrentCulture.ClearCachedData();
+        }
+
+        /// <summary>
         /// Creates the screen as ViewModelFactory does, with its route navigator and the app use
         /// cases of its row, and shows it: its startup process runs to the end.
         /// </summary>
@@ -82,15 +121,25 @@ namespace Jobs.Tests
         public TViewModel Show<TViewModel>(Type routeNavigatorType, params Type[] useCaseTypes)
             where TViewModel : class, IViewModelBase
         {
+            var screen = this.Create<TViewModel>(routeNavigatorType, useCaseTypes);
+            Task.Run(() => screen.OnNavigatedAsync()).Wait(TimeSpan.FromMinutes(2));
+            return screen;
+        }
+
+        /// <summary>
+        /// Creates the screen as <see cref="Show"/> does, without running its startup process:
+        /// the test starts it (OnNavigatedAsync) when it means to act while it runs.
+        /// </summary>
+        public TViewModel Create<TViewModel>(Type routeNavigatorType, params Type[] useCaseTypes)
+            where TViewModel : class, IViewModelBase
+        {
             var factory = new ViewModelFactory(
                 new Dictionary<Type, Type> { { typeof(TViewModel), routeNavigatorType } },
                 new Dictionary<Type, IEnumerable<Type>> { { typeof(TViewModel), useCaseTypes } },
                 this.UseCaseFactory);
             factory.WindowHandler = this.Window;
             this.factories.Add(factory);
-            var screen = (TViewModel)factory.CreateInstance(typeof(TViewModel).Name);
-            Task.Run(() => screen.OnNavigatedAsync()).Wait(TimeSpan.FromMinutes(2));
-            return screen;
+            return (TViewModel)factory.CreateInstance(typeof(TViewModel).Name);
         }
 
         public void Dispose()
@@ -103,6 +152,16 @@ namespace Jobs.Tests
             this.UseCaseFactory.Cleanup();
             StorageFactory.Cleanup();
             Environment.SetEnvironmentVariable("ESETUP_WORLD", this.previousWorld);
+            Environment.SetEnvironmentVariable("ESETUP_DOWNLOAD_SERVER", this.previousServer);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", this.previousAppData);
+            if (CultureInfo.DefaultThreadCurrentCulture != null)
+            {
+                CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
+                CultureInfo.CurrentCulture = this.previousCulture;
+                CultureInfo.CurrentUICulture = this.previousUICulture;
+                CultureInfo.CurrentCulture.ClearCachedData();
+            }
+
             try
             {
                 Directory.Delete(this.WorldDir, true);

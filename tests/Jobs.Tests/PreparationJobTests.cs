@@ -1,9 +1,15 @@
+using System;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
+using Selnevel.IJ.Setup.Core.ICoreObjects.IDLFileFullPathInfos;
 using Selnevel.IJ.ESetup.AppModel.ESetupUseCases;
 using Selnevel.IJ.ESetup.Route;
+using Selnevel.IJ.ESetup.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels;
 using Xunit;
 
@@ -28,6 +34,98 @@ namespace Jobs.Tests
                 Assert.NotEmpty(File.ReadAllText(job.WorldPath("firewall.txt")));
                 var devices = StorageFactory.GetSharedInstanceAsReadOnly<IESetupDeviceInfo>().ListAllAsReadOnly().Single();
                 Assert.NotEmpty(devices.Residences);
+            }
+        }
+
+        [Fact]
+        public void TheCommonDownloadUnpacksThePackagesForThisLanguageAndOSAndGoesToTheEula()
+        {
+            using (var job = new Job())
+            {
+                ServeCommonList(job, App("E001", "JP", "6.1"), App("E002", "FR", "6.1"), App("E003", "EN", "99.0"));
+
+                var download = job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+
+                // Here the ESP and so the send-details file are never fetched (see ServeCommonList).
+                Assert.Equal("EulaViewModel", job.Window.LastNavigation);
+                var unpacked = StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>().ListAllAsReadOnly().Single();
+                Assert.Equal(("E001", "1.10"), (unpacked.AppID, unpacked.AppVer));
+                Assert.True(File.Exists(Path.Combine(unpacked.AppFileFullPath, "package.txt")));
+                Assert.False(download.IsMarquee);
+                Assert.Equal(download.TotalProcessCount, download.CurrentProcessCount);
+            }
+        }
+
+        [Fact]
+        public void AFailedCommonDownloadShowsTheErrorPopupFromWhichExitCloses()
+        {
+            using (var job = new Job("[pc]\ninternet = 0\n"))
+            {
+                var download = job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal(PopupType.CommonDownloadError, Assert.Single(job.Window.Popups));
+                Assert.Empty(job.Window.Navigations);
+                download.ExitSetupCommand.Execute(null);
+                Assert.False(job.Window.ClosedWithReboot);
+            }
+        }
+
+        [Fact]
+        public void CancelingTheCommonDownloadStopsItAndShowsTheErrorPopup()
+        {
+            using (var job = new Job("[network]\nbytes_per_second = 300\n"))
+            {
+                ServeCommonList(job, App("E001", "JP", "6.1"));
+                var download = job.Create<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+
+                var running = Task.Run(() => download.OnNavigatedAsync());
+                Thread.Sleep(500);
+                download.CancelCommand.Execute(null);
+
+                Assert.True(running.Wait(TimeSpan.FromSeconds(20)));
+                Assert.Equal(PopupType.CommonDownloadError, Assert.Single(job.Window.Popups));
+                Assert.Empty(job.Window.Navigations);
+                Assert.Empty(StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>().ListAllAsReadOnly());
+            }
+        }
+
+        private const string CommonListUrl = "https://downloads.example/rmds/ij/ijs/cd/commonapplist_2/msu/win/0/cd_comp.xml";
+
+        /// <summary>
+        /// An app of a latest list: its app XML in one language, for one OS version (either
+        /// bitness).
+        /// </summary>
+        private static string App(string appID, string lang, string osVersion) =>
+            $@"<app app_id=""{appID}""><cover_lng type=""ml""><lng lng_id=""{lang}"">
+                 <app_manage_url>https://downloads.example/rmds/ij/ijs/app/{appID.ToLowerInvariant()}.xml</app_manage_url>
+                 <cover_os type=""win""><os><mj_ver>{osVersion}</mj_ver><sp_ver>1</sp_ver><architecture>1</architecture></os>
+                   <os><mj_ver>{osVersion}</mj_ver><sp_ver>1</sp_ver><architecture>0</architecture></os></cover_os>
+               </lng></cover_lng></app>";
+
+        /// <summary>
+        /// Serves the common latest list with these apps, and each app's XML and package. (The
+        /// ESP, whatever the list says, is left out here: whether it may be installed is asked of
+        /// WMI, which Mono lacks.)
+        /// </summary>
+        private static void ServeCommonList(Job job, params string[] apps)
+        {
+            File.WriteAllText(job.Served(CommonListUrl), $@"<?xml version=""1.0"" encoding=""utf-8""?>
+<cd_comp><cd_format>1.00</cd_format><cd_doc_id>commonapplist_2</cd_doc_id><cd_ver>1.0.0</cd_ver><cd_type>msu</cd_type>
+  <cover_os type=""win""><os><mj_ver>6.1</mj_ver><sp_ver>1</sp_ver><architecture>1</architecture></os></cover_os>
+  <app_list>{string.Concat(apps)}</app_list></cd_comp>");
+            foreach (var appID in apps.Select(app => app.Substring(13, 4)))
+            {
+                var package = $"https://downloads.example/rmds/ij/ijs/app/pkg/{appID}.zip";
+                File.WriteAllText(job.Served($"https://downloads.example/rmds/ij/ijs/app/{appID.ToLowerInvariant()}.xml"), $@"<?xml version=""1.0"" encoding=""utf-8""?>
+<application_xml app_id=""{appID}""><record_set><record id=""1"" ver=""1.10"">
+  <cover_os_set><os><os_ver>6.1</os_ver><lower>1</lower><arch>1</arch></os><os><os_ver>6.1</os_ver><lower>1</lower><arch>0</arch></os></cover_os_set>
+  <target_set><target><cd_type_set><cd_type>msu</cd_type></cd_type_set><model_set><model>all</model></model_set></target></target_set>
+  <download_set><download id=""full""><url>{package}</url></download></download_set>
+</record></record_set></application_xml>");
+                var content = job.WorldPath(Path.Combine("packages", appID, appID));
+                Directory.CreateDirectory(content);
+                File.WriteAllText(Path.Combine(content, "package.txt"), appID);
+                ZipFile.CreateFromDirectory(Path.GetDirectoryName(content), job.Served(package), CompressionLevel.Fastest, false);
             }
         }
     }
