@@ -7,6 +7,7 @@ using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.Common.AppModel.Properties;
 using Selnevel.IJ.Common.Utility.Properties;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
+using Selnevel.IJ.ESetup.AppModel.ESetupAppModels;
 using Selnevel.IJ.ESetup.AppModel.Properties;
 using Selnevel.IJ.ESetup.App.ExeModes;
 using Selnevel.IJ.Common.App;
@@ -53,6 +54,17 @@ namespace Selnevel.IJ.ESetup.App.Properties
             // Only "asia_jp" yields market "jp"; every other value, including null, yields "ml",
             // so the "jp" initializer never survives construction.
             Market = ExeResidence == "asia_jp" ? "jp" : "ml";
+
+            // The store app starts the setup with its user name and integration folder, which
+            // name the folder of its JSON hand-off file. The launch counts as the store app's even
+            // when the file can't be read, so that the first screen reports the failure to it.
+            var userName = ExtractParamValue(exeParams, ExeParamName.UserName);
+            var integrationFolderName = ExtractParamValue(exeParams, ExeParamName.INTEGRATIONFOLDERNAME);
+            if (userName.Length > 0 && integrationFolderName.Length > 0)
+            {
+                ESetupJsonHandler.IsLaunchFromUluru = true;
+                ESetupJsonHandler.ReadJson(userName, integrationFolderName);
+            }
         }
 
         #region Properties
@@ -154,7 +166,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
 
         /// <summary>
         /// Gets whether the application was launched by the store app ("Uluru"): the flag that
-        /// ESetupJsonHandler keeps once it accepted the store app's JSON.
+        /// ESetupJsonHandler keeps once the store app's switches named its JSON folder.
         /// </summary>
         public bool IsUluruLaunch => Selnevel.IJ.ESetup.AppModel.ESetupAppModels.ESetupJsonHandler.IsLaunchFromUluru;
         #endregion
