@@ -89,6 +89,35 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void AProxyAskingForCredentialsGetsWhatTheUserTypesAndTheDownloadGoesOnAndKeepsThem()
+        {
+            using (var job = new Job("[proxy]\nuser = alice\npassword = s3cret\n\n[proxy_dialog]\nuser = alice\npassword = s3cret\nsave = 1\n"))
+            {
+                ServeCommonList(job, App("E001", "JP", "6.1"));
+
+                job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal("EulaViewModel", job.Window.LastNavigation);
+                Assert.Single(StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>().ListAllAsReadOnly());
+                Assert.Contains("alice", File.ReadAllText(job.WorldPath("credentials.txt")));
+            }
+        }
+
+        [Fact]
+        public void AProxyWhoseDialogTheUserCancelsFailsTheDownload()
+        {
+            using (var job = new Job("[proxy]\nuser = alice\npassword = s3cret\n"))
+            {
+                ServeCommonList(job, App("E001", "JP", "6.1"));
+
+                job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal(PopupType.CommonDownloadError, Assert.Single(job.Window.Popups));
+                Assert.StartsWith("proxy", File.ReadAllText(job.WorldPath("dialogs.log")));
+            }
+        }
+
         private const string CommonListUrl = "https://downloads.example/rmds/ij/ijs/cd/commonapplist_2/msu/win/0/cd_comp.xml";
 
         /// <summary>
