@@ -88,7 +88,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         /// <exception cref="ArgumentNullException">Thrown when printer is null.</exception>
         public bool SearchTargetWifiLanPrinter(ref IPrinter printer, Predicate<IInfraPrinter> filter)
         {
-            return this.SearchTargetNetworkPrinter(ref printer, filter, this.SearchWifiInfraPrintersAsync());
+            return this.SearchTargetNetworkPrinter(ref printer, filter, this.SearchWifiInfraPrintersAsync);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         /// <exception cref="ArgumentNullException">Thrown when printer is null.</exception>
         public bool SearchTargetWiredLanPrinter(ref IPrinter printer, Predicate<IInfraPrinter> filter)
         {
-            return this.SearchTargetNetworkPrinter(ref printer, filter, this.SearchWiredInfraPrintersAsync());
+            return this.SearchTargetNetworkPrinter(ref printer, filter, this.SearchWiredInfraPrintersAsync);
         }
 
         /// <summary>
@@ -267,8 +267,6 @@ namespace Selnevel.IJ.Setup.Core.Services
 
         private void SearchCallBack(NotifyCollectionChangedEventArgs e, Func<IPrinter, bool> filter)
         {
-            this.detectedPrinters = [];
-
             if (e is not null && NotifyCollectionChangedAction.Add == e.Action)
             {
                 foreach (object item in e.NewItems)
@@ -304,19 +302,24 @@ namespace Selnevel.IJ.Setup.Core.Services
             this.SearchCallBack(e, (p) => p is IWiredInfraPrinter);
         }
 
-        private bool SearchTargetNetworkPrinter(ref IPrinter printer, Predicate<IInfraPrinter> filter, Task<bool> task)
+        private bool SearchTargetNetworkPrinter(ref IPrinter printer, Predicate<IInfraPrinter> filter, Func<Task<bool>> search)
         {
             if (printer is null)
             {
                 throw new ArgumentNullException(nameof(printer));
             }
 
+            // The list is emptied before the search starts, so that no answer of it is cleared away.
             this.detectedPrinters.Clear();
 
-            Task<bool> searchTask = task;
+            Task<bool> searchTask = search();
 
-            while (!searchTask.IsCompleted)
+            bool isCompleted;
+            do
             {
+                // Read before the list: the printers that answered last are looked at once more
+                // after the search has ended.
+                isCompleted = searchTask.IsCompleted;
                 var detectedPrinterList = new List<IPrinter>(this.detectedPrinters);
                 foreach (IPrinter newPrinter in detectedPrinterList)
                 {
@@ -332,6 +335,7 @@ namespace Selnevel.IJ.Setup.Core.Services
 
                 Thread.Sleep(10);
             }
+            while (!isCompleted);
 
             return false;
         }

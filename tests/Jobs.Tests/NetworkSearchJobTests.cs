@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Selnevel.IJ.Common.ViewModel.Properties;
+using Selnevel.IJ.Setup.Core.ICoreObjects.IPrinters;
+using Selnevel.IJ.Common.Core.Storage;
+using Selnevel.IJ.ESetup.AppModel.ESetupObjects;
+using Selnevel.IJ.ESetup.AppModel.ESetupUseCases;
+using Selnevel.IJ.ESetup.Core.ICoreObjects;
+using Selnevel.IJ.ESetup.Route;
+using Selnevel.IJ.ESetup.ViewModel.Properties;
+using Selnevel.IJ.ESetup.ViewModel.ViewModels;
+using Xunit;
+
+namespace Jobs.Tests
+{
+    /// <summary>
+    /// The search jobs (J19-J21, J23-J25): wireless, wired, targeted and address searches, the
+    /// USB wait and detection, the network connection check, from their screens down to the
+    /// stand-in printers.
+    /// </summary>
+    public class NetworkSearchJobTests
+    {
+        private const string HomeWifi =
+            "[adapter]\nindex = 1\nname = Wi-Fi\ntype = wireless\nconnected = 1\nssid = HomeNet\nipv4 = 192.0.2.2\n\n";
+
+        private const string HomeLan =
+            "[adapter]\nindex = 2\nname = Ethernet\ntype = wired\nconnected = 1\nssid = HomeNet\nipv4 = 192.0.2.3\n\n";
+
+        private const string WiredPrinter =
+            "[printer]\nmodel = LX-5000 series\nserial = WIRED00002\nip = 192.0.2.12\nmac = 001122334402\nconnection = wired\n\n";
+
+        private const string WifiPrinter =
+            "[printer]\nmodel = LX-7000 series\nserial = WIFI000001\nip = 192.0.2.11\nmac = 001122334401\nconnection = infra\nssid = HomeNet\n\n";
+
+        /// <summary>The supported models, as the welcome screen loads them.</summary>
+        private static void LoadSupportedDevices()
+        {
+            StorageFactory.GetSharedInstance<IESetupDeviceInfo>().RemoveAll();
+            StorageFactory.GetSharedInstance<IESetupDeviceInfo>().Add(new ESetupDeviceInfo());
+        }
+
+        [Fact]
+        public void TheWirelessSearchListsThePrinterOnTheHomeWifiAndGoesOnToTheConnectionCheck()
+        {
+            using (var job = new Job(HomeWifi + WifiPrinter))
+            {
+                LoadSupportedDevices();
+                job.Show<SearchWirelessPrinterViewModel>(typeof(SearchWirelessPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal("SearchWirelessPrinterSuccessViewModel", job.Window.LastNavigation);
+
+                var list = job.Show<SearchWirelessPrinterSuccessViewModel>(typeof(SearchNetworkPrinterSuccessRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal("192.0.2.11", Assert.Single(list.ListedPrinters).IPv4Address);
+                list.NextButtonCommand.Execute(null);
+
+                Assert.Equal("ConnectionCheckForNWPrinterViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void AWirelessSearchThatFindsNoPrinterOnItsNetworkEndsOnTheFailScreenWhoseGuideOpensTheTroubleshootingPage()
+        {
+            var dictionaries = new JobDictionaries
+            {
+                UrlDictionary = new Dictionary<string, Dictionary<string, string>> { { "NetworkTroubleShootGuide", new Dictionary<string, string> { { "ja-JP", "NTG01" } } } },
+            };
+            using (var job = new Job(HomeWifi + WifiPrinter.Replace("ssid = HomeNet", "ssid = Neighbour"), dictionaries: dictionaries))
+            {
+                LoadSupportedDevices();
+                job.Show<SearchWirelessPrinterViewModel>(typeof(SearchWirelessPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal("SearchWirelessPrinterFailViewModel", job.Window.LastNavigation);
+
+                var fail = job.Show<SearchWirelessPrinterFailViewModel>(typeof(InductionToTRLRouteNavigator), typeof(ESetupConnectionUseCase));
+                job.Window.Answers.Enqueue(MessageBoxReturnType.Ok);
+                fail.ShowMessageBoxCommand.Execute(null);
+
+                Assert.Equal(MessageBoxType.NetworkTroubleShootGuide, Assert.Single(job.Window.MessageBoxes));
+                Assert.Contains("rid=NTG01", File.ReadAllText(job.WorldPath("browser.log")));
+                Assert.False(job.Window.ClosedWithReboot);
+            }
+        }
+
+        [Fact]
+        public void TheWiredSearchListsThePrinterOnTheLanAndGoesOnToTheConnectionCheck()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter + WifiPrinter))
+            {
+                LoadSupportedDevices();
+                job.Show<SearchWiredPrinterViewModel>(typeof(SearchWiredPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal("SearchWiredPrinterSuccessViewModel", job.Window.LastNavigation);
+
+                var list = job.Show<SearchWiredPrinterSuccessViewModel>(typeof(SearchNetworkPrinterSuccessRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal("192.0.2.12", Assert.Single(list.ListedPrinters).IPv4Address);
+                list.NextButtonCommand.Execute(null);
+
+                Assert.Equal("ConnectionCheckForNWPrinterViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void AWiredSearchWithoutANetworkEndsOnTheFailScreenWhoseNextOffersTheInterfacesAgain()
+        {
+            using (var job = new Job(HomeLan.Replace("connected = 1", "connected = 0") + WiredPrinter))
+            {
+                LoadSupportedDevices();
+                job.Show<SearchWiredPrinterViewModel>(typeof(SearchWiredPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal("SearchWiredPrinterFailViewModel", job.Window.LastNavigation);
+
+                var fail = job.Show<SearchWiredPrinterFailViewModel>(typeof(InductionToTRLRouteNavigator), typeof(ESetupConnectionUseCase));
+                fail.InnerGotoNextCommand.Execute(null);
+
+                Assert.Equal("SelectIFForCommonProductsViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void TheTargetedWirelessSearchFindsTheChosenPrinterAgain()
+        {
+            using (var job = new Job(HomeWifi + WifiPrinter + WifiPrinter.Replace("WIFI000001", "WIFI000003").Replace("192.0.2.11", "192.0.2.13").Replace("334401", "334403")))
+            {
+                LoadSupportedDevices();
+                ChoosePrinter<SearchWirelessPrinterViewModel, SearchWirelessPrinterSuccessViewModel>(job, typeof(SearchWirelessPrinterRouteNavigator), "192.0.2.13");
+
+                job.Show<SearchTargetWirelessPrinterViewModel>(typeof(SearchTargetWirelessPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                Assert.Equal("SearchTargetWirelessPrinterSuccessViewModel", job.Window.LastNavigation);
+                Assert.Equal("WIFI000003", StorageFactory.GetSharedInstanceAsReadOnly<IPrinter>().ListAllAsReadOnly().Single().SerialNumber);
+            }
+        }
+
+        [Fact]
+        public void TheTargetedWiredSearchOfAPrinterThatStoppedAnsweringEndsOnTheFailScreen()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter))
+            {
+                LoadSupportedDevices();
+                ChoosePrinter<SearchWiredPrinterViewModel, SearchWiredPrinterSuccessViewModel>(job, typeof(SearchWiredPrinterRouteNavigator), "192.0.2.12");
+                File.WriteAllText(job.WorldPath("world.txt"), HomeLan);
+
+                job.Show<SearchTargetWiredPrinterViewModel>(typeof(SearchTargetWiredPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                Assert.Equal("SearchWiredPrinterFailViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        /// <summary>Runs a LAN search and chooses the printer at that address from its list.</summary>
+        private static void ChoosePrinter<TSearch, TList>(Job job, System.Type searchNavigator, string ip)
+            where TSearch : class, Selnevel.IJ.Common.ViewModel.Base.IViewModelBase
+            where TList : SearchPrinterSuccessViewModelBase
+        {
+            job.Show<TSearch>(searchNavigator, typeof(ESetupConnectionUseCase));
+            var list = job.Show<TList>(typeof(SearchNetworkPrinterSuccessRouteNavigator), typeof(ESetupConnectionUseCase));
+            list.SelectedPrinter = list.ListedPrinters.Single(p => p.IPv4Address == ip);
+            list.NextButtonCommand.Execute(null);
+        }
+    }
+}
