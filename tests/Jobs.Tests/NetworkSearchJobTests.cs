@@ -143,6 +143,88 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void TheSearchByIPv4AddressFindsThePrinterThereAndGoesOnToItsSuccessScreen()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter))
+            {
+                LoadSupportedDevices();
+                SearchByAddress(job, IPSearchType.IPv4, "192.0.2.12");
+
+                Assert.Equal("SearchPrinterWithIPAddressSuccessViewModel", job.Window.LastNavigation);
+                Assert.Empty(job.Window.Popups);
+                Assert.Equal("WIRED00002", StorageFactory.GetSharedInstanceAsReadOnly<IPrinter>().ListAllAsReadOnly().Single().SerialNumber);
+            }
+        }
+
+        [Fact]
+        public void TheSearchByHostNameResolvesItAndFindsThePrinterAtItsAddress()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter.Replace("192.0.2.12", "127.0.0.1")))
+            {
+                LoadSupportedDevices();
+                SearchByAddress(job, IPSearchType.Hostname, "localhost");
+
+                Assert.Equal("SearchPrinterWithIPAddressSuccessViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void AnIPv4AddressGivenAsIPv6ShowsTheSearchFailPopupWhoseSearchAgainGoesBackToTheInput()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter))
+            {
+                LoadSupportedDevices();
+                var search = SearchByAddress(job, IPSearchType.IPv6, "192.0.2.12");
+
+                Assert.Equal(PopupType.SearchWithIPFail, Assert.Single(job.Window.Popups));
+                search.SearchAgainCommand.Execute(null);
+                Assert.Equal("InputIPAddressViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void AHostNameThatDoesNotResolveShowsTheSearchFailPopup()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter))
+            {
+                LoadSupportedDevices();
+
+                // A label longer than 63 characters can't be put into a DNS query: the name fails
+                // on this machine.
+                SearchByAddress(job, IPSearchType.Hostname, new string('x', 64) + ".invalid");
+
+                Assert.Equal(PopupType.SearchWithIPFail, Assert.Single(job.Window.Popups));
+                Assert.Equal("SearchPrinterWithIPAddressViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void APrinterOfAnUnsupportedModelAtTheAddressShowsTheUnsupportedDevicePopup()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter.Replace("LX-5000 series", "Other 1")))
+            {
+                LoadSupportedDevices();
+                SearchByAddress(job, IPSearchType.IPv4, "192.0.2.12");
+
+                Assert.Equal(PopupType.SearchWithIPFail_UnsupportDevice, Assert.Single(job.Window.Popups));
+            }
+        }
+
+        /// <summary>Types the address into the input screen, goes on and runs the search screen.</summary>
+        private static SearchPrinterWithIPAddressViewModel SearchByAddress(Job job, IPSearchType type, string address)
+        {
+            var input = job.Show<InputIPAddressViewModel>(typeof(InputIPAddressRouteNavigator), typeof(ESetupConnectionUseCase));
+            input.SelectedIPSearchType = type;
+            input.IPv4Address = type == IPSearchType.IPv4 ? address : string.Empty;
+            input.IPv6Address = type == IPSearchType.IPv6 ? address : string.Empty;
+            input.Hostname = type == IPSearchType.Hostname ? address : string.Empty;
+            input.InnerGotoNextCommand.Execute(null);
+            Assert.Equal("SearchPrinterWithIPAddressViewModel", job.Window.LastNavigation);
+
+            return job.Show<SearchPrinterWithIPAddressViewModel>(typeof(SearchPrinterWithIPAddressRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupMyPreparationUseCase));
+        }
+
         /// <summary>Runs a LAN search and chooses the printer at that address from its list.</summary>
         private static void ChoosePrinter<TSearch, TList>(Job job, System.Type searchNavigator, string ip)
             where TSearch : class, Selnevel.IJ.Common.ViewModel.Base.IViewModelBase
