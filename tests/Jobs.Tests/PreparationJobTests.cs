@@ -1,12 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Microsoft.Win32;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
+using Selnevel.IJ.Setup.Core.CoreObjects.XMLInfos;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IDLFileFullPathInfos;
+using Selnevel.IJ.Setup.Core.ICoreObjects.IXMLInfos;
+using Selnevel.IJ.Setup.Core.Properties;
 using Selnevel.IJ.ESetup.AppModel.ESetupUseCases;
 using Selnevel.IJ.ESetup.Route;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
@@ -118,6 +124,128 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void AfterTheDownloadTheConsentScreenStoresTheChosenAgreementsOpensItsLinksAndGoesToTheEspInstall()
+        {
+            using (var job = new Job())
+            using (new ConsentRegistry())
+            {
+                job.UseCulture("ja-JP");
+                StoreSendDetails(job);
+                ServeCommonList(job);
+                job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+                Assert.Equal("SendingInfoDetailsViewModel", job.Window.LastNavigation);
+
+                var consent = job.Show<SendingInfoDetailsViewModel>(typeof(SendingInfoDetailsRouteNavigator), typeof(ESetupMyPreparationUseCase));
+                consent.IsCheckedAll = true;
+                consent.IsCheckedAnalysisAgree = false;
+                Assert.Equal((false, true, true), (consent.IsCheckedAll, consent.IsCheckedEULAAgree, consent.IsCheckedServiceAgree));
+                consent.OpenDetailServiceCommand.Execute(null);
+                consent.NextButtonCommand.Execute(null);
+
+                Assert.Equal("EspInstallViewModel", job.Window.LastNavigation);
+                Assert.Equal("https://manual.example/privacy/service_detail_ww.html", File.ReadAllText(job.WorldPath("browser.log")).Trim());
+                Assert.Equal((1, 0, 3), ConsentRegistry.Read("SERVICE", "ANALYSIS", "VERSION"));
+            }
+        }
+
+        [Fact]
+        public void InChinaTheChineseConsentScreenShowsWithTheChineseLinks()
+        {
+            using (var job = new Job())
+            {
+                job.UseCulture("zh-CN");
+                StoreSendDetails(job);
+                ServeCommonList(job);
+                job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+                Assert.Equal("SendingInfoDetailsForCNViewModel", job.Window.LastNavigation);
+
+                var consent = job.Show<SendingInfoDetailsForCNViewModel>(typeof(SendingInfoDetailsRouteNavigator), typeof(ESetupMyPreparationUseCase));
+                consent.OpenPrivacyPolicyCommand.Execute(null);
+
+                Assert.Equal("https://manual.example/privacy/privacy_policy_cn.html", File.ReadAllText(job.WorldPath("browser.log")).Trim());
+            }
+        }
+
+        [Fact]
+        public void InKoreaTheAgeIsAskedFirstAndAYoungerUserGoesToTheEulaWithoutConsent()
+        {
+            using (var job = new Job())
+            using (new ConsentRegistry())
+            {
+                job.UseCulture("ko-KR");
+                StoreSendDetails(job);
+                ServeCommonList(job);
+                job.Window.Answers.Enqueue(MessageBoxReturnType.No);
+
+                job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal(MessageBoxType.AskAgeForSendingInformation, Assert.Single(job.Window.MessageBoxes));
+                Assert.Equal("EulaViewModel", job.Window.LastNavigation);
+                Assert.Equal((0, 0, 0), ConsentRegistry.Read("VERIFY_AGE_OVER14", "SERVICE", "ANALYSIS"));
+            }
+        }
+
+        [Fact]
+        public void InARegionWithoutTheEspNoConsentIsAskedAndTheEulaFollows()
+        {
+            using (var job = new Job(dictionaries: new JobDictionaries { ESPNotSupportRegionList = new List<string> { "UA" } }))
+            {
+                job.UseCulture("uk-UA");
+                StoreSendDetails(job);
+                ServeCommonList(job);
+
+                job.Show<CommonProductsDLViewModel>(typeof(CommonProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal("EulaViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void TheEulaShowsTheTextOfTheProgramsLanguageAndAgreeGoesToTheLocationCheck()
+        {
+            using (var job = new Job(settings: new JobSettings { ExeLangCultureID = "de-DE" }))
+            using (new EulaBesideTheProgram())
+            {
+                var eula = job.Show<EulaViewModel>(typeof(EulaRouteNavigator), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal("EULA (de-DE)\r\n", eula.EulaText);
+                eula.AgreeEULACommand.Execute(null);
+                Assert.Equal("CheckLocationServiceViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void DisagreeingWithTheEulaAsksAndClosesTheSetupOnlyOnYes()
+        {
+            using (var job = new Job())
+            {
+                var eula = job.Show<EulaViewModel>(typeof(EulaRouteNavigator), typeof(ESetupMyPreparationUseCase));
+                job.Window.Answers.Enqueue(MessageBoxReturnType.No);
+                job.Window.Answers.Enqueue(MessageBoxReturnType.Yes);
+
+                eula.DisagreeEULACommand.Execute(null);
+                Assert.Null(job.Window.ClosedWithReboot);
+                eula.DisagreeEULACommand.Execute(null);
+
+                Assert.Equal(new[] { MessageBoxType.DisagreeEULA, MessageBoxType.DisagreeEULA }, job.Window.MessageBoxes.ToArray());
+                Assert.False(job.Window.ClosedWithReboot);
+                Assert.Empty(job.Window.Navigations);
+            }
+        }
+
+        [Fact]
+        public void WithoutAEulaFileForTheLanguageTheScreenShowsNoText()
+        {
+            using (var job = new Job(settings: new JobSettings { ExeLangCultureID = "xx-XX" }))
+            using (new EulaBesideTheProgram())
+            {
+                var eula = job.Show<EulaViewModel>(typeof(EulaRouteNavigator), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal(string.Empty, eula.EulaText);
+            }
+        }
+
         private const string CommonListUrl = "https://downloads.example/rmds/ij/ijs/cd/commonapplist_2/msu/win/0/cd_comp.xml";
 
         /// <summary>
@@ -155,6 +283,76 @@ namespace Jobs.Tests
                 Directory.CreateDirectory(content);
                 File.WriteAllText(Path.Combine(content, "package.txt"), appID);
                 ZipFile.CreateFromDirectory(Path.GetDirectoryName(content), job.Served(package), CompressionLevel.Fastest, false);
+            }
+        }
+
+        /// <summary>
+        /// Stores the send-details (privacy) information that the common download gives: here the
+        /// download asks WMI, which Mono lacks, whether the ESP may be installed, and fetches
+        /// nothing.
+        /// </summary>
+        private static void StoreSendDetails(Job job)
+        {
+            var file = job.WorldPath("SendDetails.xml");
+            File.WriteAllText(file, @"<privacy_policy><version>3</version>
+  <service_detail_ww>https://manual.example/privacy/service_detail_ww.html</service_detail_ww>
+  <analysis_detail_ww>https://manual.example/privacy/analysis_detail_ww.html</analysis_detail_ww>
+  <privacy_policy_ww>https://manual.example/privacy/privacy_policy_ww.html</privacy_policy_ww>
+  <service_detail_cn>https://manual.example/privacy/service_detail_cn.html</service_detail_cn>
+  <analysis_detail_cn>https://manual.example/privacy/analysis_detail_cn.html</analysis_detail_cn>
+  <privacy_policy_cn>https://manual.example/privacy/privacy_policy_cn.html</privacy_policy_cn></privacy_policy>");
+            StorageFactory.GetSharedInstance<ISendDetailsXMLInfo>().Add(new SendDetailsXMLInfo(file));
+        }
+
+        /// <summary>
+        /// The user's consent key (HKCU), absent while a test runs and removed after it.
+        /// </summary>
+        private sealed class ConsentRegistry : IDisposable
+        {
+            public ConsentRegistry() => this.Dispose();
+
+            /// <summary>The DWORD values of the consent key.</summary>
+            public static (int, int, int) Read(string first, string second, string third)
+            {
+                using (var key = Registry.CurrentUser.OpenSubKey(CoreConstants.RegistryKeyForSendInfoAgree))
+                {
+                    return ((int)key.GetValue(first), (int)key.GetValue(second), (int)key.GetValue(third));
+                }
+            }
+
+            public void Dispose() => Registry.CurrentUser.DeleteSubKeyTree(CoreConstants.RegistryKeyForSendInfoAgree, false);
+        }
+
+        /// <summary>
+        /// The program's Resources\EULA beside the process's main module, where the EULA screen
+        /// reads it: beside the test host on Windows; under Mono the main module is mono itself,
+        /// so the shipped files are put beside it while the test runs.
+        /// </summary>
+        private sealed class EulaBesideTheProgram : IDisposable
+        {
+            private readonly string created;
+
+            public EulaBesideTheProgram()
+            {
+                var resources = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), "Resources");
+                var shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "EULA");
+                if (!Directory.Exists(resources))
+                {
+                    this.created = resources;
+                    Directory.CreateDirectory(Path.Combine(resources, "EULA"));
+                    foreach (var file in Directory.GetFiles(shipped))
+                    {
+                        File.Copy(file, Path.Combine(resources, "EULA", Path.GetFileName(file)));
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                if (this.created != null)
+                {
+                    Directory.Delete(this.created, true);
+                }
             }
         }
     }
