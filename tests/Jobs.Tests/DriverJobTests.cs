@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.Common.ViewModel.Properties;
@@ -8,6 +9,7 @@ using Selnevel.IJ.ESetup.Route;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels;
+using Selnevel.IJ.Setup.Core.ICoreObjects.IDLFileFullPathInfos;
 using Xunit;
 
 namespace Jobs.Tests
@@ -40,6 +42,18 @@ namespace Jobs.Tests
             Assert.Equal(ViewProcessResult.Success, connection.SearchTargetPrinterByIpAddress(search));
         }
 
+        /// <summary>
+        /// The printer found at its address and its connection success screen passed without the
+        /// language choice, as a run reaches the model download.
+        /// </summary>
+        private static void Connected(Job job, string ip)
+        {
+            FindPrinterAt(job, ip);
+            job.Show<SearchPrinterWithIPAddressSuccessViewModel>(
+                typeof(ConnectionSuccessRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupInitialSetupUseCase));
+            Assert.Equal("UniqueProductsDLViewModel", job.Window.LastNavigation);
+        }
+
         [Fact]
         public void ConnectionSuccessOffersTheLanguageChoiceForAPrinterOfSeveralAndGoesToTheModelDownload()
         {
@@ -61,6 +75,39 @@ namespace Jobs.Tests
                 Assert.Equal(new[] { (int)PdlType.PDL_BDL, (int)PdlType.PDL_PCL5, (int)PdlType.PDL_PS3 }, selection.SelectedPdlList);
                 Assert.Equal((int)PdlType.PDL_PS3, selection.DefaultPdl);
                 Assert.True(selection.IsSupportFAX);
+            }
+        }
+
+        [Fact]
+        public void TheModelDownloadUnpacksTheMarketsDriverAndGoesToTheInstall()
+        {
+            using (var job = new Job(NetworkPrinter + "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 6\n"))
+            {
+                Connected(job, "192.0.2.30");
+
+                var download = job.Show<UniqueProductsDLViewModel>(typeof(UniqueProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase));
+
+                Assert.Equal("DriverInstallViewModel", job.Window.LastNavigation);
+                var driver = StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>().ListAllAsReadOnly().Single();
+                Assert.Equal("E003", driver.AppID);
+                Assert.True(File.Exists(Path.Combine(driver.AppFileFullPath, "package.txt")));
+                Assert.False(download.IsMarquee);
+                Assert.Equal(download.ProgressBarDenominatorFor95Parcent, download.ProgressBarNumerator);
+            }
+        }
+
+        [Fact]
+        public void AModelDownloadThatCantReachTheServerShowsItsErrorInsteadOfMovingOn()
+        {
+            using (var job = new Job(NetworkPrinter + "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 6\n"))
+            {
+                Connected(job, "192.0.2.30");
+                File.AppendAllText(job.WorldPath("world.txt"), "\n[pc]\ninternet = 0\n");
+
+                job.Show<UniqueProductsDLViewModel>(typeof(UniqueProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase));
+
+                Assert.Equal(PopupType.UniqueDownloadError, job.Window.Popups.Single());
+                Assert.Equal("UniqueProductsDLViewModel", job.Window.LastNavigation);
             }
         }
     }
