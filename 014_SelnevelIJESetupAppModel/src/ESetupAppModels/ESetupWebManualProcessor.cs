@@ -95,7 +95,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupAppModels
 
         private static string GetISOLangID()
         {
-            if (CommonAppModelDictionaries.ISOAndLCIDCorrespondenceDictionary.TryGetValue(CommonAppModelSettings.ExeLangID, out string langID))
+            if (AppModelDictionaries.EPISOAndLCIDCorrespondenceDictionary.TryGetValue(CommonAppModelSettings.ExeLangID, out string langID))
             {
                 return langID;
             }
