@@ -211,6 +211,47 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void TheConnectionCheckFindsTheChosenWiredPrinterAgainAndGoesOnToItsSuccessScreen()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter))
+            {
+                LoadSupportedDevices();
+                ChoosePrinter<SearchWiredPrinterViewModel, SearchWiredPrinterSuccessViewModel>(job, typeof(SearchWiredPrinterRouteNavigator), "192.0.2.12");
+                ConnectionUseCase(job).SelectedIF = ConnectAllIF.Wired;
+
+                job.Show<ConnectionCheckForNWPrinterViewModel>(typeof(ConnectionCheckForNWPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                Assert.Equal("ConnectionCheckForNWPrinterSuccessViewModel", job.Window.LastNavigation);
+                Assert.Empty(job.Window.Popups);
+            }
+        }
+
+        [Fact]
+        public void APrinterThatStoppedAnsweringShowsTheConnectionFailPopupAndSearchAgainFindsItWhenItIsBack()
+        {
+            using (var job = new Job(HomeWifi + WifiPrinter))
+            {
+                LoadSupportedDevices();
+                ChoosePrinter<SearchWirelessPrinterViewModel, SearchWirelessPrinterSuccessViewModel>(job, typeof(SearchWirelessPrinterRouteNavigator), "192.0.2.11");
+                ConnectionUseCase(job).SelectedIF = ConnectAllIF.WifiInfra;
+                File.WriteAllText(job.WorldPath("world.txt"), HomeWifi);
+
+                var check = job.Show<ConnectionCheckForNWPrinterViewModel>(typeof(ConnectionCheckForNWPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal(PopupType.ConnectionFail, Assert.Single(job.Window.Popups));
+                Assert.Equal("ConnectionCheckForNWPrinterViewModel", job.Window.LastNavigation);
+
+                File.WriteAllText(job.WorldPath("world.txt"), HomeWifi + WifiPrinter);
+                check.SearchAgainCommand.Execute(null);
+
+                Assert.Equal("ConnectionCheckForNWPrinterSuccessViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        /// <summary>The connection use case the screens of the job share.</summary>
+        private static ESetupConnectionUseCase ConnectionUseCase(Job job) =>
+            (ESetupConnectionUseCase)job.UseCaseFactory.GetAppUseCase(typeof(ESetupConnectionUseCase));
+
         /// <summary>Types the address into the input screen, goes on and runs the search screen.</summary>
         private static SearchPrinterWithIPAddressViewModel SearchByAddress(Job job, IPSearchType type, string address)
         {
