@@ -79,11 +79,12 @@ namespace Selnevel.IJ.ESetup.App
         /// <param name="e">The <see cref="StartupEventArgs"/> instance containing the event data.</param>
         private static void App_Startup(object sender, StartupEventArgs e)
         {
-            // With no arguments, shutdown is only requested, so execution still reaches
-            // CommonApp.Run below.
-            if (e?.Args == null)
+            // With no arguments there is no mode to run: WPF gives an empty array rather than
+            // null, and without a window the application would never end.
+            if (e?.Args == null || e.Args.Length == 0)
             {
                 Current.Shutdown();
+                return;
             }
 
             CommonApp.Run(e.Args);

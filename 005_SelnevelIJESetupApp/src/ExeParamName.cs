@@ -24,5 +24,6 @@ namespace Selnevel.IJ.ESetup.App
         TsharkPath = 16,
         UserName = 17,
         INTEGRATIONFOLDERNAME = 18,
+        LogLevel = 19,
     }
 }

@@ -54,15 +54,15 @@ namespace Selnevel.IJ.ESetup.View.Windows
 
             this.RunOnUIThread(() =>
                 {
+                    // The old content is disposed only if it is an IViewModelBase, before it is
+                    // cleared.
+                    (this.PageContentBase.Content as IViewModelBase)?.Dispose();
                     // nullを入れることで後処理
                     this.PageContentBase.Content = null;
                 });
 
-            // The old content is disposed only if it is an IViewModelBase; after the first block
-            // cleared the content this cast finds nothing.
             this.RunOnUIThread(() =>
             {
-                (this.PageContentBase.Content as IViewModelBase)?.Dispose();
                 this.PageContentBase.Content = nextViewModel;
             });
 

@@ -39,6 +39,13 @@ namespace Selnevel.IJ.ESetup.App.ExeModes
             // the rest stay normal.
             var appUseCaseFactory = new ESetupUseCaseFactory(AppModelDictionaries.UseCaseTypeDictionary, DebugSettings.IsOfflineMode ? DebugDictionaries.OfflineUseCaseServiceTypeDictionary : AppModelDictionaries.UseCaseServiceTypeDictionary, DebugSettings.IsOfflineMode ? DebugDictionaries.OfflineServiceDllWrapperTypeDictionary : AppModelDictionaries.ServiceDllWrapperTypeDictionary, AppModelDictionaries.DllWrapperArgsDictionary);
             var viewModelFactory = new ViewModelFactory(Properties.AppDictionaries.ViewModelRouteNavigatorTypeDictionary, Properties.AppDictionaries.ViewModelESetupUseCaseTypeDictionary, appUseCaseFactory);
+            // Registered as in normal mode, so the use cases end (firewall rule, installer, search)
+            // when the app closes.
+            Common.AppModel.Base.AppCloseProcessor.RegistProcess(() =>
+            {
+                viewModelFactory.Cleanup();
+            });
+
             var window = new MainWindow(viewModelFactory);
             window.ShowTopView();
             // Appended after the view is shown, so the base title set by the window is kept.

@@ -1291,7 +1291,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
         };
 
         /// <summary>
-        /// Maps start-up parameter names (AppConstants strings) to ExeParamName. All 17 members
+        /// Maps start-up parameter names (AppConstants strings) to ExeParamName. All 19 members
         /// here also have a validator in ExeParamNameValueConditionDictionary, so looking up the
         /// check for any recognised name cannot miss. A new parameter needs an entry in both
         /// tables, and in ExeParamSettingDictionary if it carries a setting name. Name matching is
@@ -1316,6 +1316,8 @@ namespace Selnevel.IJ.ESetup.App.Properties
             { AppConstants.EXEPARAM_DEFAULT, ExeParamName.Default },
             { AppConstants.EXEPARAM_INTEGRATIONFOLDERNAME, ExeParamName.INTEGRATIONFOLDERNAME },
             { AppConstants.EXEPARAM_USERNAME, ExeParamName.UserName },
+            { AppConstants.EXEPARAM_LOGINUSERACCOUNT, ExeParamName.LoginUserAccount },
+            { AppConstants.EXEPARAM_LOGLEVEL, ExeParamName.LogLevel },
         };
 
         /// <summary>
@@ -1323,9 +1325,10 @@ namespace Selnevel.IJ.ESetup.App.Properties
         /// passes and "abc" fails; int.TryParse also allows a sign and surrounding spaces, so " -3
         /// " passes. DotNetInstallTime "0", "-3" and "2147483648" all fail, the last because
         /// TryParse overflows and leaves x at 0. OfflineMode and ChangeTimeout accept "true" or "
-        /// False " but not "1". Default accepts anything, including null. The lambdas read
-        /// ResidenceValue and LogOutListnerValueList only when called, after static setup has
-        /// filled both.
+        /// False " but not "1". Default accepts anything, including null; LoginUserAccount takes
+        /// only the keys of LoginUserAccountDictionary. The lambdas read ResidenceValue,
+        /// LogOutListnerValueList and LoginUserAccountDictionary only when called, after static
+        /// setup has filled them.
         /// </summary>
         internal static IReadOnlyDictionary<ExeParamName, Predicate<string>> ExeParamNameValueConditionDictionary { get; } = new Dictionary<ExeParamName, Predicate<string>>
         {
@@ -1346,11 +1349,14 @@ namespace Selnevel.IJ.ESetup.App.Properties
             { ExeParamName.Default, ((Predicate<string>)((v) => true)) },
             { ExeParamName.UserName, ((Predicate<string>)((v) => string.IsNullOrWhiteSpace(v) == false)) },
             { ExeParamName.INTEGRATIONFOLDERNAME, ((Predicate<string>)((v) => string.IsNullOrWhiteSpace(v) == false))},
+            { ExeParamName.LoginUserAccount, ((Predicate<string>)((v) => v != null && LoginUserAccountDictionary.ContainsKey(v))) },
+            { ExeParamName.LogLevel, ((Predicate<string>)((v) => int.TryParse(v, out var _))) },
         };
 
         /// <summary>
-        /// Gives a setting-name string for six of the parameters. The other eleven have no entry,
-        /// so indexing with them throws KeyNotFoundException and TryGetValue returns false. Some
+        /// Gives a setting-name string for seven of the parameters, one for each user setting, as
+        /// the setting mode prints every setting. The others have no entry, so indexing with them
+        /// throws KeyNotFoundException and TryGetValue returns false. Some
         /// names differ from the enum member, for example OnlinePathOut gives "OnlineModePath_Out"
         /// and OfflinePathIn gives "OfflineModePath". An edit must keep the text exactly as the
         /// reader of that setting expects it.
@@ -1363,6 +1369,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
             { ExeParamName.TsharkAdapterName, "TsharkAdapterName" },
             { ExeParamName.TsharkArgs, "TsharkArgs" },
             { ExeParamName.TsharkPath, "TsharkPath" },
+            { ExeParamName.LogLevel, "LogLevel" },
         };
 
         /// <summary>
