@@ -1,13 +1,21 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Json;
 using System.Threading;
+using System.Xml;
+using System.Xml.Linq;
+using Selnevel.IJ.Common.AppModel.Base;
 using Selnevel.IJ.Common.Core.Storage;
+using Selnevel.IJ.ESetup.AppModel.ESetupAppModels;
 using Selnevel.IJ.ESetup.AppModel.ESetupObjects;
 using Selnevel.IJ.ESetup.AppModel.ESetupUseCases;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
 using Selnevel.IJ.ESetup.Route;
+using Selnevel.IJ.ESetup.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.ViewModels;
+using Selnevel.IJ.Setup.Core.ICoreObjects.IPrinters;
 using Xunit;
 
 namespace Jobs.Tests
@@ -18,6 +26,14 @@ namespace Jobs.Tests
     /// </summary>
     public class CrossCuttingJobTests
     {
+        // The PC is on a LAN where the search finds no printer: the target is the one the store
+        // app's hand-off names.
+        private const string Lan =
+            "[adapter]\nindex = 2\nname = Ethernet\ntype = wired\nconnected = 1\nipv4 = 192.0.2.2\nmac = AABBCC000002\n\n";
+
+        private const string HandOff =
+            "{\"LAUNCHFROM\":\"CANONPRINT\",\"LANGID\":\"1041\",\"DEVICEID\":\"LX-7000 series\",\"SERIAL\":\"ULURU00001\"}";
+
         /// <summary>The URLs the stand-in browser was asked to open (it starts without being waited for).</summary>
         private static string[] Browsed(Job job, int count = 1)
         {
@@ -83,6 +99,115 @@ namespace Jobs.Tests
                 screen.OpenWebManualCommand.Execute(null);
 
                 Assert.Equal(new[] { "https://manual.example/" }, Browsed(job));
+            }
+        }
+
+        [Fact]
+        public void AStartByTheStoreAppSearchesTheDeviceItsHandOffNamesAndReportsTheSetupAtClose()
+        {
+            using (var job = new Job(Lan))
+            using (var storeApp = new StoreAppStart(job, HandOff))
+            {
+                job.Show<SearchFullPrinterViewModel>(typeof(SearchFullPrinterRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Empty(job.Window.MessageBoxes);
+                Assert.False(File.Exists(storeApp.InputPath));
+                Assert.NotEmpty(File.ReadAllText(job.WorldPath("firewall.txt")));
+                Assert.Equal("PrinterInfoDLViewModel", job.Window.LastNavigation);
+                var target = StorageFactory.GetSharedInstanceAsReadOnly<IPrinter>().ListAllAsReadOnly().Single();
+                Assert.Equal("ULURU00001", target.SerialNumber);
+
+                job.Show<UluruSetupCompleteViewModel>(typeof(FinishRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase))
+                    .NextButtonCommand.Execute(null);
+                Assert.False(job.Window.ClosedWithReboot);
+                var result = storeApp.Close();
+
+                Assert.Equal("SUCCESS", (string)result.Element("RESULT"));
+                Assert.Equal("LX-7000 series", (string)result.Element("PRTNAME"));
+                Assert.Equal("ULURU00001", (string)result.Element("SERIAL"));
+            }
+        }
+
+        [Theory]
+        [InlineData(null)]
+        [InlineData("{\"LAUNCHFROM\":\"CANONPRINT\",\"DEVICEID\":")]
+        public void AStoreAppStartWithoutAReadableHandOffTellsTheUserAndReportsAParameterError(string json)
+        {
+            using (var job = new Job(Lan))
+            using (var storeApp = new StoreAppStart(job, json))
+            {
+                job.Show<SearchFullPrinterViewModel>(typeof(SearchFullPrinterRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal(MessageBoxType.ReadJsonFailed, Assert.Single(job.Window.MessageBoxes));
+                Assert.False(job.Window.ClosedWithReboot);
+                Assert.False(File.Exists(storeApp.InputPath));
+                var result = storeApp.Close();
+                Assert.Equal("FAIL", (string)result.Element("RESULT"));
+                Assert.Equal("PARAMERROR", (string)result.Element("FAILDETAIL"));
+            }
+        }
+
+        [Fact]
+        public void AStoreAppStartOnAServerOSTellsTheUserAndReportsTheUnsupportedOS()
+        {
+            using (var job = new Job("[os]\nproduct_type = 3\n\n" + Lan))
+            using (var storeApp = new StoreAppStart(job, HandOff))
+            {
+                job.Show<SearchFullPrinterViewModel>(typeof(SearchFullPrinterRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal(MessageBoxType.NotSupportOS, Assert.Single(job.Window.MessageBoxes));
+                Assert.Equal("UNSUPPORTOS", (string)storeApp.Close().Element("FAILDETAIL"));
+            }
+        }
+
+        /// <summary>
+        /// A start by the store app: its hand-off file written where it writes it for this user
+        /// (LocalState of its package, in the integration folder), then read as AppSettings does
+        /// at start when the user-name and integration-folder switches name that folder
+        /// (AppSettings itself can't be loaded here).
+        /// </summary>
+        private sealed class StoreAppStart : IDisposable
+        {
+            private readonly string home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+            private readonly string appData;
+            private readonly bool appDataExisted;
+            private readonly string folder;
+
+            public StoreAppStart(Job job, string json)
+            {
+                string integrationFolder = Path.GetFileName(job.WorldDir);
+                this.appData = Path.Combine(this.home, "AppData");
+                this.appDataExisted = Directory.Exists(this.appData);
+                this.folder = Path.Combine(this.appData, "Local", "Packages", "PACKAGE_FAMILY_NAME_PLACEHOLDER", "LocalState", integrationFolder);
+                Directory.CreateDirectory(this.folder);
+                if (json != null)
+                {
+                    File.WriteAllText(this.InputPath, json);
+                }
+
+                // A fresh process: the result starts as a failed setup.
+                ESetupJsonHandler.JsonParamResult = "FAIL";
+                ESetupJsonHandler.JsonParamFailDetail = "SETUPFAIL";
+                ESetupJsonHandler.IsLaunchFromUluru = true;
+                ESetupJsonHandler.ReadJson(Path.GetFileName(this.home.TrimEnd('/')), integrationFolder);
+                job.Settings.IsUluruLaunch = true;
+            }
+
+            public string InputPath => Path.Combine(this.folder, "UStoEPM.json");
+
+            /// <summary>Closes the application as Main does, and gives the result file it wrote.</summary>
+            public XElement Close()
+            {
+                ESetupCloseProcesses.RegisterCloseProcess();
+                AppCloseProcessor.Execute();
+                var json = File.ReadAllBytes(Path.Combine(this.folder, "EPMtoUS.json"));
+                return XElement.Load(JsonReaderWriterFactory.CreateJsonReader(json, XmlDictionaryReaderQuotas.Max));
+            }
+
+            public void Dispose()
+            {
+                ESetupJsonHandler.IsLaunchFromUluru = false;
+                Directory.Delete(this.appDataExisted ? this.folder : this.appData, true);
             }
         }
     }

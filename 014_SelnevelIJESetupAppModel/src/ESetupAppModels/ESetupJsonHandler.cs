@@ -322,11 +322,12 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupAppModels
         /// <returns>true: within baseFolder</returns>
         private static bool IsInFolder(string baseFolder, string path)
         {
-            // Both sides get a trailing backslash so only whole folder names match: base C:\Data
+            // Both sides get a trailing separator so only whole folder names match: base C:\Data
             // and path C:\Database become C:\Data\ and C:\Database\, so the prefix test fails,
-            // while C:\Data itself passes.
-            string root = baseFolder.EndsWith(@"\", StringComparison.Ordinal) ? baseFolder : baseFolder + @"\";
-            string target = path.EndsWith(@"\", StringComparison.Ordinal) ? path : path + @"\";
+            // while C:\Data itself passes. The separator is the one GetFullPath gives them.
+            string separator = Path.DirectorySeparatorChar.ToString();
+            string root = baseFolder.EndsWith(separator, StringComparison.Ordinal) ? baseFolder : baseFolder + separator;
+            string target = path.EndsWith(separator, StringComparison.Ordinal) ? path : path + separator;
             // Letter case is ignored, the way Windows compares paths.
             return target.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
