@@ -247,12 +247,12 @@ namespace Selnevel.IJ.ESetup.App.Properties
         public string ESP_APP_PATH64
         {
             get;
-        } = @"64bit\Installer";
+        } = @"64bit\Installer\Setup.exe";
 
         public string ESP_APP_PATH
         {
             get;
-        } = @"32bit\Installer";
+        } = @"32bit\Installer\Setup.exe";
 
         public string ESP_EULA_PATH64
         {
