@@ -4,12 +4,15 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Win32;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
+using Selnevel.IJ.Setup.Core.CoreObjects.DLFileFullPathInfos;
 using Selnevel.IJ.Setup.Core.CoreObjects.XMLInfos;
+using Selnevel.IJ.Setup.Core.ICoreObjects.IInstallers;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IDLFileFullPathInfos;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IXMLInfos;
 using Selnevel.IJ.Setup.Core.Properties;
@@ -246,6 +249,55 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void WithTheServiceConsentTheSignedEspInstallerInstallsItsPackageIsRecordedAndTheLocationCheckFollows()
+        {
+            using (var job = new Job())
+            using (var consent = new ConsentRegistry())
+            {
+                consent.Write("SERVICE", 1);
+                var setup = StoreUnpackedEsp(job, "Selnevel Inc.");
+
+                job.Show<EspInstallViewModel>(typeof(EspInstallRouteNavigator), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal("CheckLocationServiceViewModel", job.Window.LastNavigation);
+                Assert.EndsWith($" /PAT:E /i:{Path.Combine(Path.GetDirectoryName(setup), "Setup.msi")} => 0", File.ReadAllText(job.WorldPath("installs.log")).Trim());
+                Assert.Equal("LESP", StorageFactory.GetSharedInstanceAsReadOnly<IInstaller>().ListAllAsReadOnly().Single().AppID);
+            }
+        }
+
+        [Fact]
+        public void WithoutTheServiceConsentTheEspIsUninstalled()
+        {
+            using (var job = new Job())
+            using (new ConsentRegistry())
+            {
+                StoreUnpackedEsp(job, "Selnevel Inc.");
+
+                job.Show<EspInstallViewModel>(typeof(EspInstallRouteNavigator), typeof(ESetupMyPreparationUseCase));
+
+                Assert.EndsWith(" /x => 0", File.ReadAllText(job.WorldPath("installs.log")).Trim());
+                Assert.Equal("CheckLocationServiceViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void AnEspInstallerSignedBySomeoneElseIsNotRunAndTheCertificateErrorShows()
+        {
+            using (var job = new Job())
+            using (var consent = new ConsentRegistry())
+            {
+                consent.Write("SERVICE", 1);
+                StoreUnpackedEsp(job, "Other Corp.");
+
+                job.Show<EspInstallViewModel>(typeof(EspInstallRouteNavigator), typeof(ESetupMyPreparationUseCase));
+
+                Assert.Equal(PopupType.CertCheckError, Assert.Single(job.Window.Popups));
+                Assert.Empty(job.Window.Navigations);
+                Assert.False(File.Exists(job.WorldPath("installs.log")));
+            }
+        }
+
         private const string CommonListUrl = "https://downloads.example/rmds/ij/ijs/cd/commonapplist_2/msu/win/0/cd_comp.xml";
 
         /// <summary>
@@ -305,6 +357,27 @@ namespace Jobs.Tests
         }
 
         /// <summary>
+        /// Unpacks the stand-in server's ESP package (whose installers are the stand-in Setup.exe)
+        /// where the common download puts it, as the download here leaves the ESP out (see
+        /// ServeCommonList), and has signer sign its installer. Gives the installer the job runs.
+        /// </summary>
+        private static string StoreUnpackedEsp(Job job, string signer)
+        {
+            var lib = Environment.GetEnvironmentVariable("LD_LIBRARY_PATH").Split(':').First(dir => File.Exists(Path.Combine(dir, "libcnwhdl.so")));
+            ZipFile.ExtractToDirectory(Path.Combine(lib, "..", "server", "downloads.example", "rmds", "ij", "ijs", "app", "pkg", "LESP.zip"), job.WorldPath("LESP"));
+            var esp = job.WorldPath(Path.Combine("LESP", "ESP"));
+            StorageFactory.GetSharedInstance<IAppDLFilePathInfo>().Add(new AppDLFilePathInfo("LESP", esp, "5.1.0"));
+            var setup = Path.Combine(esp, Environment.Is64BitProcess ? "64bit" : "32bit", "Installer", "Setup.exe");
+            using (var sha = SHA256.Create())
+            {
+                var digest = string.Concat(sha.ComputeHash(File.ReadAllBytes(setup)).Select(b => b.ToString("x2")));
+                File.AppendAllText(job.WorldPath("world.txt"), $"\n[signature]\nsha256 = {digest}\nsigner = {signer}\n");
+            }
+
+            return setup;
+        }
+
+        /// <summary>
         /// The user's consent key (HKCU), absent while a test runs and removed after it.
         /// </summary>
         private sealed class ConsentRegistry : IDisposable
@@ -317,6 +390,15 @@ namespace Jobs.Tests
                 using (var key = Registry.CurrentUser.OpenSubKey(CoreConstants.RegistryKeyForSendInfoAgree))
                 {
                     return ((int)key.GetValue(first), (int)key.GetValue(second), (int)key.GetValue(third));
+                }
+            }
+
+            /// <summary>Sets a DWORD value of the consent key.</summary>
+            public void Write(string name, int value)
+            {
+                using (var key = Registry.CurrentUser.CreateSubKey(CoreConstants.RegistryKeyForSendInfoAgree))
+                {
+                    key.SetValue(name, value, RegistryValueKind.DWord);
                 }
             }
 
