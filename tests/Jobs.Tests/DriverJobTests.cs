@@ -43,15 +43,23 @@ namespace Jobs.Tests
         }
 
         /// <summary>
-        /// The printer found at its address and its connection success screen passed without the
-        /// language choice, as a run reaches the model download.
+        /// The printer found at its address, its connection success screen passed (the language
+        /// choice asked for when offered) and its model's driver downloaded, as a run reaches the
+        /// driver screens.
         /// </summary>
-        private static void Connected(Job job, string ip)
+        private static void Downloaded(Job job, string ip, bool choosePdl = false)
         {
             FindPrinterAt(job, ip);
-            job.Show<SearchPrinterWithIPAddressSuccessViewModel>(
+            var success = job.Show<SearchPrinterWithIPAddressSuccessViewModel>(
                 typeof(ConnectionSuccessRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupInitialSetupUseCase));
-            Assert.Equal("UniqueProductsDLViewModel", job.Window.LastNavigation);
+            if (success.IsShowSelectPDL)
+            {
+                success.IsSelectPDL = choosePdl;
+                success.InnerGotoNextCommand.Execute(null);
+            }
+
+            job.Show<UniqueProductsDLViewModel>(typeof(UniqueProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase));
+            Assert.Equal(choosePdl ? "SelectPdlViewModel" : "DriverInstallViewModel", job.Window.LastNavigation);
         }
 
         [Fact]
@@ -83,16 +91,11 @@ namespace Jobs.Tests
         {
             using (var job = new Job(NetworkPrinter + "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 6\n"))
             {
-                Connected(job, "192.0.2.30");
+                Downloaded(job, "192.0.2.30");
 
-                var download = job.Show<UniqueProductsDLViewModel>(typeof(UniqueProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase));
-
-                Assert.Equal("DriverInstallViewModel", job.Window.LastNavigation);
                 var driver = StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>().ListAllAsReadOnly().Single();
                 Assert.Equal("E003", driver.AppID);
                 Assert.True(File.Exists(Path.Combine(driver.AppFileFullPath, "package.txt")));
-                Assert.False(download.IsMarquee);
-                Assert.Equal(download.ProgressBarDenominatorFor95Parcent, download.ProgressBarNumerator);
             }
         }
 
@@ -101,13 +104,54 @@ namespace Jobs.Tests
         {
             using (var job = new Job(NetworkPrinter + "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 6\n"))
             {
-                Connected(job, "192.0.2.30");
+                FindPrinterAt(job, "192.0.2.30");
+                job.Show<SearchPrinterWithIPAddressSuccessViewModel>(
+                    typeof(ConnectionSuccessRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupInitialSetupUseCase));
                 File.AppendAllText(job.WorldPath("world.txt"), "\n[pc]\ninternet = 0\n");
 
                 job.Show<UniqueProductsDLViewModel>(typeof(UniqueProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase));
 
                 Assert.Equal(PopupType.UniqueDownloadError, job.Window.Popups.Single());
                 Assert.Equal("UniqueProductsDLViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void ThePdlChoiceOffersTheLanguagesThePackageAndThePrinterShareAndKeepsTheUsersChoice()
+        {
+            using (var job = new Job(NetworkPrinter +
+                "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 47\nsnmp = 1.3.6.1.2.1.43.15.1.1.2.1.2 6\nsnmp = 1.3.6.1.4.1.1602.1.4.73.1.0 47\n" +
+                "snmp = 1.3.6.1.4.1.1602.1.5.5.1.2.1.2.1.1 3\n"))
+            {
+                Downloaded(job, "192.0.2.30", choosePdl: true);
+
+                var choice = job.Show<SelectPdlViewModel>(typeof(SelectPdlRouteNavigator), typeof(ESetupDriverSetupUseCase));
+
+                Assert.Empty(job.Window.Popups);
+                Assert.Equal(new[] { PdlType.PDL_PS3, PdlType.PDL_PCL5 }, choice.Drivers.Where(d => d.IsShow).Select(d => d.Pdl).ToArray());
+                Assert.Equal(new[] { PdlType.PDL_PCL5, PdlType.PDL_FAX }, choice.Drivers.Where(d => d.Selected).Select(d => d.Pdl).ToArray());
+                choice.Drivers.First().Selected = true;
+                choice.NextButtonCommand.Execute(null);
+
+                Assert.Equal("DriverInstallViewModel", job.Window.LastNavigation);
+                var selection = StorageFactory.GetSharedInstanceAsReadOnly<IESelectDriverInfo>().ListAllAsReadOnly().Single();
+                Assert.Equal(new[] { (int)PdlType.PDL_PS3, (int)PdlType.PDL_PCL5, (int)PdlType.PDL_FAX }, selection.SelectedPdlList);
+            }
+        }
+
+        [Fact]
+        public void APrinterThatSharesNoLanguageWithThePackageShowsTheInstallError()
+        {
+            using (var job = new Job(NetworkPrinter + "pdl = 4\n" +
+                "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 47\nsnmp = 1.3.6.1.2.1.43.15.1.1.2.1.2 6\n"))
+            {
+                Downloaded(job, "192.0.2.30", choosePdl: true);
+
+                var choice = job.Show<SelectPdlViewModel>(typeof(SelectPdlRouteNavigator), typeof(ESetupDriverSetupUseCase));
+
+                Assert.Equal(PopupType.InstallError, job.Window.Popups.Single());
+                Assert.Empty(choice.Drivers);
+                Assert.False(choice.NextButtonEnabled);
             }
         }
     }

@@ -82,8 +82,15 @@ namespace Wrappers.Tests
                 var service = new EPDriverSetupService(new object[] { new EPCnwiimmWrapper() });
 
                 Assert.NotNull(service.CreateDrvInstallerInfo());
-                Assert.Equal(new[] { 1, 3 }, selection.SelectedPdlList);
-                Assert.Equal(1, selection.DefaultPdl);
+                Assert.Equal(new[] { 1, 3 }, selection.PackagePdlList);
+                Assert.Equal(1, selection.PackageDefaultPdl);
+
+                // The app model's merge hands the shared languages on to the install.
+                foreach (var pdl in selection.PackagePdlList)
+                {
+                    selection.SelectedPdlList.Add(pdl);
+                }
+
                 Assert.True(service.InstallDriver(installer, printer));
                 service.TerminateInstallDriver();
 

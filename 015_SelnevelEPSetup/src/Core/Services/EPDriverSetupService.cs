@@ -39,6 +39,11 @@ namespace Selnevel.EP.Setup.Core.Services
         private const string LibPath_x64 = @"x64\epcnwiimm.dll";
 
         /// <summary>
+        /// The kinds of file of a driver package that run, and so carry a signature.
+        /// </summary>
+        private static readonly string[] InstallerExtensions = { ".exe", ".dll", ".msi" };
+
+        /// <summary>
         /// Scheme for opening the printers and scanners settings.
         /// </summary>
         private const string PrintersScannersScheme = "ms-settings:printers";
@@ -207,8 +212,7 @@ namespace Selnevel.EP.Setup.Core.Services
                 return null;
             }
 
-            // Uses the most recently stored printer. If no printer is stored while the dialog case
-            // below applies, reading its DeviceID throws.
+            // Uses the most recently stored printer.
             var targetPrinter = StorageFactory.GetSharedInstance<IPrinter>().ListAllAsReadOnly().LastOrDefault();
             var driverSelect = StorageFactory.GetSharedInstance<IESelectDriverInfo>().ListAllAsReadOnly().LastOrDefault();
             if (driverSelect == null)
@@ -216,8 +220,20 @@ namespace Selnevel.EP.Setup.Core.Services
                 return drvInstallerInfo;
             }
 
-            // Get supported PDL
-            if (driverSelect.IsShowDialog && driverSelect.SelectedPdlList.Count == 0)
+            // The package's programs, whose signatures are checked before the install
+            // (IsInstallPackSelnevelCert); read once, from the package the selection names.
+            if (driverSelect.InstallerPathList.Count == 0 && Directory.Exists(driverSelect.DriverPath))
+            {
+                foreach (var path in Directory.GetFiles(driverSelect.DriverPath, "*.*", SearchOption.AllDirectories)
+                    .Where(f => InstallerExtensions.Contains(Path.GetExtension(f).ToLowerInvariant())))
+                {
+                    driverSelect.InstallerPathList.Add(path);
+                }
+            }
+
+            // The print languages of the package that the network printer has, which the app
+            // model merges with the printer's own (MergePdlList); a USB install takes none.
+            if (targetPrinter is IInfraPrinter infraPrinter && driverSelect.PackagePdlList.Count == 0)
             {
                 drvInstallerInfo.LangID = driverSelect.LangID;
                 drvInstallerInfo.ExePath = driverSelect.DriverPath;
@@ -229,10 +245,7 @@ namespace Selnevel.EP.Setup.Core.Services
                     return null;
                 }
 
-                var infraPrinter = targetPrinter as IInfraPrinter;
-                // For a USB printer the cast gives null, so a null IP address is passed to the
-                // native call.
-                if (cnwiimmWrapper.GetSupportPdl(instance, infraPrinter?.IPAddressStr, out int defaultPdl, out int[] pdlList) !=
+                if (cnwiimmWrapper.GetSupportPdl(instance, infraPrinter.IPAddressStr, out int defaultPdl, out int[] pdlList) !=
                     EPCnwiimmErrorCode.CNWIIMM_ERROR_CODE_SUCCESS)
                 {
                     return null;
@@ -240,10 +253,10 @@ namespace Selnevel.EP.Setup.Core.Services
 
                 foreach (var pdl in pdlList)
                 {
-                    driverSelect.SelectedPdlList.Add(pdl);
+                    driverSelect.PackagePdlList.Add(pdl);
                 }
 
-                driverSelect.DefaultPdl = defaultPdl;
+                driverSelect.PackageDefaultPdl = defaultPdl;
 
                 // The same object is stored again so that the shared storage holds only this
                 // updated selection.
