@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IPrinters;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.ESetup.AppModel.ESetupObjects;
 using Selnevel.IJ.ESetup.AppModel.ESetupUseCases;
+using Selnevel.IJ.ESetup.AppModel.Properties;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
 using Selnevel.IJ.ESetup.Route;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
@@ -30,8 +33,19 @@ namespace Jobs.Tests
         private const string WiredPrinter =
             "[printer]\nmodel = LX-5000 series\nserial = WIRED00002\nip = 192.0.2.12\nmac = 001122334402\nconnection = wired\n\n";
 
+        private const string UsbPrinter =
+            "[printer]\nmodel = LX-5000 series\nserial = USB0000004\nusb_port = USB001\ndevice_id = MFG:Selnevel;CMD:LIPSLX;MDL:LX-5000 series;CLS:PRINTER;\n\n";
+
         private const string WifiPrinter =
             "[printer]\nmodel = LX-7000 series\nserial = WIFI000001\nip = 192.0.2.11\nmac = 001122334401\nconnection = infra\nssid = HomeNet\n\n";
+
+        public NetworkSearchJobTests()
+        {
+            // AppSettingHandler gives the core layers their constants through the app model's
+            // (with the exe's AppConstants, which can't load here): the app model's own values
+            // (the USB query's timeout among them) stand in.
+            AppModelConstants.Constants = null;
+        }
 
         /// <summary>The supported models, as the welcome screen loads them.</summary>
         private static void LoadSupportedDevices()
@@ -245,6 +259,83 @@ namespace Jobs.Tests
                 check.SearchAgainCommand.Execute(null);
 
                 Assert.Equal("ConnectionCheckForNWPrinterSuccessViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void TheUsbCheckFindsThePluggedPrinterAndGoesOnToItsDetection()
+        {
+            using (var job = new Job(UsbPrinter))
+            {
+                LoadSupportedDevices();
+                job.Show<ConnectionCheckForUSBPrinterViewModel>(typeof(SearchSelectedUSBPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                Assert.Equal("DetectUSBDeviceViewModel", job.Window.LastNavigation);
+                Assert.Equal("USB001", ((IUsbPrinter)StorageFactory.GetSharedInstanceAsReadOnly<IPrinter>().ListAllAsReadOnly().Single()).PortName);
+            }
+        }
+
+        [Fact]
+        public void TheDetectionScreenHandsOnTheUsbFormOfAUsbOnlyTarget()
+        {
+            using (var job = new Job(UsbPrinter))
+            {
+                LoadSupportedDevices();
+                job.Show<ConnectionCheckForUSBPrinterViewModel>(typeof(SearchSelectedUSBPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                // The printer chosen from the list, whose model information (J18) gives USB only.
+                var target = ConnectionUseCase(job).DetectedAllPrinters.Single();
+                target.SupportIFPriorityList = new List<SupportIF> { SupportIF.Usb };
+                ConnectionUseCase(job).TargetPrinter = target;
+
+                job.Show<DetectUSBDeviceViewModel>(typeof(ConnectionSuccessRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupInitialSetupUseCase));
+
+                Assert.IsAssignableFrom<IUsbPrinter>(StorageFactory.GetSharedInstanceAsReadOnly<IPrinter>().ListAllAsReadOnly().Single());
+            }
+        }
+
+        [Fact]
+        public void WithoutAPluggedPrinterTheWaitScreenOffersTheManualAndGoesOnOnceThePrinterIsPlugged()
+        {
+            var dictionaries = new JobDictionaries
+            {
+                UrlDictionary = new Dictionary<string, Dictionary<string, string>> { { "RecommendOpenUSBWebManual", new Dictionary<string, string> { { "ja-JP", "USB01" } } } },
+            };
+            using (var job = new Job(string.Empty, dictionaries: dictionaries))
+            {
+                LoadSupportedDevices();
+                job.Show<ConnectionCheckForUSBPrinterViewModel>(typeof(SearchSelectedUSBPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal("WaitConnectUSBViewModel", job.Window.LastNavigation);
+
+                job.Window.Answers.Enqueue(MessageBoxReturnType.Yes);
+                var wait = job.Create<WaitConnectUSBViewModel>(typeof(WaitConnectUSBRouteNavigator), typeof(ESetupConnectionUseCase));
+                var waiting = Task.Run(() => wait.OnNavigatedAsync());
+                Assert.True(SpinWait.SpinUntil(() => job.Window.MessageBoxes.Count > 0, 10000));
+                Assert.Equal(MessageBoxType.RecommendOpenUSBWebManual, job.Window.MessageBoxes.Single());
+                Assert.False(waiting.IsCompleted);
+
+                File.WriteAllText(job.WorldPath("world.txt"), UsbPrinter);
+                Assert.True(waiting.Wait(10000));
+
+                Assert.Contains("rid=USB01", File.ReadAllText(job.WorldPath("browser.log")));
+                Assert.Equal("DetectUSBDeviceViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void OtherInterfaceOnTheWaitScreenStopsWaitingAndOffersTheInterfacesAgain()
+        {
+            using (var job = new Job())
+            {
+                LoadSupportedDevices();
+                var wait = job.Create<WaitConnectUSBViewModel>(typeof(WaitConnectUSBRouteNavigator), typeof(ESetupConnectionUseCase));
+                var waiting = Task.Run(() => wait.OnNavigatedAsync());
+                Thread.Sleep(300);
+
+                wait.OtherConnectIFCommand.Execute(null);
+
+                Assert.True(waiting.Wait(10000));
+                Assert.Equal("SelectIFForCommonProductsViewModel", job.Window.LastNavigation);
             }
         }
 
