@@ -298,6 +298,33 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void TheLocationCheckGoesOnToThePowerCheck()
+        {
+            using (var job = new Job("[pc]\nlocation_denied = 1\n"))
+            {
+                job.Show<CheckLocationServiceViewModel>(typeof(CheckLocationServiceRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                Assert.Equal("CheckPowerSupplyViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void TheInductionLeadsToTheManualWhileLocationIsDeniedAndToTheKeyCheckOnceAllowed()
+        {
+            using (var job = new Job("[pc]\nlocation_denied = 1\n"))
+            {
+                var induction = job.Show<InductionLocationServiceViewModel>(typeof(InductionLocationServiceRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                induction.NextButtonCommand.Execute(null);
+                Assert.Equal("WebTRLManualWithBackButtonViewModel", job.Window.LastNavigation);
+
+                File.WriteAllText(job.WorldPath("world.txt"), "[pc]\nlocation_denied = 0\n");
+                induction.NextButtonCommand.Execute(null);
+                Assert.Equal("WCKeyCheckViewModel", job.Window.LastNavigation);
+            }
+        }
+
         private const string CommonListUrl = "https://downloads.example/rmds/ij/ijs/cd/commonapplist_2/msu/win/0/cd_comp.xml";
 
         /// <summary>
