@@ -199,10 +199,12 @@ EXPORT int32_t CNWIDIF_GetIfInfo(void *instance, TagIfInfo **out)
         dev_copy(o->MacAddressStr, sizeof o->MacAddressStr, mac);
         o->IsEnable = (uint8_t)(wlan || power);
         o->IsDhcpv4Enable = (uint8_t)dhcp;
+        /* IPv4 is bound to an adapter whether or not it is connected (a free Wi-Fi adapter may
+           still be used for cableless setup); its addresses come with a connection. */
+        o->IsIpv4Enable = 1;
         const char *ipv4 = dev_adapter_on(a, NULL) ? dev_adapter_ipv4(&w, a, ip, sizeof ip) : NULL;
         if (ipv4 != NULL)
         {
-            o->IsIpv4Enable = 1;
             dev_copy(ad->v4.Ipv4AddressStr, 16, ipv4);
             dev_copy(ad->v4.Ipv4NetMaskAddressStr, 16, world_get(a, "mask") ? world_get(a, "mask") : "255.255.255.0");
             ad->v4.IsDhcpv4Enable = (uint8_t)dhcp;
