@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.AppModel.ESetupObjects;
@@ -61,6 +62,23 @@ namespace Jobs.Tests
             job.Show<UniqueProductsDLViewModel>(typeof(UniqueProductsDLRouteNavigator), typeof(ESetupOnlineProcessUseCase));
             Assert.Equal(choosePdl ? "SelectPdlViewModel" : "DriverInstallViewModel", job.Window.LastNavigation);
         }
+
+        /// <summary>
+        /// The downloaded driver package's installer, signed in the world by signer.
+        /// </summary>
+        private static void SignInstaller(Job job, string signer)
+        {
+            var driver = StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>().ListAllAsReadOnly().Single();
+            using (var sha = SHA256.Create())
+            {
+                var digest = sha.ComputeHash(File.ReadAllBytes(Path.Combine(driver.AppFileFullPath, "Setup.exe")));
+                File.AppendAllText(job.WorldPath("world.txt"), "\n[signature]\nsha256 = " + string.Concat(digest.Select(b => b.ToString("x2"))) + "\nsigner = " + signer + "\n");
+            }
+        }
+
+        /// <summary>The driver install screen, as its row in AppDictionaries makes it.</summary>
+        private static DriverInstallViewModel ShowDriverInstall(Job job) =>
+            job.Show<DriverInstallViewModel>(typeof(DriverInstallRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupMyPreparationUseCase));
 
         [Fact]
         public void ConnectionSuccessOffersTheLanguageChoiceForAPrinterOfSeveralAndGoesToTheModelDownload()
@@ -152,6 +170,60 @@ namespace Jobs.Tests
                 Assert.Equal(PopupType.InstallError, job.Window.Popups.Single());
                 Assert.Empty(choice.Drivers);
                 Assert.False(choice.NextButtonEnabled);
+            }
+        }
+
+        /// <summary>The printer of one language, PS, its default.</summary>
+        private const string OneLanguage = "snmp = 1.3.6.1.2.1.43.15.1.1.2.1.1 6\nsnmp = 1.3.6.1.4.1.1602.1.4.73.1.0 6\n";
+
+        [Fact]
+        public void TheDriverInstallChecksThePackagesSignatureAndInstallsThePrintersQueue()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                Downloaded(job, "192.0.2.30");
+                SignInstaller(job, "Selnevel Inc.");
+
+                var install = ShowDriverInstall(job);
+
+                Assert.Equal("QueueCreatingViewModel", job.Window.LastNavigation);
+                Assert.Equal(PrinterCategory.MFP, install.IsPrinterCategory);
+                Assert.Equal(100, install.Progress);
+                Assert.Equal("IP_192.0.2.30", File.ReadAllText(job.WorldPath("queues/Selnevel LX-7000 series/port")));
+                Assert.Equal("2\n", File.ReadAllText(job.WorldPath("queues/Selnevel LX-7000 series/pdl")));
+            }
+        }
+
+        [Fact]
+        public void APackageSignedByAnotherShowsTheCertificateErrorAndInstallsNothing()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                Downloaded(job, "192.0.2.30");
+                SignInstaller(job, "Other Corp.");
+
+                ShowDriverInstall(job);
+
+                Assert.Equal(PopupType.CertCheckError, job.Window.Popups.Single());
+                Assert.Equal("DriverInstallViewModel", job.Window.LastNavigation);
+                Assert.False(Directory.Exists(job.WorldPath("queues")));
+            }
+        }
+
+        [Fact]
+        public void AnInstallThatFailsShowsTheInstallErrorInsteadOfMovingOn()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                Downloaded(job, "192.0.2.30");
+                SignInstaller(job, "Selnevel Inc.");
+                File.WriteAllText(job.WorldPath("world.txt"), File.ReadAllText(job.WorldPath("world.txt")).Replace("ip = 192.0.2.30", "ip = 192.0.2.31"));
+
+                ShowDriverInstall(job);
+
+                Assert.Equal(PopupType.InstallError, job.Window.Popups.Single());
+                Assert.Equal("DriverInstallViewModel", job.Window.LastNavigation);
+                Assert.False(Directory.Exists(job.WorldPath("queues")));
             }
         }
     }
