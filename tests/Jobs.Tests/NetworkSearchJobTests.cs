@@ -198,6 +198,19 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void APrinterThatAnswersAtItsIPv6AddressIsNotTakenAndTheSearchFailPopupShows()
+        {
+            using (var job = new Job(HomeLan + WiredPrinter.Replace("ip = 192.0.2.12", "ip = 192.0.2.12\nipv6 = 2001:db8::12")))
+            {
+                LoadSupportedDevices();
+                SearchByAddress(job, IPSearchType.IPv6, "2001:db8::12");
+
+                Assert.Equal(PopupType.SearchWithIPFail, Assert.Single(job.Window.Popups));
+                Assert.Equal("SearchPrinterWithIPAddressViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
         public void AHostNameThatDoesNotResolveShowsTheSearchFailPopup()
         {
             using (var job = new Job(HomeLan + WiredPrinter))
