@@ -49,6 +49,22 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ThePrinterSeeingThePcsOwnNetworkIsGivenItWithTheSavedPasswordWithoutAsking()
+        {
+            var onWifi = Wifi.Replace("connected = 0", "connected = 1\nssid = HomeNet") + "\n[profile]\nssid = HomeNet\npassword = correct horse\n";
+            using (var job = new Job(onWifi))
+            {
+                ShowNetworkSelection(job);
+                Assert.Empty(job.Window.Popups);
+                Assert.Equal("CLSSendSettingsViewModel", job.Window.LastNavigation);
+                job.Show<CLSSendSettingsViewModel>(typeof(CLSSendSettingsRouteNavigator), typeof(ESetupConnectionUseCase));
+                job.Show<SearchPrinterAfterCLSViewModel>(typeof(SearchPrinterAfterCLSRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                Assert.Equal("CLSConnectionSuccessViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
         public void APasswordTooShortForWpa2KeepsTheUserOnTheNetworkSelection()
         {
             using (var job = new Job(World))
@@ -117,9 +133,71 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void WithoutTheKeyThePrinterFoundInCableslessModeIsOfferedAndMadeTheTarget()
+        {
+            using (var job = new Job(World))
+            {
+                Welcome(job);
+                var key = job.Show<WCKeyCheckViewModel>(typeof(WCKeyCheckRouteNavigator), typeof(ESetupConnectionUseCase));
+                key.SelectedYesNo = IsWCKeyExist.No;
+                key.NextButtonCommand.Execute(null);
+                Assert.Equal("WebTRLCLSViewModel", job.Window.LastNavigation);
+
+                var manual = job.Show<WebTRLCLSViewModel>(typeof(SearchCLSBackgroundRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal(PopupType.ClSConfirmPrinterNameSetup, job.Window.Popups.Last());
+                Assert.Equal("LX-7000 series", manual.TargetClsPrinterName);
+                manual.SetTargetAndConnectCommand.Execute(null);
+
+                Assert.Equal("PrinterInfoDLAfterCLSInductionViewModel", job.Window.LastNavigation);
+                Assert.True(Connection(job).TargetPrinter.IsDetectedAsClsPrinter);
+            }
+        }
+
+        [Fact]
+        public void WithTheKeyTheTargetFoundInCablelessModeIsConnectedAtOnce()
+        {
+            using (var job = new Job(World))
+            {
+                Welcome(job);
+                var connection = Connection(job);
+                connection.SearchAllPrintersAndAps(new CancellationTokenSource());
+                connection.TargetPrinter = connection.DetectedAllPrinters.Single();
+                var key = job.Show<WCKeyCheckViewModel>(typeof(WCKeyCheckRouteNavigator), typeof(ESetupConnectionUseCase));
+                key.SelectedYesNo = IsWCKeyExist.Yes;
+                key.NextButtonCommand.Execute(null);
+                Assert.Equal("WCKeyPushInstructionViewModel", job.Window.LastNavigation);
+
+                var push = job.Show<WCKeyPushInstructionViewModel>(typeof(SearchCLSBackgroundRouteNavigator), typeof(ESetupConnectionUseCase));
+                Assert.Equal(PopupType.ClSConfirmConnectContinueSetup, job.Window.Popups.Last());
+                push.ConnectCommand.Execute(null);
+
+                Assert.Equal("CLSConnectionViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void AnotherInterfaceWithoutATargetGoesToTheCommonInterfaceSelection()
+        {
+            using (var job = new Job(World))
+            {
+                job.Show<WCKeyCheckViewModel>(typeof(WCKeyCheckRouteNavigator), typeof(ESetupConnectionUseCase)).OtherConnectIFCommand.Execute(null);
+
+                Assert.Equal("SelectIFForCommonProductsViewModel", job.Window.LastNavigation);
+            }
+        }
+
         private static ESetupConnectionUseCase Connection(Job job)
         {
             return (ESetupConnectionUseCase)job.UseCaseFactory.GetAppUseCase(typeof(ESetupConnectionUseCase));
+        }
+
+        /// <summary>
+        /// The welcome screen of the job, which loads the supported devices.
+        /// </summary>
+        private static void Welcome(Job job)
+        {
+            job.Show<WelcomeViewModel>(typeof(WelcomeRouteNavigator), typeof(ESetupMyPreparationUseCase)).InnerGotoNextCommand.Execute(null);
         }
 
         /// <summary>
@@ -130,7 +208,7 @@ namespace Jobs.Tests
         /// </summary>
         private static CLSConnectionViewModel ShowNetworkSelection(Job job)
         {
-            job.Show<WelcomeViewModel>(typeof(WelcomeRouteNavigator), typeof(ESetupMyPreparationUseCase)).InnerGotoNextCommand.Execute(null);
+            Welcome(job);
             var connection = Connection(job);
             connection.TargetPrinter = connection.DetectSpecificClsPrinter(new CancellationTokenSource());
             Assert.Equal(AppCLSInductionResult.Executable, connection.IsInductionToCLSAfterSelectIF());
