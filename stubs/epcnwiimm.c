@@ -362,7 +362,8 @@ static uint64_t version_of(const char *v)
 }
 
 /* The queues the instance installed that still exist, the first one the default. The list stays
-   the instance's until the next call or DestroyInstance. */
+   the instance's until the next call or DestroyInstance. When the instance installed queues and
+   none of them is left, the queues could not be made: the install failed. */
 EXPORT int32_t CNWIIMM_ExecuteAfterInstall(void *instance, PrinterQueueInfoList **out)
 {
     Instance *in = instance;
@@ -390,7 +391,7 @@ EXPORT int32_t CNWIIMM_ExecuteAfterInstall(void *instance, PrinterQueueInfoList 
         free(port);
     }
     *out = in->list;
-    return CNWIIMM_SUCCESS;
+    return in->nqueues > 0 && in->list == NULL ? CNWIIMM_ERR_INSTALL_FAILED : CNWIIMM_SUCCESS;
 }
 
 EXPORT int32_t CNWIIMM_GetRebootInfo(void *instance, int32_t *needReboot)

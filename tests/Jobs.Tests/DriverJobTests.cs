@@ -80,6 +80,19 @@ namespace Jobs.Tests
         private static DriverInstallViewModel ShowDriverInstall(Job job) =>
             job.Show<DriverInstallViewModel>(typeof(DriverInstallRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupMyPreparationUseCase));
 
+        /// <summary>The driver of the network printer at ip installed, as a run reaches the queue creation.</summary>
+        private static void Installed(Job job, string ip)
+        {
+            Downloaded(job, ip);
+            SignInstaller(job, "Selnevel Inc.");
+            ShowDriverInstall(job);
+            Assert.Equal("QueueCreatingViewModel", job.Window.LastNavigation);
+        }
+
+        /// <summary>The queue creation screen, as its row in AppDictionaries makes it.</summary>
+        private static QueueCreatingViewModel ShowQueueCreating(Job job) =>
+            job.Show<QueueCreatingViewModel>(typeof(QueueCreatingRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase));
+
         [Fact]
         public void ConnectionSuccessOffersTheLanguageChoiceForAPrinterOfSeveralAndGoesToTheModelDownload()
         {
@@ -224,6 +237,38 @@ namespace Jobs.Tests
                 Assert.Equal(PopupType.InstallError, job.Window.Popups.Single());
                 Assert.Equal("DriverInstallViewModel", job.Window.LastNavigation);
                 Assert.False(Directory.Exists(job.WorldPath("queues")));
+            }
+        }
+
+        [Fact]
+        public void TheQueueCreationKeepsTheInstalledQueueAsTheDefaultAndGoesToSetupComplete()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                Installed(job, "192.0.2.30");
+
+                var queues = ShowQueueCreating(job);
+
+                Assert.Equal("SetupCompleteViewModel", job.Window.LastNavigation);
+                Assert.Equal(100, queues.Progress);
+                var selection = StorageFactory.GetSharedInstanceAsReadOnly<IESelectDriverInfo>().ListAllAsReadOnly().Single();
+                Assert.Equal(new[] { "Selnevel LX-7000 series" }, selection.InstalledPrinterList);
+                Assert.Equal("Selnevel LX-7000 series", selection.DefaultPrinter);
+            }
+        }
+
+        [Fact]
+        public void NoQueueCreatedShowsTheInstallErrorInsteadOfMovingOn()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                Installed(job, "192.0.2.30");
+                Directory.Delete(job.WorldPath("queues"), true);
+
+                ShowQueueCreating(job);
+
+                Assert.Equal(PopupType.InstallError, job.Window.Popups.Single());
+                Assert.Equal("QueueCreatingViewModel", job.Window.LastNavigation);
             }
         }
     }
