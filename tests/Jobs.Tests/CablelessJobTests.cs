@@ -159,10 +159,8 @@ namespace Jobs.Tests
         {
             using (var job = new Job(World))
             {
-                Welcome(job);
-                var connection = Connection(job);
-                connection.SearchAllPrintersAndAps(new CancellationTokenSource());
-                connection.TargetPrinter = connection.DetectedAllPrinters.Single();
+                SearchAll(job);
+                Connection(job).TargetPrinter = Connection(job).DetectedAllPrinters.Single();
                 var key = job.Show<WCKeyCheckViewModel>(typeof(WCKeyCheckRouteNavigator), typeof(ESetupConnectionUseCase));
                 key.SelectedYesNo = IsWCKeyExist.Yes;
                 key.NextButtonCommand.Execute(null);
@@ -187,6 +185,50 @@ namespace Jobs.Tests
             }
         }
 
+        [Fact]
+        public void TheRouterCheckOffersTheTargetInCablelessModeAndConnectsIt()
+        {
+            using (var job = new Job(World))
+            {
+                SearchAll(job);
+                Connection(job).TargetPrinter = Connection(job).DetectedAllPrinters.Single();
+                var check = job.Show<WirelessRouterCheckViewModel>(typeof(WirelessRouterCheckRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                check.ContinueCommand.Execute(null);
+                Assert.Equal(PopupType.ClSConfirmConnectContinueSetup, job.Window.Popups.Last());
+                Assert.Equal("LX-7000 series", check.TargetClsPrinterName);
+                check.ConnectCommand.Execute(null);
+
+                Assert.Equal("CLSConnectionViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void TheRouterCheckWithoutATargetGoesOnToTheWirelessSetupKeyQuestion()
+        {
+            using (var job = new Job(World.Substring(0, World.IndexOf("[printer]"))))
+            {
+                SearchAll(job);
+                var check = job.Show<WirelessRouterCheckViewModel>(typeof(WirelessRouterCheckRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                check.ContinueCommand.Execute(null);
+
+                Assert.Empty(job.Window.Popups);
+                Assert.Equal("WCKeyCheckViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void TheRouterCheckSendsAnotherInterfaceWithoutATargetToTheCommonInterfaceSelection()
+        {
+            using (var job = new Job(World))
+            {
+                job.Show<WirelessRouterCheckViewModel>(typeof(WirelessRouterCheckRouteNavigator), typeof(ESetupConnectionUseCase)).OtherConnectIFCommand.Execute(null);
+
+                Assert.Equal("SelectIFForCommonProductsViewModel", job.Window.LastNavigation);
+            }
+        }
+
         private static ESetupConnectionUseCase Connection(Job job)
         {
             return (ESetupConnectionUseCase)job.UseCaseFactory.GetAppUseCase(typeof(ESetupConnectionUseCase));
@@ -198,6 +240,15 @@ namespace Jobs.Tests
         private static void Welcome(Job job)
         {
             job.Show<WelcomeViewModel>(typeof(WelcomeRouteNavigator), typeof(ESetupMyPreparationUseCase)).InnerGotoNextCommand.Execute(null);
+        }
+
+        /// <summary>
+        /// Leaves the connection use case as the welcome screen and the full search (J16) do.
+        /// </summary>
+        private static void SearchAll(Job job)
+        {
+            Welcome(job);
+            Connection(job).SearchAllPrintersAndAps(new CancellationTokenSource());
         }
 
         /// <summary>
