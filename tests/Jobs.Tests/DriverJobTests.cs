@@ -93,6 +93,18 @@ namespace Jobs.Tests
         private static QueueCreatingViewModel ShowQueueCreating(Job job) =>
             job.Show<QueueCreatingViewModel>(typeof(QueueCreatingRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase));
 
+        /// <summary>The setup complete screen, as its row in AppDictionaries makes it.</summary>
+        private static SetupCompleteViewModel ShowSetupComplete(Job job) =>
+            job.Show<SetupCompleteViewModel>(typeof(SetupCompleteRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase));
+
+        /// <summary>The PC's default printer before the setup: a queue of another printer.</summary>
+        private static void OfficePrinterIsTheDefault(Job job)
+        {
+            Directory.CreateDirectory(job.WorldPath("queues/Office Laser"));
+            File.WriteAllText(job.WorldPath("queues/Office Laser/port"), "LPT1:");
+            File.WriteAllText(job.WorldPath("default_printer"), "Office Laser");
+        }
+
         [Fact]
         public void ConnectionSuccessOffersTheLanguageChoiceForAPrinterOfSeveralAndGoesToTheModelDownload()
         {
@@ -269,6 +281,33 @@ namespace Jobs.Tests
 
                 Assert.Equal(PopupType.InstallError, job.Window.Popups.Single());
                 Assert.Equal("QueueCreatingViewModel", job.Window.LastNavigation);
+            }
+        }
+
+        [Fact]
+        public void SetupCompletePrintsTheTestPageAndMakesTheNewQueueTheDefault()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                OfficePrinterIsTheDefault(job);
+                Installed(job, "192.0.2.30");
+                ShowQueueCreating(job);
+
+                var complete = ShowSetupComplete(job);
+
+                Assert.Equal(PrinterCategory.MFP, complete.IsPrinterCategory);
+                Assert.Equal(new[] { "Selnevel LX-7000 series" }, complete.InstalledDrivers);
+                Assert.True(complete.IsShowTestPrint);
+                Assert.True(complete.IsShowDefaultPrinter);
+                Assert.False(complete.IsDefaultPrinter);
+                complete.TestPrintCommand.Execute(null);
+                Assert.Equal(MessageBoxType.SendTestPrintData, job.Window.MessageBoxes.Single());
+                Assert.Single(Directory.GetFiles(job.WorldPath("queues/Selnevel LX-7000 series"), "job-*"));
+                complete.IsDefaultPrinter = true;
+                complete.InnerGotoNextCommand.Execute(null);
+
+                Assert.Equal("FinishForNWViewModel", job.Window.LastNavigation);
+                Assert.Equal("Selnevel LX-7000 series", File.ReadAllText(job.WorldPath("default_printer")));
             }
         }
     }
