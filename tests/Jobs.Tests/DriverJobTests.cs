@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
@@ -81,9 +82,15 @@ namespace Jobs.Tests
             job.Show<DriverInstallViewModel>(typeof(DriverInstallRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupMyPreparationUseCase));
 
         /// <summary>The driver of the network printer at ip installed, as a run reaches the queue creation.</summary>
-        private static void Installed(Job job, string ip)
+        private static void Installed(Job job, string ip, bool needsRestart = false)
         {
             Downloaded(job, ip);
+            if (needsRestart)
+            {
+                var package = Path.Combine(StorageFactory.GetSharedInstanceAsReadOnly<IAppDLFilePathInfo>().ListAllAsReadOnly().Single().AppFileFullPath, "package.txt");
+                File.WriteAllText(package, File.ReadAllText(package).Replace("reboot = 0", "reboot = 1"));
+            }
+
             SignInstaller(job, "Selnevel Inc.");
             ShowDriverInstall(job);
             Assert.Equal("QueueCreatingViewModel", job.Window.LastNavigation);
@@ -308,6 +315,65 @@ namespace Jobs.Tests
 
                 Assert.Equal("FinishForNWViewModel", job.Window.LastNavigation);
                 Assert.Equal("Selnevel LX-7000 series", File.ReadAllText(job.WorldPath("default_printer")));
+            }
+        }
+
+        [Fact]
+        public void TheFinishMakesTheManualAndRemoteUIShortcutsOpensTheRemoteUIAndCloses()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                Installed(job, "192.0.2.30");
+                ShowQueueCreating(job);
+                ShowSetupComplete(job).InnerGotoNextCommand.Execute(null);
+                Assert.Equal("FinishForNWViewModel", job.Window.LastNavigation);
+
+                var finish = job.Show<FinishForNWViewModel>(typeof(FinishRouteNavigator), typeof(ESetupAddonPreparationUseCase), typeof(ESetupConnectionUseCase));
+
+                Assert.True(finish.IsShowCreateRUIShortcut);
+                finish.IsCreateDesktopShortcut = true;
+
+                // The all-users desktop is no folder under Mono (GetFolderPath gives ""), so the
+                // shortcuts land in the current folder: the world's desktop for this run.
+                var previousFolder = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = Directory.CreateDirectory(job.WorldPath("desktop")).FullName;
+                try
+                {
+                    finish.FinishCommand.Execute(null);
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = previousFolder;
+                }
+
+                var shortcuts = Directory.GetFiles(job.WorldPath("desktop"), "*.url").Select(File.ReadAllText).ToList();
+                Assert.Equal(2, shortcuts.Count);
+                Assert.Contains(shortcuts, url => url.Contains("URL=http://192.0.2.30/"));
+                Assert.Contains(shortcuts, url => url.Contains("URL=https://manual.example/"));
+                Assert.Contains("http://192.0.2.30/", File.ReadAllText(job.WorldPath("browser.log")));
+                Assert.False(job.Window.ClosedWithReboot);
+            }
+        }
+
+        [Fact]
+        public void ADriverThatNeedsARestartOffersNoTestPrintAndRestartsFromItsFinish()
+        {
+            using (var job = new Job(NetworkPrinter + OneLanguage))
+            {
+                Installed(job, "192.0.2.30", needsRestart: true);
+                ShowQueueCreating(job);
+                var complete = ShowSetupComplete(job);
+
+                Assert.False(complete.IsShowTestPrint);
+                complete.InnerGotoNextCommand.Execute(null);
+                Assert.Equal("FinishRebootPCForNWViewModel", job.Window.LastNavigation);
+
+                var finish = job.Show<FinishRebootPCForNWViewModel>(typeof(FinishRebootPCRouteNavigator), typeof(ESetupAddonPreparationUseCase), typeof(ESetupConnectionUseCase));
+                finish.IsCreateRUIShortcut = false;
+                finish.RestartNowCommand.Execute(null);
+
+                Assert.True(job.Window.ClosedWithReboot);
+                Assert.False(File.Exists(job.WorldPath("browser.log")));
             }
         }
     }
