@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization.Json;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Linq;
 using Selnevel.IJ.Common.AppModel.Base;
@@ -157,6 +159,74 @@ namespace Jobs.Tests
 
                 Assert.Equal(MessageBoxType.NotSupportOS, Assert.Single(job.Window.MessageBoxes));
                 Assert.Equal("UNSUPPORTOS", (string)storeApp.Close().Element("FAILDETAIL"));
+            }
+        }
+
+        [Fact]
+        public void TheStoreAppsTroubleshootingBoxAnsweredOkEndsTheSetupAndOpensTheGuide()
+        {
+            using (var job = new Job(Lan, dictionaries: Urls("NetworkTroubleShootGuide", "ja-JP", "NTG01")))
+            using (new StoreAppStart(job, HandOff))
+            {
+                var induction = job.Show<InductionToTRLViewModel>(typeof(InductionToTRLRouteNavigator), typeof(ESetupConnectionUseCase));
+                job.Window.Answers.Enqueue(MessageBoxReturnType.Ok);
+
+                induction.ShowMessageBoxCommand.Execute(null);
+
+                Assert.Equal(MessageBoxType.NetworkTroubleShootGuide_Uluru, Assert.Single(job.Window.MessageBoxes));
+                Assert.Equal(new[] { "https://go.manual.example/?rid=NTG01" }, Browsed(job));
+                Assert.False(job.Window.ClosedWithReboot);
+            }
+        }
+
+        [Fact]
+        public void BackToTopFromTheTroubleshootingInductionGoesToTheFirstScreen()
+        {
+            using (var job = new Job(Lan))
+            {
+                // A fresh process has shown no screen yet.
+                typeof(Selnevel.IJ.Common.ViewModel.Base.CommonViewModel).Assembly.GetType("Selnevel.IJ.Common.ViewModel.Activity.ActivityHistory")
+                    .GetMethod("ClearViews", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                job.Show<WelcomeViewModel>(typeof(WelcomeRouteNavigator), typeof(ESetupMyPreparationUseCase)).InnerGotoNextCommand.Execute(null);
+                var induction = job.Show<InductionToTRLViewModel>(typeof(InductionToTRLRouteNavigator), typeof(ESetupConnectionUseCase));
+
+                induction.BackToTopCommand.Execute(null);
+
+                Assert.Equal(new[] { "CommonProductsDLViewModel", "WelcomeViewModel" }, job.Window.Navigations);
+            }
+        }
+
+        [Fact]
+        public void LeavingARunningSearchStopsIt()
+        {
+            using (var job = new Job(Lan))
+            {
+                job.Settings.TimeoutForNetworkPrinter = 60000;
+                var search = job.Create<SearchWirelessPrinterViewModel>(typeof(SearchWirelessPrinterRouteNavigator), typeof(ESetupConnectionUseCase));
+                var running = Task.Run(() => search.OnNavigatedAsync());
+                Thread.Sleep(300);
+
+                // What the window does with the screen when the user exits.
+                search.Dispose();
+
+                Assert.True(running.Wait(TimeSpan.FromSeconds(10)));
+            }
+        }
+
+        [Fact]
+        public void AnErrorExitOfAStoreAppStartReportsAFailedSetupAtClose()
+        {
+            using (var job = new Job(Lan))
+            using (var storeApp = new StoreAppStart(job, HandOff))
+            {
+                var search = job.Show<SearchFullPrinterViewModel>(typeof(SearchFullPrinterRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupMyPreparationUseCase));
+
+                search.ExitSetupCommand.Execute(null);
+
+                Assert.False(job.Window.ClosedWithReboot);
+                var result = storeApp.Close();
+                Assert.Equal("FAIL", (string)result.Element("RESULT"));
+                Assert.Equal("SETUPFAIL", (string)result.Element("FAILDETAIL"));
             }
         }
 
