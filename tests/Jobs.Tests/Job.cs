@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.Common.ViewModel.Activity;
@@ -54,6 +55,12 @@ namespace Jobs.Tests
             OnlineProcessUseCase.CommonReuseDLInfo.AppDownloadList = null;
             OnlineProcessUseCase.CommonReuseDLInfo.LatestXMLInfo = null;
             OnlineProcessUseCase.ModelReuseDLInfo.Clear();
+
+            // Nor has it shown screens yet: the framework keeps the screens shown and what each
+            // kept (a chosen printer or interface) for the process, and forgets them only in its
+            // own back-to-top.
+            typeof(ActivityHistory).GetMethod("ClearViews", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            typeof(CommonViewModel).GetMethod("ClearViewStates", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
             this.Settings = settings ?? new JobSettings();
             this.Dictionaries = dictionaries ?? new JobDictionaries();
