@@ -37,10 +37,10 @@ namespace Jobs.Tests
             "{\"LAUNCHFROM\":\"CANONPRINT\",\"LANGID\":\"1041\",\"DEVICEID\":\"LX-7000 series\",\"SERIAL\":\"ULURU00001\"}";
 
         /// <summary>The URLs the stand-in browser was asked to open (it starts without being waited for).</summary>
-        private static string[] Browsed(Job job, int count = 1)
+        private static string[] Browsed(Job job)
         {
             string log = job.WorldPath("browser.log");
-            for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < count); i++)
+            for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length == 0); i++)
             {
                 Thread.Sleep(50);
             }
