@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Threading;
 using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.AppModel.ESetupObjects;
@@ -99,6 +100,18 @@ namespace Jobs.Tests
         /// <summary>The queue creation screen, as its row in AppDictionaries makes it.</summary>
         private static QueueCreatingViewModel ShowQueueCreating(Job job) =>
             job.Show<QueueCreatingViewModel>(typeof(QueueCreatingRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase));
+
+        /// <summary>The pages the stand-in browser opened (it is started and not waited for).</summary>
+        private static string Browsed(Job job)
+        {
+            string log = job.WorldPath("browser.log");
+            for (int i = 0; i < 100 && !File.Exists(log); i++)
+            {
+                Thread.Sleep(50);
+            }
+
+            return File.ReadAllText(log);
+        }
 
         /// <summary>The setup complete screen, as its row in AppDictionaries makes it.</summary>
         private static SetupCompleteViewModel ShowSetupComplete(Job job) =>
@@ -350,7 +363,7 @@ namespace Jobs.Tests
                 Assert.Equal(2, shortcuts.Count);
                 Assert.Contains(shortcuts, url => url.Contains("URL=http://192.0.2.30/"));
                 Assert.Contains(shortcuts, url => url.Contains("URL=https://manual.example/"));
-                Assert.Contains("http://192.0.2.30/", File.ReadAllText(job.WorldPath("browser.log")));
+                Assert.Contains("http://192.0.2.30/", Browsed(job));
                 Assert.False(job.Window.ClosedWithReboot);
             }
         }
