@@ -25,13 +25,6 @@ namespace Jobs.Tests
         private const string World =
             "[adapter]\nindex = 3\nname = Ethernet\ntype = wired\nconnected = 1\nssid = HomeNet\nmac = AABBCC000003\n\n" + Wifi;
 
-        public CablelessJobTests()
-        {
-            // AppSettingHandler gives the core layers their constants through the app model's
-            // (with the exe's AppConstants, which can't load here): the app model's own values
-            // (the setup access points' SSID prefix among them) stand in.
-            AppModelConstants.Constants = null;
-        }
 
         [Fact]
         public void ThePrinterGivenTheChosenNetworkIsFoundThereAndTheSetupSucceeds()

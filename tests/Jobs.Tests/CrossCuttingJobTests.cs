@@ -36,17 +36,6 @@ namespace Jobs.Tests
         private const string HandOff =
             "{\"LAUNCHFROM\":\"CANONPRINT\",\"LANGID\":\"1041\",\"DEVICEID\":\"LX-7000 series\",\"SERIAL\":\"ULURU00001\"}";
 
-        /// <summary>The URLs the stand-in browser was asked to open (it starts without being waited for).</summary>
-        private static string[] Browsed(Job job)
-        {
-            string log = job.WorldPath("browser.log");
-            for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length == 0); i++)
-            {
-                Thread.Sleep(50);
-            }
-
-            return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
-        }
 
         private static JobDictionaries Urls(string key, params string[] cultureAndCode)
         {
@@ -68,7 +57,7 @@ namespace Jobs.Tests
 
                 screen.OpenWebManualCommand.Execute(null);
 
-                Assert.Equal(new[] { "https://go.manual.example/?rid=cpeKb3aS" }, Browsed(job));
+                Assert.Equal(new[] { "https://go.manual.example/?rid=cpeKb3aS" }, job.Browsed());
             }
         }
 
@@ -87,7 +76,7 @@ namespace Jobs.Tests
 
                 finish.OpenWebManualCommand.Execute(null);
 
-                Assert.Equal(new[] { "https://portal.example/LX-7000%20series/JP" }, Browsed(job));
+                Assert.Equal(new[] { "https://portal.example/LX-7000%20series/JP" }, job.Browsed());
             }
         }
 
@@ -100,7 +89,7 @@ namespace Jobs.Tests
 
                 screen.OpenWebManualCommand.Execute(null);
 
-                Assert.Equal(new[] { "https://manual.example/" }, Browsed(job));
+                Assert.Equal(new[] { "https://manual.example/" }, job.Browsed());
             }
         }
 
@@ -174,7 +163,7 @@ namespace Jobs.Tests
                 induction.ShowMessageBoxCommand.Execute(null);
 
                 Assert.Equal(MessageBoxType.NetworkTroubleShootGuide_Uluru, Assert.Single(job.Window.MessageBoxes));
-                Assert.Equal(new[] { "https://go.manual.example/?rid=NTG01" }, Browsed(job));
+                Assert.Equal(new[] { "https://go.manual.example/?rid=NTG01" }, job.Browsed());
                 Assert.False(job.Window.ClosedWithReboot);
             }
         }

@@ -101,17 +101,6 @@ namespace Jobs.Tests
         private static QueueCreatingViewModel ShowQueueCreating(Job job) =>
             job.Show<QueueCreatingViewModel>(typeof(QueueCreatingRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase));
 
-        /// <summary>The pages the stand-in browser opened (it is started and not waited for).</summary>
-        private static string Browsed(Job job)
-        {
-            string log = job.WorldPath("browser.log");
-            for (int i = 0; i < 100 && !File.Exists(log); i++)
-            {
-                Thread.Sleep(50);
-            }
-
-            return File.ReadAllText(log);
-        }
 
         /// <summary>The setup complete screen, as its row in AppDictionaries makes it.</summary>
         private static SetupCompleteViewModel ShowSetupComplete(Job job) =>
@@ -363,7 +352,7 @@ namespace Jobs.Tests
                 Assert.Equal(2, shortcuts.Count);
                 Assert.Contains(shortcuts, url => url.Contains("URL=http://192.0.2.30/"));
                 Assert.Contains(shortcuts, url => url.Contains("URL=https://manual.example/"));
-                Assert.Contains("http://192.0.2.30/", Browsed(job));
+                Assert.Contains("http://192.0.2.30/", string.Join("\n", job.Browsed()));
                 Assert.False(job.Window.ClosedWithReboot);
             }
         }

@@ -67,6 +67,11 @@ namespace Jobs.Tests
             this.Settings.SetIntoLayers();
             this.Dictionaries.SetIntoLayers();
 
+            // AppSettingHandler gives the core layers their constants through the app model's
+            // (with the exe's AppConstants, which can't load here): the app model's own values
+            // (the setup access points' SSID prefix, the USB query timeout) stand in.
+            AppModelConstants.Constants = null;
+
             this.UseCaseFactory = new ESetupUseCaseFactory(
                 AppModelDictionaries.UseCaseTypeDictionary,
                 AppModelDictionaries.UseCaseServiceTypeDictionary,
@@ -89,6 +94,21 @@ namespace Jobs.Tests
 
         /// <summary>The window the screens are shown in.</summary>
         public RecordingWindow Window { get; }
+
+        /// <summary>
+        /// The URLs the stand-in browser was asked to open, one a line. The program starts the
+        /// browser and doesn't wait for it, so this waits a while for its log.
+        /// </summary>
+        public string[] Browsed()
+        {
+            string log = this.WorldPath("browser.log");
+            for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length == 0); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+
+            return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
+        }
 
         /// <summary>A file of the world.</summary>
         public string WorldPath(string relative) => Path.Combine(this.WorldDir, relative);

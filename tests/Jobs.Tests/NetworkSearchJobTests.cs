@@ -39,13 +39,6 @@ namespace Jobs.Tests
         private const string WifiPrinter =
             "[printer]\nmodel = LX-7000 series\nserial = WIFI000001\nip = 192.0.2.11\nmac = 001122334401\nconnection = infra\nssid = HomeNet\n\n";
 
-        public NetworkSearchJobTests()
-        {
-            // AppSettingHandler gives the core layers their constants through the app model's
-            // (with the exe's AppConstants, which can't load here): the app model's own values
-            // (the USB query's timeout among them) stand in.
-            AppModelConstants.Constants = null;
-        }
 
         /// <summary>The supported models, as the welcome screen loads them.</summary>
         private static void LoadSupportedDevices()
@@ -89,7 +82,7 @@ namespace Jobs.Tests
                 fail.ShowMessageBoxCommand.Execute(null);
 
                 Assert.Equal(MessageBoxType.NetworkTroubleShootGuide, Assert.Single(job.Window.MessageBoxes));
-                Assert.Contains("rid=NTG01", File.ReadAllText(job.WorldPath("browser.log")));
+                Assert.Contains("rid=NTG01", string.Join("\n", job.Browsed()));
                 Assert.False(job.Window.ClosedWithReboot);
             }
         }
@@ -330,7 +323,7 @@ namespace Jobs.Tests
                 File.WriteAllText(job.WorldPath("world.txt"), UsbPrinter);
                 Assert.True(waiting.Wait(10000));
 
-                Assert.Contains("rid=USB01", File.ReadAllText(job.WorldPath("browser.log")));
+                Assert.Contains("rid=USB01", string.Join("\n", job.Browsed()));
                 Assert.Equal("DetectUSBDeviceViewModel", job.Window.LastNavigation);
             }
         }

@@ -147,7 +147,7 @@ namespace Jobs.Tests
                 consent.NextButtonCommand.Execute(null);
 
                 Assert.Equal("EspInstallViewModel", job.Window.LastNavigation);
-                Assert.Equal("https://manual.example/privacy/service_detail_ww.html", File.ReadAllText(job.WorldPath("browser.log")).Trim());
+                Assert.Equal("https://manual.example/privacy/service_detail_ww.html", string.Join("\n", job.Browsed()));
                 Assert.Equal((1, 0, 3), ConsentRegistry.Read("SERVICE", "ANALYSIS", "VERSION"));
             }
         }
@@ -166,7 +166,7 @@ namespace Jobs.Tests
                 var consent = job.Show<SendingInfoDetailsForCNViewModel>(typeof(SendingInfoDetailsRouteNavigator), typeof(ESetupMyPreparationUseCase));
                 consent.OpenPrivacyPolicyCommand.Execute(null);
 
-                Assert.Equal("https://manual.example/privacy/privacy_policy_cn.html", File.ReadAllText(job.WorldPath("browser.log")).Trim());
+                Assert.Equal("https://manual.example/privacy/privacy_policy_cn.html", string.Join("\n", job.Browsed()));
             }
         }
 

@@ -42,13 +42,6 @@ namespace Jobs.Tests
         private const string ClsPrinter =
             "[printer]\nmodel = LX-7000 series\nserial = CLS0012345\nmac = 001122334488\ncls = 1\ncls_ssid = Selnevel_ep_12345_LX-7000 series\n\n";
 
-        public SearchJobTests()
-        {
-            // AppSettingHandler gives the core layers their constants through the app model's
-            // (with the exe's AppConstants, which can't load here): the app model's own values
-            // (the USB query's timeout among them) stand in.
-            AppModelConstants.Constants = null;
-        }
 
         /// <summary>
         /// The welcome screen of the job, which loads the supported devices the search filters by.
@@ -71,19 +64,6 @@ namespace Jobs.Tests
             return job.Show<SearchFullPrinterSuccessViewModel>(typeof(SearchFullPrinterSuccessRouteNavigator), typeof(ESetupConnectionUseCase));
         }
 
-        /// <summary>
-        /// The pages the stand-in browser opened (it is started and not waited for).
-        /// </summary>
-        private static string Browsed(Job job)
-        {
-            string log = job.WorldPath("browser.log");
-            for (int i = 0; i < 100 && !File.Exists(log); i++)
-            {
-                Thread.Sleep(50);
-            }
-
-            return File.ReadAllText(log);
-        }
 
         private static PrinterInfoDLViewModel PrinterInfo(Job job)
         {
@@ -255,7 +235,7 @@ namespace Jobs.Tests
                 Assert.Equal("WebTRLWiredViewModel", job.Window.LastNavigation);
                 job.Show<WebTRLWiredViewModel>(typeof(WebTRLWiredRouteNavigator), typeof(ESetupConnectionUseCase)).InnerGotoNextCommand.Execute(null);
 
-                Assert.Contains("rid=bsnZbS0L", Browsed(job));
+                Assert.Contains("rid=bsnZbS0L", string.Join("\n", job.Browsed()));
                 Assert.Equal("SearchTargetWiredPrinterViewModel", job.Window.LastNavigation);
             }
         }
@@ -275,7 +255,7 @@ namespace Jobs.Tests
                 var screen = job.Show<WebTRLManualViewModel>(typeof(WebTRLManualRouteNavigator), typeof(ESetupConnectionUseCase));
                 screen.InnerGotoNextCommand.Execute(null);
 
-                Assert.Contains("rid=GeG5l83b", Browsed(job));
+                Assert.Contains("rid=GeG5l83b", string.Join("\n", job.Browsed()));
                 Assert.Equal("SearchWirelessPrinterViewModel", job.Window.LastNavigation);
             }
         }
