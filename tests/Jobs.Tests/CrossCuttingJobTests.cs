@@ -108,8 +108,10 @@ namespace Jobs.Tests
                 var target = StorageFactory.GetSharedInstanceAsReadOnly<IPrinter>().ListAllAsReadOnly().Single();
                 Assert.Equal("ULURU00001", target.SerialNumber);
 
-                job.Show<UluruSetupCompleteViewModel>(typeof(FinishRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase))
-                    .NextButtonCommand.Execute(null);
+                var complete = job.Show<UluruSetupCompleteViewModel>(typeof(FinishRouteNavigator), typeof(ESetupDriverSetupUseCase), typeof(ESetupAddonPreparationUseCase));
+                complete.InnerGotoNextCommand.Execute(null);
+                Assert.Equal("PrinterInfoDLViewModel", job.Window.LastNavigation);
+                complete.NextButtonCommand.Execute(null);
                 Assert.False(job.Window.ClosedWithReboot);
                 var result = storeApp.Close();
 

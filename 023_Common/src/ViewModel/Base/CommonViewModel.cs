@@ -427,7 +427,7 @@ namespace Selnevel.IJ.Common.ViewModel.Base
         {
             string nextViewModelName = this.RouteNavigator?.GetNextViewModelName();
             CrossModelHandler.TraceLog("Next of " + this.viewModelName + " : " + nextViewModelName);
-            if (nextViewModelName != null)
+            if (!string.IsNullOrEmpty(nextViewModelName))
             {
                 WindowHandler?.Navigate(nextViewModelName);
             }
