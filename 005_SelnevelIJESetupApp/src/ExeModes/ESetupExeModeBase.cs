@@ -30,6 +30,19 @@ namespace Selnevel.IJ.ESetup.App.ExeModes
             AppSettingHandler.SetSettings(new Properties.AppSettings(list));
             AppSettingHandler.SetDictionaries(new Properties.AppDictionaries());
 
+            // The store app starts the setup with its user name and integration folder, which
+            // name the folder of its JSON hand-off file. It is read only now: reading it sets up
+            // AppModelDictionaries, which takes the cnwwapi account from the settings. The launch
+            // counts as the store app's even when the file can't be read, so that the first screen
+            // reports the failure to it.
+            var userName = Properties.AppSettings.ExtractParamValue(list, ExeParamName.UserName);
+            var integrationFolderName = Properties.AppSettings.ExtractParamValue(list, ExeParamName.INTEGRATIONFOLDERNAME);
+            if (userName.Length > 0 && integrationFolderName.Length > 0)
+            {
+                ESetupJsonHandler.IsLaunchFromUluru = true;
+                ESetupJsonHandler.ReadJson(userName, integrationFolderName);
+            }
+
             // Clears leftover downloads from an earlier run before any mode starts.
             ESetupDLSrcDstMakeHandler.DeleteDLFile();
 

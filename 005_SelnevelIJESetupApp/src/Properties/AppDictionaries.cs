@@ -2425,7 +2425,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "2-11-1", 
-                    ViewModel.Properties.MessageBoxType.NetworkTroubleShootGuide,
+                    ViewModel.Properties.MessageBoxType.DetectUnsupportedPrinterCLS,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_111), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.None )
                 },
@@ -2434,7 +2434,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
                 new object []
                 {
                     "2-3-6", 
-                    ViewModel.Properties.MessageBoxType.DetectUnsupportedPrinterCLS,
+                    ViewModel.Properties.MessageBoxType.NetworkTroubleShootGuide,
                     new Common.View.MessageBox.MessageBoxInfo<Resources>(
                         nameof(Resources.MSID_MSG_031), nameof(Resources.MSID_MYAPPNAME), System.Windows.MessageBoxButton.OKCancel, System.Windows.MessageBoxImage.None )
                 },

@@ -7,7 +7,6 @@ using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.Common.AppModel.Properties;
 using Selnevel.IJ.Common.Utility.Properties;
 using Selnevel.IJ.ESetup.ViewModel.Properties;
-using Selnevel.IJ.ESetup.AppModel.ESetupAppModels;
 using Selnevel.IJ.ESetup.AppModel.Properties;
 using Selnevel.IJ.ESetup.App.ExeModes;
 using Selnevel.IJ.Common.App;
@@ -54,17 +53,6 @@ namespace Selnevel.IJ.ESetup.App.Properties
             // Only "asia_jp" yields market "jp"; every other value, including null, yields "ml",
             // so the "jp" initializer never survives construction.
             Market = ExeResidence == "asia_jp" ? "jp" : "ml";
-
-            // The store app starts the setup with its user name and integration folder, which
-            // name the folder of its JSON hand-off file. The launch counts as the store app's even
-            // when the file can't be read, so that the first screen reports the failure to it.
-            var userName = ExtractParamValue(exeParams, ExeParamName.UserName);
-            var integrationFolderName = ExtractParamValue(exeParams, ExeParamName.INTEGRATIONFOLDERNAME);
-            if (userName.Length > 0 && integrationFolderName.Length > 0)
-            {
-                ESetupJsonHandler.IsLaunchFromUluru = true;
-                ESetupJsonHandler.ReadJson(userName, integrationFolderName);
-            }
         }
 
         #region Properties
@@ -199,7 +187,7 @@ namespace Selnevel.IJ.ESetup.App.Properties
         /// <param name="exeParams">program paramters</param>
         /// <param name="paramName">program name</param>
         /// <returns></returns>
-        private static string ExtractParamValue(IEnumerable<ESetupExeParam> exeParams, ExeParamName paramName)
+        internal static string ExtractParamValue(IEnumerable<ESetupExeParam> exeParams, ExeParamName paramName)
         {
             // Never returns null, so the result can be used directly as a dictionary key.
             var paramValue = exeParams?.FirstOrDefault(ep => ep?.ParamName == paramName)?.ParamValue
