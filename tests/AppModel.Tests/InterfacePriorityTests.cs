@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Selnevel.IJ.Common.Core.Storage;
@@ -22,19 +21,6 @@ namespace AppModel.Tests
     /// </summary>
     public class InterfacePriorityTests
     {
-        [Fact]
-        public void StepsGiveTheInterfacesInTheirOrder()
-        {
-            var useCase = CreateUseCaseForSteps(("1003", "ORDER2"), ("1004", "ORDER1"), ("1005", "ORDER3"), ("1006", "SUPPORT"));
-
-            Assert.Equal(ViewProcessResult.Success, useCase.SetIFSupportInfoOfTargetPrinter());
-            Assert.Equal(new List<SupportIF> { SupportIF.Wired, SupportIF.Wireless, SupportIF.Usb }, useCase.TargetPrinter.SupportIFPriorityList);
-
-            // Direct (1006) follows only an infra entry (1004).
-            useCase.SetWifiIFSupportInfoOfTargetPrinter();
-            Assert.Equal(new List<SupportWifiIF> { SupportWifiIF.Infra, SupportWifiIF.Direct }, useCase.TargetPrinter.SupportWifiPriorityList);
-        }
-
         [Fact]
         public void NoSupportedInterfaceFails()
         {

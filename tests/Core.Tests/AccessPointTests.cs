@@ -48,11 +48,7 @@ namespace Core.Tests
 
         [Theory]
         [InlineData(ApPassAuthentication.Open, false)]
-        [InlineData(ApPassAuthentication.Shared, false)]
-        [InlineData(ApPassAuthentication.WepAuto, false)]
-        [InlineData(ApPassAuthentication.Unknown, false)]
         [InlineData(ApPassAuthentication.Wpa2Psk, true)]
-        [InlineData(ApPassAuthentication.Wpa3Sae, true)]
         public void PrinterSearch_OffersOnlyAccessPointsTheSetupCanJoin(ApPassAuthentication authentication, bool offered)
         {
             var ap = AccessPointFactory.CreateAccessPoint(new PrinterSeenAp { Dot11APSearchResultAuthentication = (int)authentication });

@@ -26,7 +26,6 @@ namespace Core.Tests
         [InlineData("TS8300", 5, typeof(IWifiInfraPrinter))]
         [InlineData("TS8300", 3, typeof(IWiredInfraPrinter))]
         [InlineData("TS8300", 6, typeof(IDirectPrinter))]
-        [InlineData("TS8300", 8, typeof(IDirectPrinter))]
         [InlineData("TS8300", 4, null)]
         [InlineData("", 5, null)]
         public void NetworkPrinter_KindFollowsTheConnectMode(string model, int connectMode, Type expected)

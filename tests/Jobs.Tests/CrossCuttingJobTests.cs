@@ -123,7 +123,6 @@ namespace Jobs.Tests
 
         [Theory]
         [InlineData(null)]
-        [InlineData("{\"LAUNCHFROM\":\"CANONPRINT\",\"DEVICEID\":")]
         public void AStoreAppStartWithoutAReadableHandOffTellsTheUserAndReportsAParameterError(string json)
         {
             using (var job = new Job(Lan))

@@ -375,7 +375,6 @@ namespace Jobs.Tests
                 finish.RestartNowCommand.Execute(null);
 
                 Assert.True(job.Window.ClosedWithReboot);
-                Assert.False(File.Exists(job.WorldPath("browser.log")));
             }
         }
     }

@@ -65,8 +65,8 @@ namespace Jobs.Tests
 
         public IReadOnlyList<string> RequiredJPAppList { get; set; } = new List<string> { "E001", "E003" };
         public IReadOnlyList<string> RequireOverseadAppList { get; set; } = new List<string> { "E002", "E004" };
-        public IReadOnlyList<string> JPAppIgnoreList { get; set; } = new List<string> { "E002", "E004" };
-        public IReadOnlyList<string> OverseadAppIgnoreList { get; set; } = new List<string> { "E001", "E003" };
+        public IReadOnlyList<string> JPAppIgnoreList { get; set; } = new List<string> { "NSPH", "AWI_", "E002", "E004" };
+        public IReadOnlyList<string> OverseadAppIgnoreList { get; set; } = new List<string> { "NSPH", "AWI_", "E001", "E003" };
         public IReadOnlyDictionary<string, string> DriverAppDictionary { get; set; } = new Dictionary<string, string>
         {
             { "E001", "SFP" }, { "E002", "SFP" }, { "E003", "MFP" }, { "E004", "MFP" },

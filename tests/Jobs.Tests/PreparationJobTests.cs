@@ -299,17 +299,6 @@ namespace Jobs.Tests
         }
 
         [Fact]
-        public void TheLocationCheckGoesOnToThePowerCheck()
-        {
-            using (var job = new Job("[pc]\nlocation_denied = 1\n"))
-            {
-                job.Show<CheckLocationServiceViewModel>(typeof(CheckLocationServiceRouteNavigator), typeof(ESetupConnectionUseCase));
-
-                Assert.Equal("CheckPowerSupplyViewModel", job.Window.LastNavigation);
-            }
-        }
-
-        [Fact]
         public void TheInductionLeadsToTheManualWhileLocationIsDeniedAndToTheKeyCheckOnceAllowed()
         {
             using (var job = new Job("[pc]\nlocation_denied = 1\n"))

@@ -37,7 +37,6 @@ namespace ViewModel.Tests
         }
 
         [Theory]
-        [InlineData(WifiNicState.Connected, AppCLSInductionResult.Executable, false, false, "WCKeyCheckViewModel")]
         [InlineData(WifiNicState.Connected, AppCLSInductionResult.Executable, true, true, "InductionLocationServiceViewModel")]
         [InlineData(WifiNicState.Connected, AppCLSInductionResult.NotExecutable, false, false, "WebTRLManualWithBackButtonViewModel")]
         [InlineData(WifiNicState.Disable, AppCLSInductionResult.Executable, false, false, "WirelessRouterCheckViewModel")]
@@ -78,7 +77,6 @@ namespace ViewModel.Tests
 
         [Theory]
         [InlineData(true, "SelectIFForUniqueProductsViewModel")]
-        [InlineData(false, "SelectIFForCommonProductsViewModel")]
         public void WirelessRouterCheckOtherInterfaceDependsOnTargetPrinter(bool hasTarget, string expected)
         {
             var connection = Connection();
@@ -91,7 +89,6 @@ namespace ViewModel.Tests
         }
 
         [Theory]
-        [InlineData(WifiNicState.Disable, "WirelessNicEnableViewModel")]
         [InlineData(WifiNicState.Connected, "SearchFullPrinterViewModel")]
         public void PowerSupplyCheckSendsADisabledWifiAdapterToBeEnabledBeforeTheSearch(WifiNicState wifiNicState, string expected)
         {

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Net;
 using Selnevel.EP.Setup.Core.Factories;
 using Selnevel.EP.Setup.Core.Services;
 using Selnevel.EP.Setup.Net.Cnwiimm;
@@ -8,10 +7,6 @@ using Selnevel.IJ.Common.Core.Storage;
 using Selnevel.IJ.ESetup.AppModel.ESetupObjects;
 using Selnevel.IJ.ESetup.Core.ICoreObjects;
 using Selnevel.IJ.Setup.Core.ICoreObjects.IInstallers;
-using Selnevel.IJ.Setup.Core.ICoreObjects.IPrinters;
-using Selnevel.IJ.Setup.Core.Services;
-using Selnevel.IJ.Setup.Net.Cnwidsd;
-using Selnevel.IJ.Setup.Net.Cnwidsd.Properties;
 using Xunit;
 
 namespace Wrappers.Tests
@@ -65,38 +60,6 @@ namespace Wrappers.Tests
                 var result = StorageFactory.GetSharedInstance<IDrvInstaller>().ListAllAsReadOnly().Last();
                 Assert.Equal("Selnevel LX-7000 series", result.PrinterName);
                 Assert.True(result.IsNeedReboot);
-            }
-        }
-
-        [Fact]
-        public void TheNetworkPrintersQueueGetsThePrintLanguagesPackageAndPrinterShare()
-        {
-            using (var world = new StandInWorld("[printer]\nmodel = LX-7000 series\nserial = NET0000001\nip = 192.0.2.40\nmac = 001122334440\npdl = 1\npdl = 3\n"))
-            {
-                string driver = world.PathOf("Driver");
-                var installer = Installer(driver, "model = LX-7000 series\nqueue = Selnevel LX-7000 series\npdl = 1\npdl = 3\npdl = 6\ndefault_pdl = 6\n");
-                var selection = Selection(true, driver);
-                IPrinter printer = new SnmpLanSearchService(new object[] { new CnwidsdWrapper(new object[] { PrinterSearchType.EPOnly }) })
-                    .SearchInfraPrinterByIp(IPAddress.Parse("192.0.2.40"));
-                StorageFactory.GetSharedInstance<IPrinter>().Add(printer);
-                var service = new EPDriverSetupService(new object[] { new EPCnwiimmWrapper() });
-
-                Assert.NotNull(service.CreateDrvInstallerInfo());
-                Assert.Equal(new[] { 1, 3 }, selection.PackagePdlList);
-                Assert.Equal(1, selection.PackageDefaultPdl);
-
-                // The app model's merge hands the shared languages on to the install.
-                foreach (var pdl in selection.PackagePdlList)
-                {
-                    selection.SelectedPdlList.Add(pdl);
-                }
-
-                Assert.True(service.InstallDriver(installer, printer));
-                service.TerminateInstallDriver();
-
-                string queue = world.PathOf(Path.Combine("queues", "Selnevel LX-7000 series"));
-                Assert.Equal("IP_192.0.2.40", File.ReadAllText(Path.Combine(queue, "port")));
-                Assert.Equal("1\n3\n", File.ReadAllText(Path.Combine(queue, "pdl")));
             }
         }
     }

@@ -34,15 +34,6 @@ namespace Wrappers.Tests
         /// </summary>
         public string PathOf(string relative) => Path.Combine(this.Dir, relative);
 
-        /// <summary>
-        /// A print queue as the driver stand-in leaves it: its folder, with the port it prints to.
-        /// </summary>
-        public void AddQueue(string name, string port)
-        {
-            Directory.CreateDirectory(this.PathOf(Path.Combine("queues", name)));
-            File.WriteAllText(this.PathOf(Path.Combine("queues", name, "port")), port);
-        }
-
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("ESETUP_WORLD", this.previous);
