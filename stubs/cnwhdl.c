@@ -1,12 +1,12 @@
 /*
  * Stand-in for the maker's download library x86\cnwhdl.dll / x64\cnwhdl6.dll (007, NativeMethods):
- * downloads a URL into a file, reporting progress through the caller's callback, with cancel,
- * proxy credentials and the secure-protocol switch.
+ * downloads a URL into a file, reporting progress through the caller's callback, with cancel
+ * and proxy credentials.
  *
  * The code's download hosts (downloads.example, downloads-test.example) are served by the stand-in
  * download server that ESETUP_DOWNLOAD_SERVER names: either a folder (default: the server folder
  * built beside the stand-ins, build/server) holding <host>/<path>, or an http://127.0.0.1:<port>
- * address serving the same tree (stubs/build.sh serve). The URLs in the code stay as they are.
+ * address of a server on this machine serving the same tree. The URLs in the code stay as they are.
  * Other http:// URLs are fetched as they are; other https:// hosts can't be reached here.
  *
  * What the network is like comes from the stand-in world: [pc] internet = 0 (no connection),
@@ -49,9 +49,6 @@
 #define ST_ERR_TIMEOUT (-5)
 #define ST_ERR_FILE (-6)
 
-/* CnwhdlSecureFlag: the stand-in server speaks TLS 1.2. */
-#define SECURE_TLS1_2 0x800
-
 /* CnwhdlMethod.TagDownloadStateInfo: 40 bytes, passed to the callback by value. */
 typedef struct
 {
@@ -77,7 +74,6 @@ typedef struct
 {
     char *user;
     char *password;
-    uint64_t secure;
     volatile int cancel;
     volatile int busy;
     int has_thread;
@@ -131,17 +127,6 @@ EXPORT int32_t CNWHDL_SetCredential(void *handle, TagProxyCredential cred)
     free(in->password);
     in->user = w2u(cred.Username);
     in->password = w2u(cred.Password);
-    return CNWHDL_SUCCESS;
-}
-
-EXPORT int32_t CNWHDL_SetSecureProtocol(void *handle, uint64_t flags)
-{
-    instance *in = handle;
-    if (in == NULL)
-    {
-        return CNWHDL_ERR_PARAM;
-    }
-    in->secure = flags;
     return CNWHDL_SUCCESS;
 }
 
@@ -338,11 +323,6 @@ static int32_t download(instance *in, const char *ua)
     if (parse_url(in->url, scheme, host, &port, &path) != 0)
     {
         return ST_ERR_OTHER;
-    }
-    if (strcasecmp(scheme, "https") == 0 && in->secure != 0 && (in->secure & SECURE_TLS1_2) == 0)
-    {
-        /* No protocol the server speaks is allowed: the handshake fails. */
-        return ST_ERR_NETWORK;
     }
     FILE *src = NULL;
     int fd = -1;

@@ -3,11 +3,10 @@
  * (025, CnwidifWrapper's NativeMethods), built from its P/Invoke declarations and callers. It
  * answers from the PC of the stand-in world (world.h, devices.h): its adapters ([adapter]) with
  * their addresses and routers, the access points its Wi-Fi sees ([ap], and the setup access
- * points of printers in cableless setup mode) with their security and signal, the passwords of
- * its saved Wi-Fi profiles ([profile]). Connecting an adapter to an access point is refused when
- * the password isn't the access point's; a lasting (not temporary) connection saves its profile.
- * Disconnecting, the DHCP lease, the manual IPv4 address kept aside and back, and ping act on the
- * world. A list comes back as a count (negative: an error) and an array the instance keeps until
+ * points of printers in cableless setup mode), its saved Wi-Fi profiles ([profile]). Connecting
+ * an adapter to an access point is refused when the password isn't the access point's (without
+ * one, the saved profile's is used); a lasting (not temporary) connection saves its profile.
+ * Disconnecting and the DHCP lease act on the world. A list comes back as a count (negative: an error) and an array the instance keeps until
  * its next call of the same kind.
  */
 #define _GNU_SOURCE
@@ -102,8 +101,6 @@ typedef struct
     TagIfInfo *ifs;
     Addresses *addresses;
     TagApInfo *aps;
-    int32_t *security;
-    int32_t *signal;
 } Instance;
 
 EXPORT void *CNWIDIF_CreateInstance(void)
@@ -119,8 +116,6 @@ EXPORT void CNWIDIF_DestroyInstance(void *instance)
         free(in->ifs);
         free(in->addresses);
         free(in->aps);
-        free(in->security);
-        free(in->signal);
         free(in);
     }
 }
@@ -311,49 +306,6 @@ EXPORT int32_t CNWIDIF_GetApInfo(void *instance, uint32_t ifIndex, const uint8_t
     return n;
 }
 
-/* One integer per access point of the ssid, into *list (kept by the instance). */
-static int32_t per_ap(Instance *in, uint32_t ifIndex, const uint8_t *ssid, int32_t **keep, int32_t **out, int security)
-{
-    if (in == NULL || out == NULL)
-    {
-        return CNWIDIF_ERR_PARAM;
-    }
-    *out = NULL;
-    world w;
-    world_load(&w);
-    dev_ap aps[64];
-    int n = seen_aps(&w, ifIndex, ssid, aps, 64);
-    world_free(&w);
-    if (n < 0)
-    {
-        return CNWIDIF_ERR_PARAM;
-    }
-    free(*keep);
-    *keep = calloc((size_t)n + 1, sizeof **keep);
-    if (*keep == NULL)
-    {
-        return CNWIDIF_ERR_OTHER;
-    }
-    for (int i = 0; i < n; i++)
-    {
-        (*keep)[i] = security ? dev_security_code(aps[i].auth) : aps[i].signal;
-    }
-    *out = *keep;
-    return n;
-}
-
-EXPORT int32_t CNWIDIF_GetSecurity(void *instance, uint32_t ifIndex, const uint8_t *ssid, int32_t **out)
-{
-    Instance *in = instance;
-    return per_ap(in, ifIndex, ssid, in ? &in->security : NULL, out, 1);
-}
-
-EXPORT int32_t CNWIDIF_GetSignalQuality(void *instance, uint32_t ifIndex, const uint8_t *ssid, int32_t **out)
-{
-    Instance *in = instance;
-    return per_ap(in, ifIndex, ssid, in ? &in->signal : NULL, out, 0);
-}
-
 /* The saved profile of the ssid (for the adapter, or for any), or NULL. */
 static world_rec *profile_of(world *w, uint32_t ifIndex, const char *ssid)
 {
@@ -367,46 +319,6 @@ static world_rec *profile_of(world *w, uint32_t ifIndex, const char *ssid)
         }
     }
     return NULL;
-}
-
-static int32_t get_password(void *instance, uint32_t ifIndex, const uint8_t *ssid_field, char *buf, uint32_t size, int32_t *keyIndex)
-{
-    if (instance == NULL || buf == NULL || size == 0)
-    {
-        return CNWIDIF_ERR_PARAM;
-    }
-    char ssid[33];
-    ssid_text(ssid, ssid_field);
-    world w;
-    world_load(&w);
-    world_rec *p = profile_of(&w, ifIndex, ssid);
-    const char *password = world_get(p, "password");
-    int32_t rc = CNWIDIF_ERR_OTHER;
-    if (password != NULL)
-    {
-        snprintf(buf, size, "%s", password);
-        rc = CNWIDIF_SUCCESS;
-    }
-    if (keyIndex != NULL)
-    {
-        *keyIndex = (int32_t)world_get_long(p, "key_index", 0);
-    }
-    world_free(&w);
-    return rc;
-}
-
-EXPORT int32_t CNWIDIF_GetPassword(void *instance, uint32_t ifIndex, const uint8_t *ssid, char *buf, uint32_t size)
-{
-    return get_password(instance, ifIndex, ssid, buf, size, NULL);
-}
-
-EXPORT int32_t CNWIDIF_GetWepPassword(void *instance, uint32_t ifIndex, const uint8_t *ssid, char *buf, uint32_t size, int32_t *keyIndex)
-{
-    if (keyIndex == NULL)
-    {
-        return CNWIDIF_ERR_PARAM;
-    }
-    return get_password(instance, ifIndex, ssid, buf, size, keyIndex);
 }
 
 /* Runs change on the world under its lock and saves it when change succeeds. */
@@ -497,7 +409,7 @@ typedef struct
     int what;
 } Act;
 
-enum { ACT_DISCONNECT, ACT_LEASE, ACT_ENABLE_DHCP, ACT_BACKUP, ACT_RESTORE };
+enum { ACT_DISCONNECT, ACT_LEASE };
 
 static int32_t act(world *w, void *arg)
 {
@@ -517,31 +429,13 @@ static int32_t act(world *w, void *arg)
         }
         dev_leave(w, a);
         return CNWIDIF_SUCCESS;
-    case ACT_LEASE:
+    default:
         /* A lease needs DHCP on and a network that hands out addresses. */
         if (!world_is_true(world_get(a, "dhcp"), 1))
         {
             return CNWIDIF_ERR_OTHER;
         }
         return dev_adapter_on(a, NULL) && dev_adapter_ipv4(w, a, ip, sizeof ip) ? CNWIDIF_SUCCESS : CNWIDIF_ERR_TIMEOUT;
-    case ACT_ENABLE_DHCP:
-        world_set(a, "dhcp", "1");
-        return CNWIDIF_SUCCESS;
-    case ACT_BACKUP:
-        world_set(a, "manual_ipv4", world_get(a, "ipv4") ? world_get(a, "ipv4") : "");
-        world_set(a, "manual_mask", world_get(a, "mask") ? world_get(a, "mask") : "");
-        world_set(a, "manual_gateway", world_get(a, "gateway") ? world_get(a, "gateway") : "");
-        return CNWIDIF_SUCCESS;
-    default:
-        if (world_get(a, "manual_ipv4") == NULL)
-        {
-            return CNWIDIF_ERR_OTHER;
-        }
-        world_set(a, "ipv4", world_get(a, "manual_ipv4"));
-        world_set(a, "mask", world_get(a, "manual_mask"));
-        world_set(a, "gateway", world_get(a, "manual_gateway"));
-        world_set(a, "dhcp", "0");
-        return CNWIDIF_SUCCESS;
     }
 }
 
@@ -557,40 +451,4 @@ static int32_t act_on(void *instance, uint32_t ifIndex, int what)
 
 EXPORT int32_t CNWIDIF_DisconnectAp(void *instance, uint32_t ifIndex) { return act_on(instance, ifIndex, ACT_DISCONNECT); }
 EXPORT int32_t CNWIDIF_DhcpV4LeaseObtain(void *instance, uint32_t ifIndex) { return act_on(instance, ifIndex, ACT_LEASE); }
-EXPORT int32_t CNWIDIF_EnableDhcpV4(void *instance, uint32_t ifIndex) { return act_on(instance, ifIndex, ACT_ENABLE_DHCP); }
-EXPORT int32_t CNWIDIF_BackupIpv4ManualAddress(void *instance, uint32_t ifIndex) { return act_on(instance, ifIndex, ACT_BACKUP); }
-EXPORT int32_t CNWIDIF_RestoreIpv4ManualAddress(void *instance, uint32_t ifIndex) { return act_on(instance, ifIndex, ACT_RESTORE); }
 
-/* A printer or a router on the PC's networks answers. */
-EXPORT int32_t CNWIDIF_Ping(void *instance, const char *ip)
-{
-    if (instance == NULL || ip == NULL || *ip == '\0')
-    {
-        return CNWIDIF_ERR_PARAM;
-    }
-    world w;
-    world_load(&w);
-    int ok = dev_printer_at(&w, ip, strchr(ip, ':') != NULL) != NULL;
-    for (world_rec *a = world_next(&w, "adapter", NULL); a && !ok; a = world_next(&w, "adapter", a))
-    {
-        ok = dev_adapter_on(a, NULL) && world_get(a, "gateway") && strcmp(world_get(a, "gateway"), ip) == 0;
-    }
-    world_free(&w);
-    return ok ? CNWIDIF_SUCCESS : CNWIDIF_ERR_TIMEOUT;
-}
-
-/* Whether Windows asks where a newly joined network is: <world>/network_location_wizard. */
-static int32_t wizard(void *instance, const char *state)
-{
-    if (instance == NULL)
-    {
-        return CNWIDIF_ERR_PARAM;
-    }
-    char *path = world_path("network_location_wizard");
-    int rc = path ? write_file_atomic(path, state, strlen(state)) : -1;
-    free(path);
-    return rc == 0 ? CNWIDIF_SUCCESS : CNWIDIF_ERR_OTHER;
-}
-
-EXPORT int32_t CNWIDIF_DisableNetworkLocationWizard(void *instance) { return wizard(instance, "disabled\n"); }
-EXPORT int32_t CNWIDIF_RestoreNetworkLocationWizard(void *instance) { return wizard(instance, "enabled\n"); }

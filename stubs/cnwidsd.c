@@ -4,19 +4,17 @@
  * answers from the printers of the stand-in world (world.h, devices.h) that are on the PC's
  * network and answer the community read from the world's "community" file: all of them
  * (broadcast, ip NULL) or the one at the IPv4/IPv6 address asked, each through the callback,
- * before the call returns; CNWNSCH_EnumSearchInfo gives the records of the instance's searches.
+ * before the call returns.
  */
 #define _GNU_SOURCE
 #include "devices.h"
 
-#include <pthread.h>
 #include <stdlib.h>
 #include <string.h>
 
 /* CnwidsdError (018 ICnwidsdWrapper.cs) */
 #define CNWNSCH_SUCCESS 0
 #define CNWNSCH_ERR_PARAM (-1)
-#define CNWNSCH_ERR_MEMORY (-2)
 #define CNWNSCH_ERR_RECV_TIMEOUT (-6)
 
 /* CnwidsdMethods.TagSearchPrinterInfo (sequential, ANSI): 1676 bytes. */
@@ -41,13 +39,8 @@ typedef void (*SearchCallback)(void *arg, TagSearchPrinterInfo *info);
 
 typedef struct
 {
-    pthread_mutex_t lock;
-    volatile int cancel;
     char community[256];
     uint32_t options[9];
-    /* The records of the last IPv4 and the last IPv6 search, [0] and [1]. */
-    TagSearchPrinterInfo *found[2];
-    int nfound[2];
 } Instance;
 
 EXPORT void *CNWNSCH_CreateInstance(void)
@@ -55,7 +48,6 @@ EXPORT void *CNWNSCH_CreateInstance(void)
     Instance *in = calloc(1, sizeof *in);
     if (in != NULL)
     {
-        pthread_mutex_init(&in->lock, NULL);
         strcpy(in->community, "public");
     }
     return in;
@@ -63,14 +55,7 @@ EXPORT void *CNWNSCH_CreateInstance(void)
 
 EXPORT void CNWNSCH_DestroyInstance(void *instance)
 {
-    Instance *in = instance;
-    if (in != NULL)
-    {
-        free(in->found[0]);
-        free(in->found[1]);
-        pthread_mutex_destroy(&in->lock);
-        free(in);
-    }
+    free(instance);
 }
 
 EXPORT int32_t CNWNSCH_OptSetting(void *instance, int32_t flag, uint32_t value)
@@ -94,15 +79,6 @@ EXPORT int32_t CNWNSCH_SetCommunityNameByFile(void *instance)
     }
     dev_community_file(in->community, sizeof in->community);
     return CNWNSCH_SUCCESS;
-}
-
-EXPORT void CNWNSCH_CancelSearch(void *instance)
-{
-    Instance *in = instance;
-    if (in != NULL)
-    {
-        in->cancel = 1;
-    }
 }
 
 static void fill(TagSearchPrinterInfo *r, world_rec *p, int v6, int nic, int unicast)
@@ -134,12 +110,10 @@ static int32_t search(Instance *in, const char *ip, SearchCallback cb, void *arg
         return CNWNSCH_ERR_PARAM;
     }
     int unicast = ip != NULL && *ip != '\0';
-    in->cancel = 0;
     world w;
     world_load(&w);
-    TagSearchPrinterInfo *found = NULL;
     int n = 0;
-    for (world_rec *p = world_next(&w, "printer", NULL); p && !in->cancel; p = world_next(&w, "printer", p))
+    for (world_rec *p = world_next(&w, "printer", NULL); p; p = world_next(&w, "printer", p))
     {
         const char *addr = world_get(p, v6 ? "ipv6" : "ip");
         int nic = dev_route(&w, p);
@@ -148,28 +122,18 @@ static int32_t search(Instance *in, const char *ip, SearchCallback cb, void *arg
         {
             continue;
         }
-        TagSearchPrinterInfo *g = realloc(found, sizeof *found * (size_t)(n + 1));
-        if (g == NULL)
-        {
-            break;
-        }
-        found = g;
-        fill(&found[n], p, v6, nic, unicast);
-        /* The wrapper copies the record in the callback: hand it a copy it may not keep. */
-        TagSearchPrinterInfo copy = found[n++];
+        /* The wrapper copies the record in the callback: it may not keep it. */
+        TagSearchPrinterInfo found;
+        fill(&found, p, v6, nic, unicast);
+        n++;
         if (cb != NULL)
         {
-            cb(arg, &copy);
+            cb(arg, &found);
         }
     }
     world_free(&w);
-    pthread_mutex_lock(&in->lock);
-    free(in->found[v6]);
-    in->found[v6] = found;
-    in->nfound[v6] = n;
-    pthread_mutex_unlock(&in->lock);
     /* A printer asked by address that doesn't answer leaves the search to time out. */
-    return unicast && n == 0 && !in->cancel ? CNWNSCH_ERR_RECV_TIMEOUT : CNWNSCH_SUCCESS;
+    return unicast && n == 0 ? CNWNSCH_ERR_RECV_TIMEOUT : CNWNSCH_SUCCESS;
 }
 
 EXPORT int32_t CNWNSCH_Search(void *instance, const char *ipv4, SearchCallback cb, void *arg)
@@ -182,29 +146,3 @@ EXPORT int32_t CNWNSCH_SearchByIpv6(void *instance, const char *ipv6, SearchCall
     return search(instance, ipv6, cb, arg, 1);
 }
 
-/* The records of the instance's last searches (IPv4 then IPv6). Without a buffer large enough,
-   *ioSize is set to the bytes needed and the buffer-overflow code is returned. */
-EXPORT int32_t CNWNSCH_EnumSearchInfo(void *instance, void *buf, uint32_t *ioSize)
-{
-    Instance *in = instance;
-    if (in == NULL || ioSize == NULL)
-    {
-        return CNWNSCH_ERR_PARAM;
-    }
-    pthread_mutex_lock(&in->lock);
-    uint32_t need = (uint32_t)(sizeof(TagSearchPrinterInfo) * (size_t)(in->nfound[0] + in->nfound[1]));
-    int32_t rc = CNWNSCH_SUCCESS;
-    if (need > 0 && (buf == NULL || *ioSize < need))
-    {
-        rc = CNWNSCH_ERR_MEMORY;
-    }
-    else if (need > 0)
-    {
-        memcpy(buf, in->found[0], sizeof(TagSearchPrinterInfo) * (size_t)in->nfound[0]);
-        memcpy((char *)buf + sizeof(TagSearchPrinterInfo) * (size_t)in->nfound[0], in->found[1],
-               sizeof(TagSearchPrinterInfo) * (size_t)in->nfound[1]);
-    }
-    *ioSize = need;
-    pthread_mutex_unlock(&in->lock);
-    return rc;
-}

@@ -7,9 +7,8 @@
  * Wi-Fi Direct, host name, setup BSSID and access-point search; SetInfo of the infrastructure
  * settings makes the printer join that access point with that key (devices.c), so the LAN search
  * then finds it on that network; its access-point search lists the access points it sees. The
- * PC side: its adapters (EnumNicInfo), the access points it sees (EnumApInfo), its saved Wi-Fi
- * profiles ([profile] records), joining a printer's setup access point and back, ping, and the
- * connect infos saved (<world>/connect_info.log).
+ * PC side: its adapters (EnumNicInfo), its saved Wi-Fi profiles ([profile] records), joining a
+ * printer's setup access point and back, and the connect infos saved (<world>/connect_info.log).
  * Strings are 8-bit (UTF-8), SSIDs 33 bytes, BOOL returns 4 bytes.
  */
 #define _GNU_SOURCE
@@ -239,19 +238,6 @@ typedef struct
 
 typedef struct
 {
-    int32_t HostNicIndex;
-    uint8_t Dot11Ssid[33];
-    char Dot11Bssid[13];
-    int32_t Dot11PhyType;
-    int32_t Dot11SignalLevel;
-    int32_t Dot11Authentication;
-    int32_t Dot11Encryption;
-    int32_t Dot11Channel;
-    int32_t Dot11Frequency;
-} TagSetupApInfo;
-
-typedef struct
-{
     int32_t Dot11APSearchResultPhyType;
     uint8_t Dot11APSearchResultSsid[33];
     int32_t Dot11APSearchResultChannel;
@@ -319,7 +305,6 @@ _Static_assert(sizeof(TagSetupInfraInfo) == 672, "TagSetupInfraInfo");
 _Static_assert(sizeof(TagSetupDirectInfo) == 216, "TagSetupDirectInfo");
 _Static_assert(sizeof(TagSetupClsConnectInfo) == 112, "TagSetupClsConnectInfo");
 _Static_assert(sizeof(TagSetupApSearchExecuteWithParamsInfo) == 60, "TagSetupApSearchExecuteWithParamsInfo");
-_Static_assert(sizeof(TagSetupApInfo) == 76, "TagSetupApInfo");
 _Static_assert(sizeof(TagSetupApSearchResultInfo) == 72, "TagSetupApSearchResultInfo");
 _Static_assert(sizeof(TagSetupNicInfo) == 800, "TagSetupNicInfo");
 _Static_assert(sizeof(TagSetupProfileInfo) == 840, "TagSetupProfileInfo");
@@ -804,11 +789,6 @@ EXPORT int32_t CNWIDSS_ApSearchExecuteWithParams(void *instance, const char *ip,
     return ap_search(instance, ip, mac, setflags, params, 0);
 }
 
-EXPORT int32_t CNWIDSS_ApSearchExecuteWithParamsByIpv6(void *instance, const char *ip, const char *mac, int32_t setflags, const void *params)
-{
-    return ap_search(instance, ip, mac, setflags, params, 1);
-}
-
 static int32_t ap_list(Instance *in, const char *ip, const char *mac, uint32_t count, TagSetupApSearchResultInfo *out, int v6)
 {
     if (out == NULL && count > 0)
@@ -847,11 +827,6 @@ static int32_t ap_list(Instance *in, const char *ip, const char *mac, uint32_t c
 EXPORT int32_t CNWIDSS_GetApSearchInfoList(void *instance, const char *ip, const char *mac, uint32_t count, void *out)
 {
     return ap_list(instance, ip, mac, count, out, 0);
-}
-
-EXPORT int32_t CNWIDSS_GetApSearchInfoListByIpv6(void *instance, const char *ip, const char *mac, uint32_t count, void *out)
-{
-    return ap_list(instance, ip, mac, count, out, 1);
 }
 
 /* The PC's Wi-Fi adapter nic joins the printer's setup access point; the printer's address there
@@ -970,39 +945,6 @@ EXPORT int32_t CNWIDSS_DisConnectCLS(void *instance, const TagSetupClsConnectInf
     return rc;
 }
 
-/* The whole cableless setup in one call: join the setup access point, send the infrastructure
-   settings, and go back. */
-EXPORT int32_t CNWIDSS_ExecuteCablelessSetup(void *instance, int32_t nic, const uint8_t *ssid, const char *bssid, int32_t type,
-                                             const TagSetupInfraInfo *infra)
-{
-    (void)type;
-    if (infra == NULL)
-    {
-        return CNWIDSS_ERR_PARAM;
-    }
-    int fd = world_lock();
-    world w;
-    world_load(&w);
-    char ip[64];
-    int32_t rc = connect_cls(instance, &w, nic, ssid, bssid, ip);
-    if (rc == CNWIDSS_SUCCESS)
-    {
-        world_rec *p = dev_printer_at(&w, ip, 0);
-        if (p != NULL)
-        {
-            apply_infra(&w, p, infra);
-        }
-        rc = disconnect_cls(instance, &w, NULL);
-    }
-    if (world_save(&w) != 0 && rc == CNWIDSS_SUCCESS)
-    {
-        rc = CNWIDSS_ERR_OTHER;
-    }
-    world_free(&w);
-    world_unlock(fd);
-    return rc;
-}
-
 /* Copies n records of size bytes (made by fill) into buf when *ioSize holds them; *ioSize is set
    to the bytes needed either way. */
 static int32_t enumerate(void *buf, uint32_t *ioSize, size_t size, int n, const void *records)
@@ -1023,11 +965,6 @@ static int32_t enumerate(void *buf, uint32_t *ioSize, size_t size, int n, const 
     }
     *ioSize = need;
     return rc;
-}
-
-static int frequency(int channel)
-{
-    return channel > 14 ? 5000 + 5 * channel : channel == 14 ? 2484 : 2407 + 5 * channel;
 }
 
 /* The access point the adapter is joined to, or 0. */
@@ -1088,47 +1025,6 @@ EXPORT int32_t CNWIDSS_EnumNicInfo(void *buf, uint32_t *ioSize)
     return enumerate(buf, ioSize, sizeof(TagSetupNicInfo), n, recs);
 }
 
-EXPORT int32_t CNWIDSS_ScanAps(void *instance, uint32_t timeout, uint32_t poll)
-{
-    (void)timeout;
-    (void)poll;
-    return instance != NULL;
-}
-
-EXPORT int32_t CNWIDSS_EnumApInfo(void *buf, uint32_t *ioSize)
-{
-    world w;
-    world_load(&w);
-    int nic = 0;
-    for (world_rec *a = world_next(&w, "adapter", NULL); a && nic == 0; a = world_next(&w, "adapter", a))
-    {
-        const char *type = world_get(a, "type");
-        if (type != NULL && strcasecmp(type, "wireless") == 0 && world_is_true(world_get(a, "power"), 1))
-        {
-            nic = (int)world_get_long(a, "index", 0);
-        }
-    }
-    dev_ap aps[64];
-    int n = nic ? dev_pc_aps(&w, aps, 64) : 0;
-    world_free(&w);
-    TagSetupApInfo recs[64];
-    for (int i = 0; i < n; i++)
-    {
-        TagSetupApInfo *o = &recs[i];
-        memset(o, 0, sizeof *o);
-        o->HostNicIndex = nic;
-        ssid_copy(o->Dot11Ssid, aps[i].ssid);
-        dev_copy(o->Dot11Bssid, 13, aps[i].bssid);
-        o->Dot11PhyType = aps[i].phy;
-        o->Dot11SignalLevel = aps[i].signal;
-        o->Dot11Authentication = dev_auth_windows(aps[i].auth);
-        o->Dot11Encryption = dev_enc_windows(aps[i].enc);
-        o->Dot11Channel = aps[i].channel;
-        o->Dot11Frequency = frequency(aps[i].channel);
-    }
-    return enumerate(buf, ioSize, sizeof(TagSetupApInfo), n, recs);
-}
-
 EXPORT int32_t CNWIDSS_EnumProfileInfo(void *buf, uint32_t *ioSize)
 {
     world w;
@@ -1154,24 +1050,6 @@ EXPORT int32_t CNWIDSS_EnumProfileInfo(void *buf, uint32_t *ioSize)
     }
     world_free(&w);
     return enumerate(buf, ioSize, sizeof(TagSetupProfileInfo), n, recs);
-}
-
-/* A printer or a router on the PC's networks answers. */
-EXPORT int32_t CNWIDSS_Ping(const char *ip)
-{
-    if (ip == NULL || *ip == '\0')
-    {
-        return CNWIDSS_ERR_PARAM;
-    }
-    world w;
-    world_load(&w);
-    int ok = dev_printer_at(&w, ip, strchr(ip, ':') != NULL) != NULL;
-    for (world_rec *a = world_next(&w, "adapter", NULL); a && !ok; a = world_next(&w, "adapter", a))
-    {
-        ok = dev_adapter_on(a, NULL) && world_get(a, "gateway") && strcmp(world_get(a, "gateway"), ip) == 0;
-    }
-    world_free(&w);
-    return ok ? CNWIDSS_SUCCESS : CNWIDSS_ERR_PING_TIMEOUT;
 }
 
 static int32_t save_connect_info(Instance *in, const char *ip, const char *mac, const char *serial, const char *model)
@@ -1202,13 +1080,3 @@ EXPORT int32_t CNWIDSS_SaveConnectInfoByIpv6(void *instance, const char *ip, con
     return save_connect_info(instance, ip, mac, serial, model);
 }
 
-/* The setup protocol version of the model ([printer] setup_version), 0 for a model not known. */
-EXPORT int32_t CNWIDSS_GetSetupVersion(const char *model)
-{
-    world w;
-    world_load(&w);
-    world_rec *p = model ? world_find(&w, "printer", "model", model) : NULL;
-    int32_t v = p ? (int32_t)world_get_long(p, "setup_version", 2) : 0;
-    world_free(&w);
-    return v;
-}

@@ -1058,33 +1058,6 @@ EXPORT uint32_t CNWWAPI_SHDeleteKey(int32_t hkey, const uint16_t *subKey)
     return rc;
 }
 
-EXPORT uint32_t CNWWAPI_SHDeleteValue(int32_t hkey, const uint16_t *subKey, const uint16_t *value)
-{
-    char *dir = key_dir(hkey, subKey);
-    if (dir == NULL)
-    {
-        return ERROR_INVALID_PARAMETER;
-    }
-    int fd = world_lock();
-    reg_values vs;
-    values_load(dir, &vs);
-    char *name = value ? w2u(value) : strdup("");
-    int i = find_value(&vs, name);
-    uint32_t rc = ERROR_FILE_NOT_FOUND;
-    if (i >= 0)
-    {
-        free(vs.v[i].name);
-        free(vs.v[i].data);
-        vs.v[i] = vs.v[--vs.n];
-        rc = values_save(dir, &vs) == 0 ? ERROR_SUCCESS : ERROR_ACCESS_DENIED;
-    }
-    world_unlock(fd);
-    free(name);
-    values_free(&vs);
-    free(dir);
-    return rc;
-}
-
 /* ---------------------------------------------------------------- proxy credential store */
 
 /* <world>/credentials.txt: "target<TAB>user<TAB>password" per line. */

@@ -389,19 +389,6 @@ int dev_enc_windows(const char *enc)
     return enc == NULL || strcmp(enc, "none") == 0 ? 0 : strcmp(enc, "wep") == 0 ? 0x101 : strcmp(enc, "tkip") == 0 ? 2 : 4;
 }
 
-int dev_security_code(const char *auth)
-{
-    if (auth == NULL || strcmp(auth, "open") == 0)
-    {
-        return 1;
-    }
-    if (strcmp(auth, "wep") == 0)
-    {
-        return 2;
-    }
-    return strcmp(auth, "wpa3-sae") == 0 ? 5 : 3;
-}
-
 world_rec *dev_adapter(world *w, long index)
 {
     long n = 0;

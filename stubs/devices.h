@@ -9,7 +9,7 @@
  *             cls_ip = its address on its own setup access point [192.168.223.1],
  *             cls_bssid [its mac], cls_channel [1], band = 2.4|5|2.4+5: the Wi-Fi bands it
  *             supports [2.4], password = the key it was given for its network, name, location,
- *             firmware, user_info: what its setup protocol reports, setup_version [2],
+ *             firmware, user_info: what its setup protocol reports,
  *             usb_vid, usb_pid = its USB ids [0]
  *   [adapter] mask = IPv4 subnet mask [255.255.255.0], dhcp = 0|1 [1], previous_ssid (where a
  *             Wi-Fi adapter was before it joined a printer's setup access point); the ssid of a
@@ -85,13 +85,12 @@ int dev_printer_bands(const world_rec *printer);
 const char *dev_auth(const char *auth, const char *password);
 const char *dev_enc(const char *enc, const char *auth);
 /* Codes for an auth / encryption name: the printer's setup protocol (ApPassAuthentication,
-   encryption 1 none, 3 tkip, 4 aes, 5 wep, 6 tkip-aes), Windows (DOT11_AUTH_ALGORITHM with
-   0 for open, DOT11_CIPHER_ALGORITHM) and the Wi-Fi library's security code (CnwidifSecurityCode). */
+   encryption 1 none, 3 tkip, 4 aes, 5 wep, 6 tkip-aes) and Windows (DOT11_AUTH_ALGORITHM with
+   0 for open, DOT11_CIPHER_ALGORITHM). */
 int dev_auth_printer(const char *auth);
 int dev_enc_printer(const char *enc);
 int dev_auth_windows(const char *auth);
 int dev_enc_windows(const char *enc);
-int dev_security_code(const char *auth);
 /* The auth name for a printer protocol code (NULL when unknown). */
 const char *dev_auth_name(int printer_code);
 /* The adapter with that index (its index key, or its place counted from 1), or NULL. */

@@ -118,27 +118,6 @@ EXPORT void *LoadLibraryExW(const uint16_t *path, void *file, uint32_t flags)
     return h;
 }
 
-EXPORT void *LoadLibraryExA(const char *path, void *file, uint32_t flags)
-{
-    (void)file;
-    (void)flags;
-    return load(path);
-}
-
-EXPORT void *LoadLibraryEx(const void *path, void *file, uint32_t flags)
-{
-    (void)file;
-    (void)flags;
-    char *p = any_text(path);
-    void *h = load(p);
-    free(p);
-    return h;
-}
-
-EXPORT void *LoadLibraryW(const uint16_t *path) { return LoadLibraryExW(path, NULL, 0); }
-EXPORT void *LoadLibraryA(const char *path) { return load(path); }
-EXPORT void *LoadLibrary(const void *path) { return LoadLibraryEx(path, NULL, 0); }
-
 EXPORT void *GetProcAddress(void *module, const void *name)
 {
     if (module == NULL || name == NULL)
@@ -274,11 +253,6 @@ static int32_t verify(const OSVERSIONINFOEXW *want, uint32_t typeMask, uint64_t 
         }
     }
     return 1;
-}
-
-EXPORT int32_t VerifyVersionInfoW(OSVERSIONINFOEXW *info, uint32_t typeMask, uint64_t condMask)
-{
-    return verify(info, typeMask, condMask);
 }
 
 EXPORT int32_t VerifyVersionInfo(OSVERSIONINFOEXW *info, uint32_t typeMask, uint64_t condMask)
