@@ -133,7 +133,8 @@ namespace Selnevel.IJ.ESetup.View.Views
         /// <returns>Returns True if is IpV4 address; otherwise, returns False.</returns>
         private static bool IsIpv4Address(string str)
         {
-            string pattern = @"^([0-9]{1,3})\.([0-9]{1,3})\.([0-9]{1,3})\.([0-9]{1,3})$"; // IpV4 address.
+            string octet = @"([01]?[0-9]{1,2}|2[0-4][0-9]|25[0-5])";
+            string pattern = "^" + octet + @"\." + octet + @"\." + octet + @"\." + octet + "$"; // IpV4 address.
             if (Regex.IsMatch(str, pattern))
             {
                 return true;
