@@ -48,10 +48,10 @@ namespace Selnevel.IJ.ESetup.App.Properties
 
             // Sets the new Destination region
             var exeResidence = exeParams?.FirstOrDefault(x => x?.ParamName == ExeParamName.Residence);
-            // With no Residence argument this becomes null, replacing the "america" default.
-            ExeResidence = exeResidence?.ParamValue;
-            // Only "asia_jp" yields market "jp"; every other value, including null, yields "ml",
-            // so the "jp" initializer never survives construction.
+            // With no Residence argument the "america" default is kept.
+            ExeResidence = exeResidence?.ParamValue ?? ExeResidence;
+            // Only "asia_jp" yields market "jp"; every other value, including the "america"
+            // default, yields "ml", so the "jp" initializer never survives construction.
             Market = ExeResidence == "asia_jp" ? "jp" : "ml";
         }
 
