@@ -32,6 +32,8 @@ namespace Selnevel.IJ.Setup.Net.Cnwhdl
         /// </summary>
         private static readonly Dictionary<IntPtr, CnwhdlMethod.TagProxyCredential> CredentialsStructurePtrDictionary = new Dictionary<IntPtr, CnwhdlMethod.TagProxyCredential>();
 
+        private static readonly object CredentialsLock = new object();
+
         public IntPtr CreateInstance()
         {
             if (Environment.Is64BitProcess)
@@ -46,12 +48,15 @@ namespace Selnevel.IJ.Setup.Net.Cnwhdl
         public void DestroyInstance(IntPtr instance)
         {
             CnwhdlMethod.TagProxyCredential tagProxyCredential;
-            if (CredentialsStructurePtrDictionary.TryGetValue(instance, out tagProxyCredential))
+            bool found;
+            lock (CredentialsLock)
             {
-                lock (_syncObject)
-                {
+                found = CredentialsStructurePtrDictionary.TryGetValue(instance, out tagProxyCredential);
+                if (found)
                     CredentialsStructurePtrDictionary.Remove(instance);
-                }
+            }
+            if (found)
+            {
                 Marshal.FreeHGlobal(tagProxyCredential.Username);
                 Marshal.FreeHGlobal(tagProxyCredential.Password);
             }
@@ -72,7 +77,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwhdl
             tagProxyCredential.Username = Marshal.StringToHGlobalUni(username);
             tagProxyCredential.Password = Marshal.StringToHGlobalUni(password);
 
-            lock (_syncObject)
+            lock (CredentialsLock)
             {
                 CredentialsStructurePtrDictionary.Add(instance, tagProxyCredential);
             }
@@ -103,9 +108,12 @@ namespace Selnevel.IJ.Setup.Net.Cnwhdl
             GetDownloadStateInfo().CollectionChanged += eh;
             // The delegate is kept in a field and in a GCHandle so the garbage collector cannot
             // reclaim it while native code still holds the function pointer.
-            _dl = CallbackDownloadStateInfo;
-            _gcCallback = GCHandle.Alloc(_dl);
-            _callbackPtr = Marshal.GetFunctionPointerForDelegate(_dl);
+            if (!_gcCallback.IsAllocated)
+            {
+                _dl = CallbackDownloadStateInfo;
+                _gcCallback = GCHandle.Alloc(_dl);
+                _callbackPtr = Marshal.GetFunctionPointerForDelegate(_dl);
+            }
 
             if (Environment.Is64BitProcess)
                 return NativeMethods.CNWHDL_StartDownload64(instance, IntPtr.Zero, userAgent, url, outputPath, _callbackPtr);
