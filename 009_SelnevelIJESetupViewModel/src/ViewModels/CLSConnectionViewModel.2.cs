@@ -173,9 +173,16 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 
             set
             {
-                // The new value is stored before it is read back. A null selection would throw on
-                // the Authentication check below.
+                // The new value is stored before it is read back. A null selection disables both
+                // the password box and Next.
                 base.SetViewStateProperty(ref this.selectedAccessPoint, value);
+                if (this.selectedAccessPoint == null)
+                {
+                    this.IsPasswordBoxEnable = false;
+                    this.IsNextButtonEnable = false;
+                    return;
+                }
+
                 // The password box is enabled only for secured networks. Next is enabled at once
                 // only for open networks, and for secured ones it waits for a password.
                 this.IsPasswordBoxEnable = this.selectedAccessPoint.Authentication != ApPassAuth.None;
