@@ -3,7 +3,7 @@
  * moves on by itself after a minimum display time. The constructor records the start time, asks
  * the initial-setup use case for the supported PDL count, and sets PreNextProcess and
  * PreAutoNavigateProcess, which both return IsUluruPESPDownload. OnNavigatedAsync then either
- * waits for the user, when selection is shown, or sleeps out the rest of
+ * waits for the user, when selection is shown, or waits out the rest of
  * WaitTimeForConnectionSuccess, builds the driver info without a dialog and fires
  * AutoNavigateCommand.
  */
@@ -143,9 +143,14 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels.Common
             if (0 < waitTimeMsec)
             {
                 // Example with the 3000 ms fallback: if 1200 ms have passed since construction,
-                // this blocks the thread for 1800 ms; after 3500 ms the result is negative and no
-                // wait happens.
-                System.Threading.Thread.Sleep(waitTimeMsec);
+                // this waits asynchronously for 1800 ms; after 3500 ms the result is negative and no
+                // wait happens. The window stays live meanwhile, so the user may leave the screen.
+                await Task.Delay(waitTimeMsec);
+
+                if (this.IsStartupCancelledOrDisposed())
+                {
+                    return;
+                }
             }
 
             // ダイアログ表示なしでPDL情報を作成
