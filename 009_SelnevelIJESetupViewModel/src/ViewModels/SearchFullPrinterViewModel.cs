@@ -109,10 +109,10 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
                     // Uluru起動の場合、ブロック製品のチェック
                     if (ViewModelSettings.IsUluruLaunch && exist)
                     {
-                        // TargetPrinter becomes the first printer in DetectedAllPrinters order,
-                        // whether or not that printer is supported.
+                        // TargetPrinter becomes the first supported printer in DetectedAllPrinters
+                        // order.
                         isPopupNeeded_composite = esUseCase.IsBlockProductExisted();
-                        esUseCase.TargetPrinter = esUseCase.DetectedAllPrinters.FirstOrDefault();
+                        esUseCase.TargetPrinter = esUseCase.DetectedAllPrinters.FirstOrDefault(mp => !mp.IsUnsupported);
                     }
 
                     // Returns the search result together with the flag saying whether any
