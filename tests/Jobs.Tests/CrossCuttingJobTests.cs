@@ -148,6 +148,7 @@ namespace Jobs.Tests
                 job.Show<SearchFullPrinterViewModel>(typeof(SearchFullPrinterRouteNavigator), typeof(ESetupConnectionUseCase), typeof(ESetupMyPreparationUseCase));
 
                 Assert.Equal(MessageBoxType.NotSupportOS, Assert.Single(job.Window.MessageBoxes));
+                Assert.False(File.Exists(job.WorldPath("firewall.txt")));
                 Assert.Equal("UNSUPPORTOS", (string)storeApp.Close().Element("FAILDETAIL"));
             }
         }

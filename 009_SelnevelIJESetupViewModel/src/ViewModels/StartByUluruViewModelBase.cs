@@ -1,8 +1,8 @@
 /*
  * Base for screens used in ULURU launch mode. Only when IsUluruLaunch is true does the constructor
- * run the startup check, which shows a failing result and closes the window. It then registers the
- * firewall unblock and loads the supported device list, and it passes SkipBackState.PreviousSkip
- * to the base.
+ * run the startup check, which shows a failing result and closes the window. Only when the check
+ * passes does it then register the firewall unblock and load the supported device list. It passes
+ * SkipBackState.PreviousSkip to the base.
  */
 using Selnevel.IJ.Common.ViewModel.Properties;
 using Selnevel.IJ.ESetup.ViewModel.AppModelInterfaces;
@@ -37,6 +37,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
                 {
                     this.ShowMessageBox(errorType);
                     this.CloseWindow();
+                    return;
                 }
 
                 this.myPreparationUseCase.RegisterFirewallUnblock();
