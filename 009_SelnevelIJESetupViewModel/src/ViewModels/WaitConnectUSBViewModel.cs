@@ -71,6 +71,7 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
                         {
                             // Detection alone is not enough: at least one detected printer must
                             // have IsUnsupported false, otherwise polling continues.
+                            retVal = ViewProcessResult.Next;
                             break;
                         }
                     }
@@ -87,8 +88,8 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
                     Thread.Sleep(100);
                 }
 
-                // retVal is never reassigned, so the startup process returns Error whether the
-                // loop ended on detection or on cancellation.
+                // retVal is Next when the loop ended on detection, and stays Error when it ended
+                // on cancellation.
                 return retVal;
             };
             
