@@ -232,6 +232,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupAppModels
                     // The close call uses the same data, so WinVerifyTrust can release the state
                     // it kept; infoPtr is freed only after that.
                     WinVerifyTrust(IntPtr.Zero, WINTRUST_ACTION_GENERIC_VERIFY_V2, ref data);
+                    Marshal.DestroyStructure(infoPtr, typeof(WINTRUST_FILE_INFO));
                     Marshal.FreeHGlobal(infoPtr);
                 }
                 else
@@ -241,6 +242,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupAppModels
                     // The close also runs on the failure path, because a failed verification or a
                     // rejected certificate can still leave state allocated.
                     WinVerifyTrust(IntPtr.Zero, WINTRUST_ACTION_GENERIC_VERIFY_V2, ref data);
+                    Marshal.DestroyStructure(infoPtr, typeof(WINTRUST_FILE_INFO));
                     Marshal.FreeHGlobal(infoPtr);
 
                     // A single failing file fails the whole list.
