@@ -132,8 +132,8 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupAppModels
                 {
                     // First() throws when WMI returns no object; the catch below then treats the
                     // machine as not a workstation.
-                    using (var managementObject = managementObjectSearcher.Get()
-                        .OfType<ManagementObject>().First())
+                    using (var managementObjects = managementObjectSearcher.Get())
+                    using (var managementObject = managementObjects.OfType<ManagementObject>().First())
                     {
                         // 1にならない場合はワークステーションOS以外で動作している
                         if ((uint)managementObject.GetPropertyValue("ProductType") == 1)
