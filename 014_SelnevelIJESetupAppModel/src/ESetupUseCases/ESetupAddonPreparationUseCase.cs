@@ -181,8 +181,8 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
                 ?.Residences?.FirstOrDefault()?.DeviceList?.Where(d => d.ModelName == deviceID).FirstOrDefault()?.OnlineManual))
             {
                 // When an online manual entry exists, the name comes from a resource pattern whose
-                // %s is replaced by the device ID.
-                return AppModelResources.StartMenuManualFolderString.Replace("%s", deviceID);
+                // %s is replaced by the device ID, with symbols forbidden in file names converted.
+                return AppModelResources.StartMenuManualFolderString.Replace("%s", ConvertUselessSymbol(deviceID));
             }
             else
             {
