@@ -628,7 +628,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         public ViewProcessResult SetIFSupportInfoOfTargetPrinter()
         {
             //UseCase層での対象プリンタ対応可能接続IFリスト。
-            this.targetPrinter.SupportIFPriorityList.Clear();
+            this.targetPrinter?.SupportIFPriorityList.Clear();
             // MasterSetupInfo取得処理
             IMSetupInfo mSetupInfo = StorageFactory.GetSharedInstanceAsReadOnly<ILatestXMLInfo>().ListAllAsReadOnly()?.FirstOrDefault()?.MSetupInfo;
             if (this.targetPrinter != null && mSetupInfo != null)
@@ -719,7 +719,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             }
             // Success only when at least one interface was found; a missing master setup info
             // leaves the list empty and fails.
-            if (this.targetPrinter.SupportIFPriorityList.Count > 0)
+            if (this.targetPrinter?.SupportIFPriorityList.Count > 0)
             {
                 return ViewProcessResult.CommonSuccess;
             }
@@ -732,7 +732,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         public void SetWifiIFSupportInfoOfTargetPrinter()
         {
             // UseCase層での対象プリンタ対応可能接続IFリスト。
-            this.targetPrinter.SupportWifiPriorityList.Clear();
+            this.targetPrinter?.SupportWifiPriorityList.Clear();
             // Step定義XML情報取得処理
             IMSetupInfo mSetupInfo = StorageFactory.GetSharedInstanceAsReadOnly<ILatestXMLInfo>().ListAllAsReadOnly()?.FirstOrDefault()?.MSetupInfo;
             // WPS is listed only after AP mode is present; WPS support alone leaves the WiFi list
