@@ -345,8 +345,12 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             }
 
             IESelectDriverInfo info = StorageFactory.GetSharedInstance<IESelectDriverInfo>().ListAllAsReadOnly().LastOrDefault();
-            // This assumes a stored record exists; GetSupportPdl creates and stores one, so it
+            // This needs a stored record; GetSupportPdl creates and stores one, so it
             // should run first.
+            if (info == null)
+            {
+                return ViewProcessResult.Failure;
+            }
             info.SelectedPdlList.Clear();
             for (int index = 0; index < pdls.Length; index++)
             {
