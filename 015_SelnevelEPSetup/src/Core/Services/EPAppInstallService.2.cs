@@ -122,14 +122,15 @@ namespace Selnevel.EP.Setup.Core.Services
 
         private bool ExecuteEspCommandLine(string fileName, string arguments, out int exitCode, uint timeout)
         {
-            var process = Process.Start(new ProcessStartInfo() { Verb = "RunAs", FileName = fileName, Arguments = arguments, CreateNoWindow = true, UseShellExecute = false });
+            using (var process = Process.Start(new ProcessStartInfo() { Verb = "RunAs", FileName = fileName, Arguments = arguments, CreateNoWindow = true, UseShellExecute = false }))
+            {
+                // タイムアウト時定
+                var isFinish = process.WaitForExit((int)timeout);
 
-            // タイムアウト時定
-            var isFinish = process.WaitForExit((int)timeout);
+                exitCode = process.ExitCode;
 
-            exitCode = process.ExitCode;
-
-            return (isFinish == true && exitCode == 0);
+                return (isFinish == true && exitCode == 0);
+            }
         }
 
         private IInstaller CreateInstallerInfo(IInstaller installer)
