@@ -126,18 +126,19 @@ namespace Selnevel.EP.Setup.Core.Services
         /// <returns>True if success, otherwise false.</returns>
         private bool ExecuteEspCommandLine(string fileName, string arguments, out int exitCode, uint timeout)
         {
-            Process process = Process.Start(new ProcessStartInfo()
+            using (Process process = Process.Start(new ProcessStartInfo()
             {
                 Verb = "RunAs",
                 FileName = fileName,
                 Arguments = arguments,
                 CreateNoWindow = true,
-                UseShellExecute = false
-            });
-
-            var exited = process.WaitForExit((int)timeout);
-            exitCode = process.ExitCode;
-            return exited && exitCode == 0;
+                UseShellExecute = true
+            }))
+            {
+                var exited = process.WaitForExit((int)timeout);
+                exitCode = process.ExitCode;
+                return exited && exitCode == 0;
+            }
         }
 
         /// <summary>
