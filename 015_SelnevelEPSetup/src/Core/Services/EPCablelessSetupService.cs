@@ -101,8 +101,8 @@ namespace Selnevel.EP.Setup.Core.Services
             get
             {
                 // The band is read from the printer only while the cached value is Empty. Once a
-                // defined band is stored it is reused for the life of this instance. A failed
-                // GetInfo or an undefined band value leaves it Empty, so the next access asks
+                // defined band is stored it is reused until InitializeCls sets another printer. A
+                // failed GetInfo or an undefined band value leaves it Empty, so the next access asks
                 // the printer again.
                 if (frequencyOfPrinter == SupportFrequencyBand.Empty)
                 {
@@ -348,6 +348,7 @@ namespace Selnevel.EP.Setup.Core.Services
             this.ExecuteClsNic = executeClsNic;
             this.ApConnectedBeforeCls = apConnectedBeforeCls;
             this.TargetClsPrinter = clsPrinter;
+            this.frequencyOfPrinter = SupportFrequencyBand.Empty;
 
             // Cls実行前(初期化時)は選択されたApは存在しないものとする
             this.ApSelectedForCls = null;
@@ -443,9 +444,11 @@ namespace Selnevel.EP.Setup.Core.Services
                 return CLSProcessResult.CommunicationFailed;
             }
 
-            // The boolean result is not checked here. If validation stops early, the settings
-            // prepared up to that point are still sent.
-            this.SetSendInfraInfo(targetAp, detectApByPrinter, ref infraInfo);
+            // Nothing is sent when the settings cannot be prepared.
+            if (!this.SetSendInfraInfo(targetAp, detectApByPrinter, ref infraInfo))
+            {
+                return CLSProcessResult.CommunicationFailed;
+            }
 
             // CLS時もcnwidss_default_timeoutでタイムアウトを実施
             if (cnwidssWrapper.SetInfo(TargetClsPrinter.IPv4AddressStr, TargetClsPrinter.MacAddress, 0, infraInfo, ExecuteClsNic?.NicIndex ?? 0) == CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
@@ -984,7 +987,7 @@ namespace Selnevel.EP.Setup.Core.Services
                 this.cnwidssWrapper.EnumProfileInfoWithoutPassword(out profileInfos);
             }
             CrossModelHandler.TraceLog($"tmpResult is {tempResult}");
-            CrossModelHandler.TraceLog($"profileInfosCount is {profileInfos.Count}");
+            CrossModelHandler.TraceLog($"profileInfosCount is {profileInfos?.Count}");
 
             // アクセスした時間帯で、表示できるアクセスポイントは変わる。
             this.cnwidssWrapper.EnumNicInfo(out List<ICnwidssSetupNicInfo> nicInfos);
@@ -1003,7 +1006,7 @@ namespace Selnevel.EP.Setup.Core.Services
                 // An empty SSID asks for every AP the NIC can see.
                 this.cnwidifWrapper.GetApInfo(nic.NicIndex, string.Empty, out List<ICnwidifApInfo> apInfoList);
 
-                if(apInfoList.Count <= 0)
+                if(apInfoList == null || apInfoList.Count <= 0)
                 {
                     continue;
                 }
@@ -1110,7 +1113,7 @@ namespace Selnevel.EP.Setup.Core.Services
 
             // パソコンの入力済みパスワードを保存
             string password = GetPassword(targetAp);
-            if (string.IsNullOrEmpty(password))
+            if (string.IsNullOrEmpty(password) && infraInfo.Dot11InfraAuthentication != AUTH_NONE)
             {
                 return false;
             }
@@ -1314,7 +1317,7 @@ namespace Selnevel.EP.Setup.Core.Services
             }
 
             // The cast is safe because negative counts were rejected above.
-            this.cnwidssWrapper.GetApSearchInfoList(this.TargetClsPrinter.IPv4AddressStr, this.TargetClsPrinter.MacAddress, (uint)count.Value, this.ExecuteClsNic?.NicIndex ?? 0, out List<ICnwidssSetupApSearchResultInfo> apSearchResultInfoList);
+            tmpResult = this.cnwidssWrapper.GetApSearchInfoList(this.TargetClsPrinter.IPv4AddressStr, this.TargetClsPrinter.MacAddress, (uint)count.Value, this.ExecuteClsNic?.NicIndex ?? 0, out List<ICnwidssSetupApSearchResultInfo> apSearchResultInfoList);
 
             if (tmpResult != CnwidssError.CNWIDSS_ERROR_CODE_SUCCESS)
             {
