@@ -281,6 +281,18 @@ namespace Selnevel.EP.Setup.Service.Services
                 return null;
             }
 
+            if (Directory.Exists(unZipFolderPath))
+            {
+                try
+                {
+                    Directory.Delete(unZipFolderPath, true);
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+
             return Directory.CreateDirectory(unZipFolderPath).FullName;
         }
         #endregion Public Methods
