@@ -295,8 +295,8 @@ namespace Selnevel.EP.Setup.Service.Services
         /// </summary>
         public void InitializeFileSizeCount()
         {
-            this.alreadyDownloadedSize = 0;
-            this.dLSizeDecisionCount = 0;
+            this.AlreadyDownloadSize = 0;
+            this.DLSizeDecisionCount = 0;
             this.DlTotalFilesSize = 0;
         }
 
