@@ -62,7 +62,7 @@ namespace Selnevel.EP.Setup.Service.Services
                 return false;
             }
 
-            this.nicList = ifInfoDetails.ToList().FindAll(n => n.IsIpv4Enable == isIPv4Printer);
+            this.nicList = ifInfoDetails.ToList().FindAll(n => isIPv4Printer ? n.IsIpv4Enable : n.Ipv6AddressList?.Any() == true);
             return this.nicList.Count > 0;
         }
 
@@ -95,7 +95,7 @@ namespace Selnevel.EP.Setup.Service.Services
                     string outOid;
                     if (this.GetNextOID(EPSnmpService.Connunityname, oid, hostIP, hostNicIndex, out outOid, out value))
                     {
-                        if (!string.IsNullOrEmpty(value) && outOid.Contains(oid))
+                        if (!string.IsNullOrEmpty(value) && outOid.StartsWith(oid + ".", StringComparison.Ordinal))
                         {
                             return value;
                         }
@@ -161,7 +161,7 @@ namespace Selnevel.EP.Setup.Service.Services
             {
                 if (this.GetNextOID(EPSnmpService.Connunityname, inputOid, hostIP, hostNicIndex, out outOid, out value))
                 {
-                    if (outOid.Contains(oid))
+                    if (outOid.StartsWith(oid + ".", StringComparison.Ordinal))
                     {
                         valueList.Add(value);
                     }
@@ -169,7 +169,7 @@ namespace Selnevel.EP.Setup.Service.Services
 
                 inputOid = outOid;
             }
-            while (outOid.Contains(oid));
+            while (outOid.StartsWith(oid + ".", StringComparison.Ordinal));
 
             return valueList;
         }
