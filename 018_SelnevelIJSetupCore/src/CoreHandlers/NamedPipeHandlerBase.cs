@@ -27,6 +27,9 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
         // Object to read NamedPipe
         private BinaryReader reader;
 
+        // Read task still waiting for data from an earlier call
+        private Task<Dictionary<string, object>> pendingReadTask;
+
         /// <summary>
         /// Finalizes an instance of the <see cref="NamedPipeHandlerBase"/> class.
         /// </summary>
@@ -112,7 +115,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
             using (var cancellationTokenSource = new CancellationTokenSource())
             {
                 cancellationTokenSource.CancelAfter(CoreConstants.TimeoutForReadStream);
-                var readTask = Task.Run(() =>
+                var readTask = this.pendingReadTask ?? Task.Run(() =>
                 {
                     this.reader = this.reader ?? new BinaryReader(this.Stream);
                     try
@@ -136,9 +139,11 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
 
                 if (readTask.IsCompleted && !readTask.IsFaulted)
                 {
+                    this.pendingReadTask = null;
                     return readTask.Result;
                 }
 
+                this.pendingReadTask = readTask.IsCompleted ? null : readTask;
                 CrossModelHandler.TraceLog("ReadTask has not Completed or Exception Occurred", nameof(this.ReadFromStream));
 
                 return null;
