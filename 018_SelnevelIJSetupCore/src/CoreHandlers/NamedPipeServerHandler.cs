@@ -30,8 +30,8 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
             {
                 PipeSecurity pipeSecurity = new PipeSecurity();
 
-                // Allow full control access from everyone.
-                PipeAccessRule pipeAccessRule = new PipeAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), PipeAccessRights.FullControl, AccessControlType.Allow);
+                // Allow full control access from the current user only.
+                PipeAccessRule pipeAccessRule = new PipeAccessRule(WindowsIdentity.GetCurrent().User, PipeAccessRights.FullControl, AccessControlType.Allow);
                 pipeSecurity.AddAccessRule(pipeAccessRule);
                 this.Stream = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous, CoreConstants.PipeMaxBufferSize, CoreConstants.PipeMaxBufferSize, pipeSecurity);
 
