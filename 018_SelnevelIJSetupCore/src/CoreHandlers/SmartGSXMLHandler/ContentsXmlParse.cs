@@ -411,7 +411,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers.SmartGSXMLHandler
                 {
                     // if exists <auto_reply_param> node
                     viewData.IsAutoReplyWithParam = true;
-                    viewData.AutoReplyParam = autoReplyElements.First().Value;
+                    viewData.AutoReplyParam = autoReplyElement.Elements(Properties.CoreConstants.ContentsXMLNameSpace + "auto_reply_param").First().Value;
                 }
 
                 var appActionElements = autoReplyElement.Elements(Properties.CoreConstants.ContentsXMLNameSpace + "app_action");
