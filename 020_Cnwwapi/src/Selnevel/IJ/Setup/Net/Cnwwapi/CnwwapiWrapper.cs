@@ -240,6 +240,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
             {
                 result = NativeMethods.CNWWAPI_SHSetValue(cnwwapiKey, subKey, entry, regType, multiLineValueAsUnicode, multiByteSize);
             }
+            Marshal.FreeHGlobal(multiLineValueAsUnicode);
 
             if (result != 0)
             {
@@ -356,6 +357,15 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                 {
                     result = NativeMethods.CNWWAPI_SHSetValue(cnwwapiKey, subKey, entry, regType, valueAsUnicode, byteSize);
                 }
+            }
+
+            if (typeof(T) == typeof(string))
+            {
+                Marshal.FreeHGlobal(valueAsUnicode);
+            }
+            else if (typeof(T) == typeof(long))
+            {
+                Marshal.FreeCoTaskMem(valueAsUnicode);
             }
 
             if (result != 0)
@@ -510,11 +520,13 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
             // read.
             if (result != 0 || size == 0)
             {
+                Marshal.FreeHGlobal(valueAsUnicode);
                 return false;
             }
 
             byte[] resultValueAsUnicode = new byte[(int)size];
             Marshal.Copy(valueAsUnicode, resultValueAsUnicode, 0, resultValueAsUnicode.Length);
+            Marshal.FreeHGlobal(valueAsUnicode);
 
             if (typeof(T) == typeof(string))
             {
@@ -587,11 +599,13 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
             }
             if (result != 0 || size == 0)
             {
+                Marshal.FreeHGlobal(valueAsUnicode);
                 return false;
             }
 
             byte[] resultValueAsUnicode = new byte[(int)size];
             Marshal.Copy(valueAsUnicode, resultValueAsUnicode, 0, resultValueAsUnicode.Length);
+            Marshal.FreeHGlobal(valueAsUnicode);
 
             // The type is checked only after reading. Any non-REG_MULTI_SZ value returns false and
             // leaves getString null.
@@ -934,6 +948,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
             // call.
             if (!result || adpNum == 0)
             {
+                Marshal.FreeHGlobal(ptr);
                 return false;
             }
 
@@ -956,6 +971,7 @@ namespace Selnevel.IJ.Setup.Net.Cnwwapi
                     nicInfo.Add(ConvertNicInfo(adapters[i]));
                 }
             }
+            Marshal.FreeHGlobal(ptr);
             // Can return true with an empty list when no adapter is wired or wireless.
             return result;
         }
