@@ -223,6 +223,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             this.ExecuteClsNic = executeClsNic;
             this.ApConnectedBeforeCls = apConnectedBeforeCls;
             this.TargetClsPrinter = clsPrinter;
+            this.frequencyOfPrinter = SupportFrequencyBand.Unknown;
             // The selection is cleared so that TargetClsAp falls back to the previously connected
             // AP until a new one is chosen.
             this.ApSelectedForCls = null;
@@ -321,7 +322,10 @@ namespace Selnevel.IJ.Setup.Core.Services
             }
 
             // 設定値を取得
-            this.SetSendInfraInfo(targetAp, detectApByPrinter, ref currentSetupInfo);
+            if (!this.SetSendInfraInfo(targetAp, detectApByPrinter, ref currentSetupInfo))
+            {
+                return CLSProcessResult.NG;
+            }
             if (this.cnwidssWrapper.SetInfo(this.TargetClsPrinter.IPv4AddressStr,
                 this.TargetClsPrinter.MacAddress,
                 0, currentSetupInfo,
@@ -537,7 +541,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 foreach (var apInfo in apInfoList)
                 {
                     var ap = AccessPointFactory.CreateAccessPoint(apInfo, null, null, this.ExecuteClsNic);
-                    if (ap.MacAddress == TargetClsPrinter.MacAddress)
+                    if (ap?.MacAddress == TargetClsPrinter.MacAddress)
                     {
                         return true;
                     }
@@ -805,7 +809,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             
             Selnevel.IJ.Common.Utility.CrossModelHandler.TraceLog($"tmpResult is {tmpResult}", "SearchAllApAndClsPrinters", 
                 "C:\\Subversion\\Setup\\branches\\V5.0.5\\Setup\\Setup\\Setup.Service\\Services\\CablelessSetupService.cs");
-            Selnevel.IJ.Common.Utility.CrossModelHandler.TraceLog($"profileInfosCount is {profileInfos.Count}", "SearchAllApAndClsPrinters", 
+            Selnevel.IJ.Common.Utility.CrossModelHandler.TraceLog($"profileInfosCount is {profileInfos?.Count}", "SearchAllApAndClsPrinters", 
                 "C:\\Subversion\\Setup\\branches\\V5.0.5\\Setup\\Setup\\Setup.Service\\Services\\CablelessSetupService.cs");
 
             // プロトコル情報取得
@@ -821,7 +825,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                     continue;
                 }
                 this.cnwidifWrapper.GetApInfo(nic.NicIndex, string.Empty, out List<ICnwidifApInfo> apList);
-                if (apList.Count <= 0)
+                if (apList == null || apList.Count <= 0)
                 {
                     continue;
                 }
@@ -912,7 +916,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return false;
             }
             string password = GetPassword(targetAp);
-            if (string.IsNullOrEmpty(password))
+            if (string.IsNullOrEmpty(password) && infraInfo.Dot11InfraAuthentication != AUTH_NONE)
             {
                 return false;
             }
@@ -1110,7 +1114,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return false;
             }
             // ここでrequest代入
-            cnwidssWrapper.GetApSearchInfoList(
+            apSearchInfo = cnwidssWrapper.GetApSearchInfoList(
                         this.TargetClsPrinter.IPv4AddressStr,
                         this.TargetClsPrinter.MacAddress,
                         (uint)results,
