@@ -447,7 +447,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             }
 
             // 現在のサポートコードが空の場合は初期設定が完了していないという判定をする。
-            if (currentSupportCode.Length == 0)
+            if (string.IsNullOrEmpty(currentSupportCode))
             {
                 return true;
             }
