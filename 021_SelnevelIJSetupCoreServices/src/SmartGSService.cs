@@ -51,7 +51,7 @@ namespace Selnevel.IJ.Setup.Core.Services
         /// <summary>
         /// flag for wheather send data to printer or not
         /// </summary>
-        private bool isSendData;
+        private volatile bool isSendData;
 
         /// <summary>
         /// flag for wheather SmartGS is executing or not
@@ -406,6 +406,7 @@ namespace Selnevel.IJ.Setup.Core.Services
             // status read. The flag is cleared even when the send fails.
             if (this.isSendData)
             {
+                this.isSendData = false;
                 if (!this.SendPrinterStatus())
                 {
                     // Clearing the scene makes the next successful poll republish the status and
@@ -413,8 +414,6 @@ namespace Selnevel.IJ.Setup.Core.Services
                     // UpdateInfo).
                     this.ScenesDataInfo = null;
                 }
-
-                this.isSendData = false;
             }
             else
             {
@@ -688,7 +687,7 @@ namespace Selnevel.IJ.Setup.Core.Services
 
             // Runs on every published change, including ink or progress updates with the same
             // status. beforePrinterStatus is updated only here.
-            this.ScenesDataInfo.ResetIndex();
+            this.ScenesDataInfo?.ResetIndex();
             this.beforePrinterStatus = targetParamReciveFromPrinterInfo.PrinterStatus;
         }
 
