@@ -48,7 +48,12 @@ namespace Selnevel.IJ.Setup.Core.Services
                 return false;
             }
 
-            if (this.cnwwapiWrapper.CnwwapiEnumPorts(out List<string> portNameList) && portNameList?.Count > 0)
+            if (!this.cnwwapiWrapper.CnwwapiEnumPorts(out List<string> portNameList))
+            {
+                return false;
+            }
+
+            if (portNameList?.Count > 0)
             {
                 foreach (string portName in portNameList)
                 {
