@@ -284,7 +284,7 @@ namespace Selnevel.IJ.Setup.Core.Services
                             return;
                         }
 
-                        if (this.cnwiiusWrapper.QueryDeviceList(null, CoreConstants.ManufactureStr, out List<ICnwiiusConnectDeviceInfo> deviceInfoList) != CnwiiusError.SUCCESS)
+                        if (this.cnwiiusWrapper.QueryDeviceList(null, CoreConstants.ManufactureStr, out List<ICnwiiusConnectDeviceInfo> deviceInfoList) == CnwiiusError.SUCCESS)
                         {
                             isSuccess = true;
                             isDetect = deviceInfoList?.Count > 0;
