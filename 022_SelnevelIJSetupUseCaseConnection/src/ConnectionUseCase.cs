@@ -276,7 +276,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         {
             // AllNics must be cleared first, because GetAllNics adds each NIC back through
             // GetNicInfoCallBackAction; without the clear, NICs would be duplicated.
-            AllNics.Clear();
+            lock (syncObject)
+            {
+                AllNics.Clear();
+            }
             clsService.GetAllNics();
             UpdateNicUsageInfos();
         }
@@ -366,7 +369,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
 
             // Only AllNics is cleared here. The SearchTargetAp call is presumably what refills it
             // through the NIC callback.
-            AllNics.Clear();
+            lock (syncObject)
+            {
+                AllNics.Clear();
+            }
 
             return clsService.SearchTargetAp(accessPoint);
         }
@@ -435,9 +441,12 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         {
             // The collections are cleared before the tasks start, so that callbacks from the new
             // search are not mixed with results left from the previous one.
-            DetectedAllPrinters.Clear();
-            DetectedAllAps.Clear();
-            AllNics.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+                DetectedAllAps.Clear();
+                AllNics.Clear();
+            }
 
             // The three searches run at the same time. Each one takes its own lock, so they do not
             // block each other, but all of them add found printers to DetectedAllPrinters through
@@ -461,8 +470,9 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                     {
                         // Builds a slash-separated list of the searches still running, in the
                         // fixed order LAN, USB, CLS. For example, if USB and CLS are unfinished
-                        // the value is "USB/CLS". The value is never reset here, so an earlier
-                        // cancel's text carries over into later runs.
+                        // the value is "USB/CLS". The value is reset first, so an earlier
+                        // cancel's text does not carry over into later runs.
+                        InCompleteSearchProcessName = null;
                         if (!lanSearchTask.IsCompleted)
                         {
                             CrossModelHandler.TraceLog("lanSearchIsNotCompleted");
@@ -498,9 +508,12 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// <returns>Search result</returns>
         public SearchResult SearchClsPrintersAndAps(CancellationTokenSource cancelToken)
         {
-            DetectedAllPrinters.Clear();
-            DetectedAllAps.Clear();
-            AllNics.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+                DetectedAllAps.Clear();
+                AllNics.Clear();
+            }
 
             return CancelablePrinterSearch(Task.Run(SearchClsAndApsWithLock), cancelToken);
         }
@@ -511,7 +524,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// <returns>Search result</returns>
         public SearchResult SearchUsbPrinters()
         {
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
 
             return SearchUsbPrintersWithLock() ? SearchResult.Completed : SearchResult.Error;
         }
@@ -523,7 +539,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// <returns>Search result</returns>
         public SearchResult SearchWifiLanPrinters(CancellationTokenSource cancelToken)
         {
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
             //LAN
             return CancelablePrinterSearch(Task.Run(SearchWifiInfraPrintersWithLock), cancelToken);
         }
@@ -535,7 +554,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// <returns>Search result</returns>
         public SearchResult SearchWiredLanPrinters(CancellationTokenSource cancelToken)
         {
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
             //LAN
             return CancelablePrinterSearch(Task.Run(SearchWiredInfraPrintersWithLock), cancelToken);
         }
@@ -555,7 +577,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                 throw new ArgumentNullException(nameof(ipAddress));
             }
 
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
             // The found printer is captured in a local because the lambda cannot assign to the out
             // parameter. On a lock failure printer comes back null.
             bool isFound = SearchInfraPrintersWithLockBase(() =>
@@ -583,7 +608,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                 throw new ArgumentException("IsNullOrEmpty(hostName)", nameof(hostName));
             }
 
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
             bool isFound = SearchInfraPrintersWithLockBase(() =>
             {
                 infraPrinterTmp = lanSearchService.SearchInfraPrinterByHost(hostName);
@@ -609,7 +637,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                 throw new ArgumentNullException(nameof(printer));
             }
 
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
 
             bool isFound = SearchWithLock(() =>
             {
@@ -649,7 +680,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                 throw new ArgumentNullException(nameof(printer));
             }
 
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
             bool isFound = SearchInfraPrintersWithLockBase(() => searchWithfilter(filter));
             printer = tmpPrinter;
             return isFound;
@@ -677,7 +711,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
                 throw new ArgumentNullException(nameof(printer));
             }
 
-            DetectedAllPrinters.Clear();
+            lock (syncObject)
+            {
+                DetectedAllPrinters.Clear();
+            }
             bool isFound = SearchInfraPrintersWithLockBase(() => searchWithfilter(filter));
             printer = tmpPrinter;
             return isFound;
@@ -1026,11 +1063,14 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         /// <param name="ap">コールバック関数て゛返されたAP</param>
         private void SearchApCallBackAction(IAccessPoint ap)
         {
-            // Unlike the printer callback, this add is not locked. Only the CLS/AP search fills
-            // DetectedAllAps, and it runs under lockForClsSearch.
+            // Like the printer callback, this add is locked, so it does not overlap a clear of
+            // DetectedAllAps made while an earlier search is still running.
             if (ap != null)
             {
-                DetectedAllAps.Add(ap);
+                lock (syncObject)
+                {
+                    DetectedAllAps.Add(ap);
+                }
             }
         }
 
@@ -1054,7 +1094,10 @@ namespace Selnevel.IJ.Setup.UseCase.Connection
         {
             if (nic != null)
             {
-                AllNics.Add(nic);
+                lock (syncObject)
+                {
+                    AllNics.Add(nic);
+                }
             }
         }
 
