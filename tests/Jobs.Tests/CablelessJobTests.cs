@@ -75,6 +75,22 @@ namespace Jobs.Tests
         }
 
         [Fact]
+        public void ClearingTheNetworkSelectionDisablesNext()
+        {
+            using (var job = new Job(World))
+            {
+                var select = ShowNetworkSelection(job);
+                select.SelectedAccessPoint = select.DetectedAccessPoints.Single(ap => ap.Ssid == "HomeNet");
+                select.ApPassword = "correct horse";
+
+                select.SelectedAccessPoint = null;
+
+                Assert.False(select.IsPasswordBoxEnable);
+                Assert.False(select.IsNextButtonEnable);
+            }
+        }
+
+        [Fact]
         public void APasswordTheAccessPointRefusesKeepsTheUserOnTheNetworkSelection()
         {
             using (var job = new Job(World))

@@ -144,10 +144,16 @@ namespace Selnevel.IJ.ESetup.ViewModel.ViewModels
 
             set
             {
-                // Expects a non-null access point, since its Authentication is read right after
-                // storing it. An open network disables the password box and enables Next at once.
-                // Any secured one enables the box and disables Next until a password is typed.
+                // A null selection disables both the password box and Next. An open network
+                // disables the password box and enables Next at once. Any secured one enables the
+                // box and disables Next until a password is typed.
                 this.SetViewStateProperty(ref this.selectedAccessPoint, value);
+                if (this.selectedAccessPoint == null)
+                {
+                    IsPasswordBoxEnable = false;
+                    IsNextButtonEnable = false;
+                    return;
+                }
 
                 // パスワード未入力
                 IsPasswordBoxEnable = !(this.selectedAccessPoint.Authentication == ApPassAuth.None);
