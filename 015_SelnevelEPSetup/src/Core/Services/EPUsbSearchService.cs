@@ -101,7 +101,12 @@ namespace Selnevel.EP.Setup.Core.Services
                 return false;
             }
 
-            if (cnwwapiWrapper.CnwwapiEnumPorts(out List<string> usbPortNameList) && usbPortNameList?.Count > 0)
+            if (!cnwwapiWrapper.CnwwapiEnumPorts(out List<string> usbPortNameList))
+            {
+                return false;
+            }
+
+            if (usbPortNameList?.Count > 0)
             {
                 foreach (var portName in usbPortNameList)
                 {
