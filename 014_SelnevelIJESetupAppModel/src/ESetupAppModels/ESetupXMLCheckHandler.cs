@@ -120,7 +120,11 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupAppModels
                     // Win32_OperatingSystem ProductType is 1 for workstation editions and 2 or 3
                     // for domain controllers and servers, so only client Windows passes. If no
                     // instance comes back, First throws, and the catch below handles it.
-                    return (uint)mos.Get().OfType<ManagementObject>().First().GetPropertyValue(@"ProductType") == 1;
+                    using (ManagementObjectCollection results = mos.Get())
+                    using (ManagementObject os = results.OfType<ManagementObject>().First())
+                    {
+                        return (uint)os.GetPropertyValue(@"ProductType") == 1;
+                    }
                 }
                 catch (Exception e)
                 {
