@@ -284,7 +284,8 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
 
         /// <summary>
         /// Replaces the stored selection with the given PDLs, keeping their order; an empty array
-        /// leaves the selection empty. Null input fails without touching storage.
+        /// leaves the selection empty. Null input or no stored record fails without touching
+        /// storage.
         /// </summary>
         public ViewProcessResult SetSelectPdl(PdlType[] pdls)
         {
@@ -296,6 +297,11 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
             var selectedDriverInfo = StorageFactory.
                             GetSharedInstance<IESelectDriverInfo>().
                             ListAllAsReadOnly().LastOrDefault();
+
+            if (selectedDriverInfo == null)
+            {
+                return ViewProcessResult.FAILURE;
+            }
 
             selectedDriverInfo.SelectedPdlList.Clear();
 
