@@ -825,7 +825,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// <returns></returns>
         public ViewProcessResult SetIFSupportInfoOfTargetPrinter()
         {
-            this.targetPrinter.SupportIFPriorityList.Clear();
+            this.targetPrinter?.SupportIFPriorityList.Clear();
             // The step list comes from the first ILatestXMLInfo in shared storage. When that entry
             // or its MSetupInfo is absent, no interface is added and the method reports Failure.
             var msetup = StorageFactory.GetSharedInstanceAsReadOnly<ILatestXMLInfo>()
@@ -925,7 +925,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
 
             // Success means at least one interface was found. A printer whose steps are all NONE
             // leaves the list empty and yields Failure.
-            if (this.targetPrinter.SupportIFPriorityList.Count > 0)
+            if (this.targetPrinter?.SupportIFPriorityList.Count > 0)
             {
                 return ViewProcessResult.Success;
             }
@@ -941,7 +941,7 @@ namespace Selnevel.IJ.ESetup.AppModel.ESetupUseCases
         /// </summary>
         public void SetWifiIFSupportInfoOfTargetPrinter()
         {
-            this.targetPrinter.SupportWifiPriorityList.Clear();
+            this.targetPrinter?.SupportWifiPriorityList.Clear();
             var msetup = StorageFactory.GetSharedInstanceAsReadOnly<ILatestXMLInfo>()
                         .ListAllAsReadOnly().FirstOrDefault()?.MSetupInfo;
             if (this.targetPrinter is not null && msetup is not null)
