@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
+using System.IO.Compression;
 using Selnevel.EP.Setup.Core.CoreObjects.Printers;
 using Selnevel.EP.Setup.Service.Services;
 using Selnevel.IJ.Common.Core.Storage;
@@ -56,6 +58,26 @@ namespace Services.Tests
             Assert.False(service.GetSrcDstForAppXML(tool, LatestType.Model, out _, out _));
             Assert.False(tool.IsRequiredApp);
             StorageFactory.Cleanup();
+        }
+
+        [Fact]
+        public void APackageUnzipsAgainOverTheFolderOfAnEarlierTry()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "src", "DRV"));
+            File.WriteAllText(Path.Combine(dir, "src", "DRV", "Setup.exe"), "setup");
+            var zip = Path.Combine(dir, "DRV.zip");
+            ZipFile.CreateFromDirectory(Path.Combine(dir, "src"), zip);
+            try
+            {
+                Assert.NotNull(Service().ExecuteApplicationUnZip(zip));
+
+                Assert.Equal(Path.Combine(dir, "DRV", "DRV"), Service().ExecuteApplicationUnZip(zip));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }

@@ -356,6 +356,20 @@ namespace Selnevel.EP.Setup.Service.Services
                 return null;
             }
 
+            // A folder left by an earlier extraction would make ExtractToDirectory throw on the
+            // first file that already exists.
+            if (Directory.Exists(targetFileTempDir))
+            {
+                try
+                {
+                    Directory.Delete(targetFileTempDir, true);
+                }
+                catch (Exception)
+                {
+                    return null;
+                }
+            }
+
             return Directory.CreateDirectory(targetFileTempDir).FullName;
         }
 
