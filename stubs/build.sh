@@ -62,7 +62,7 @@ if [ ! -e "$B/server/.built" ] || [ -n "$(find server packages mkzip.py "$B/bin/
     mv "$B/server.tmp" "$B/server"
 fi
 
-# The device stand-ins (issue 9) share devices.c: the world's printers, adapters and access points.
+# The device stand-ins share devices.c: the world's printers, adapters and access points.
 lib cnwidsd cnwidsd.c devices.c devices.h
 lib cnwiius cnwiius.c devices.c devices.h
 lib cnmpu3 cnmpu3.c devices.c devices.h
