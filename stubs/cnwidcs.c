@@ -1,5 +1,5 @@
 /*
- * Stand-in for the maker's SNMP client library x86\cnwidcs.dll / x64\cnwidcs6.dll (026,
+ * Stand-in for the maker's SNMP client library x86\cnwidcs.dll / x64\cnwidcs6.dll (Selnevel.IJ.Setup.Net.Cnwidcs,
  * CnwidcsWrapper's NativeMethods), built from its P/Invoke declarations and callers. A packet
  * holds the version, community, command and OIDs of a request, or the variable bindings of an
  * answer. Comm sends a request from the PC's address to the printer of the stand-in world
@@ -18,7 +18,7 @@
 #include <string.h>
 #include <strings.h>
 
-/* CNWIDCS_ERROR_CODE (018) names only Ok = 0; the failures are negative. */
+/* CNWIDCS_ERROR_CODE (Selnevel.IJ.Setup.Core) names only Ok = 0; the failures are negative. */
 #define CNWIDCS_OK 0
 #define CNWIDCS_ERR_PARAM (-1)
 #define CNWIDCS_ERR_TIMEOUT (-2)

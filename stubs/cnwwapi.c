@@ -1,5 +1,5 @@
 /*
- * Stand-in for the maker's system library x86\cnwwapi.dll / x64\cnwwapi6.dll (020_Cnwwapi,
+ * Stand-in for the maker's system library x86\cnwwapi.dll / x64\cnwwapi6.dll (Setup.Net.Cnwwapi,
  * NativeMethods), built from its P/Invoke declarations and callers. It does the work on this
  * machine: processes are started for real; the registry is kept where Mono keeps its registry
  * (so Microsoft.Win32.Registry sees the same keys); the proxy store, firewall rules, print queues,
@@ -29,7 +29,7 @@ extern char **environ;
 
 #define EXPORT __attribute__((visibility("default")))
 
-/* CnwwapiError (018 ICnwwapiWrapper.cs) */
+/* CnwwapiError (Selnevel.IJ.Setup.Core ICnwwapiWrapper.cs) */
 #define CNWWAPI_OK 0
 #define CNWWAPI_ERR_OTHER (-1)
 #define CNWWAPI_ERR_PARAM (-2)

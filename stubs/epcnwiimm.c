@@ -1,5 +1,5 @@
 /*
- * Stand-in for the maker's driver installer library <app>\x64\epcnwiimm.dll (017,
+ * Stand-in for the maker's driver installer library <app>\x64\epcnwiimm.dll (Selnevel.EP.Setup.Net.Cnwiimm,
  * EPCnwiimmWrapper, loaded through LoadLibraryEx/GetProcAddress of the kernel32 stand-in), built
  * from the wrapper's delegates and callers. An instance is made for a model, a language and the
  * folder of the downloaded driver package, which must exist and hold package.txt (stubs/packages:
@@ -19,13 +19,13 @@
 #include <strings.h>
 #include <sys/stat.h>
 
-/* EPCnwiimmErrorCode (016) */
+/* EPCnwiimmErrorCode (Selnevel.EP.Setup.Core) */
 #define CNWIIMM_SUCCESS 0
 #define CNWIIMM_ERR_PARAM 1
 #define CNWIIMM_ERR_INSTALL_FAILED 2
 #define CNWIIMM_ERR_OTHER 3
 
-/* NativeMethods.PrinterQueueInfoList (017): one node of the queue list. */
+/* NativeMethods.PrinterQueueInfoList (Selnevel.EP.Setup.Net.Cnwiimm): one node of the queue list. */
 typedef struct PrinterQueueInfoList
 {
     uint16_t *QueueName;
