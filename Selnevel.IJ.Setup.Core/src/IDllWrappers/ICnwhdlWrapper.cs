@@ -1,37 +1,41 @@
-namespace Selnevel.IJ.Setup.Core.IDllWrappers {
-
-    public enum CnwhdlError {
-        CNWHDL_ERROR_CODE_SUCCESS = 0,
-        CNWHDL_ERROR_CODE_PARAM = -1,
-        CNWHDL_ERROR_CODE_MEMORY = -2,
-        CNWHDL_ERROR_CODE_LOCKED = -3,
-        CNWHDL_ERROR_CODE_OTHER = -4
-    }
+namespace Selnevel.IJ.Setup.Core.IDllWrappers
+{
+    using IntPtr = System.IntPtr;
 
     /// <summary>
-    /// PROCESSING is the only positive state. COMPLETE is 0, and every cancel or error is negative,
-    /// so the sign separates running, done and stopped.
+    /// CNWHDL.DLL data
     /// </summary>
-    public enum CnwhdlDownloadState {
-        CNWHDL_DOWNLOAD_STATE_PROCESSING = 1,
-        CNWHDL_DOWNLOAD_STATE_COMPLETE = 0,
-        CNWHDL_DOWNLOAD_STATE_CANCELED = -1,
-        CNWHDL_DOWNLOAD_STATE_ERR_OTHER = -2,
-        CNWHDL_DOWNLOAD_STATE_ERR_NETWORK = -3,
-        CNWHDL_DOWNLOAD_STATE_ERR_PROXY = -4,
-        CNWHDL_DOWNLOAD_STATE_ERR_TIMEOUT = -5,
-        CNWHDL_DOWNLOAD_STATE_ERR_FILE = -6
-    }
+    public interface ICnwhdlWrapper
+    {
+        /// <summary>
+        /// Returns a native instance handle. Pass it to DestroyInstance when done.
+        /// </summary>
+        IntPtr CreateInstance();
 
-    /// <summary>
-    /// Each value is a single bit, so protocols combine with OR. For example, TLS1_1 | TLS1_2 =
-    /// 0x200 | 0x800 = 0xA00.
-    /// </summary>
-    public enum CnwhdlSecureFlag {
-        CNWHDL_SECURE_FLAG_SSL2 = 0x00000008,
-        CNWHDL_SECURE_FLAG_SSL3 = 0x00000020,
-        CNWHDL_SECURE_FLAG_TLS1 = 0x00000080,
-        CNWHDL_SECURE_FLAG_TLS1_1 = 0x00000200,
-        CNWHDL_SECURE_FLAG_TLS1_2 = 0x00000800
+        void DestroyInstance(IntPtr instance);
+
+        CnwhdlError SetCredential(
+            IntPtr instance,
+            string username,
+            string password);
+
+        CnwhdlError SetSecureProtocol(
+            IntPtr instance,
+            ulong secureProtocolSetting);
+
+        /// <summary>
+        /// Progress is reported through the collection-changed handler while the download runs.
+        /// </summary>
+        CnwhdlError StartDownload(
+            IntPtr instance,
+            string userAgent,
+            string url,
+            string outputPath,
+            System.Collections.Specialized.NotifyCollectionChangedEventHandler eh);
+
+        /// <summary>
+        /// Uses the same instance handle that was passed to StartDownload.
+        /// </summary>
+        CnwhdlError CancelDownload(IntPtr instance);
     }
 }

@@ -1,29 +1,82 @@
-namespace Selnevel.IJ.Setup.Core.IDllWrappers {
+using System.Collections.Generic;
 
+namespace Selnevel.IJ.Setup.Core.IDllWrappers
+{
     /// <summary>
-    /// Codes start at 1. WPA3 (5) comes after UNKNOWN (4), so ordering by value does not rank
-    /// security strength.
+    /// CNWIDIF.DLL Data
     /// </summary>
-    public enum CnwidifSecurityCode {
-        CNWIDIF_WLAN_SECURITY_CODE_NONE = 1,
-        CNWIDIF_WLAN_SECURITY_CODE_WEP = 2,
-        CNWIDIF_WLAN_SECURITY_CODE_WPA_WPA2 = 3,
-        CNWIDIF_WLAN_SECURITY_CODE_UNKNOWN = 4,
-        CNWIDIF_WLAN_SECURITY_CODE_WPA3 = 5
-    }
+    public interface ICnwidifWrapper
+    {
+        /// <summary>
+        /// The timeout is in milliseconds and applies to the operation chosen by type.
+        /// </summary>
+        CnwidifError SetTimeout(
+         uint timeoutMillis,
+         CnwidifTimeoutCode type);
 
-    public enum CnwidifError {
-        CNWIDIF_ERROR_CODE_SUCCESS = 0,
-        CNWIDIF_ERROR_CODE_PARAM = -1,
-        CNWIDIF_ERROR_CODE_OTHER = -2,
-        CNWIDIF_ERROR_CODE_TIMEOUT = -3,
-        CNWIDIF_ERROR_CODE_NOAUTHORITY = -4
-    }
+        /// <summary>
+        /// Returns an int status, not a CnwidifError, and the list comes back through ifInfos.
+        /// </summary>
+        int GetIfInfo(
+         out List<ICnwidifIfInfo> ifInfos);
 
-    public enum CnwidifTimeoutCode {
-        CNWIDIF_TIMEOUT_CODE_SCANAP = 1,
-        CNWIDIF_TIMEOUT_CODE_CONNECT = 2,
-        CNWIDIF_TIMEOUT_CODE_DHCP = 3,
-        CNWIDIF_TIMEOUT_CODE_PING = 4
+        int GetApInfo(
+         uint ifIndex,
+         string ssid,
+         out List<ICnwidifApInfo> apInfos);
+
+        int GetSecurity(
+         uint ifIndex,
+         string ssidStr,
+         out List<CnwidifSecurityCode> outSecurityList);
+
+        CnwidifError GetPassword(
+         uint ifIndex,
+         string ssidStr,
+         out string outPassword);
+
+        CnwidifError GetWepPassword(
+         uint ifIndex,
+         string ssidStr,
+         out string outPassword,
+         out int outKeyIndex);
+
+        /// <summary>
+        /// isTemporary selects a connection that is not meant to be kept.
+        /// </summary>
+        CnwidifError ConnectAp(
+         uint ifIndex,
+         string ssidStr,
+         string bssidStr,
+         string password,
+         bool isTemporary);
+
+        CnwidifError DisconnectAp(uint ifIndex);
+
+        CnwidifError DhcpV4LeaseObtain(uint ifIndex);
+
+        CnwidifError EnableDhcpV4(uint ifIndex);
+
+        /// <summary>
+        /// Save the manual IPv4 address before DHCP is switched on, so it can be put back with
+        /// RestoreIpv4ManualAddress.
+        /// </summary>
+        CnwidifError BackupIpv4ManualAddress(uint ifIndex);
+
+        CnwidifError RestoreIpv4ManualAddress(uint ifIndex);
+
+        int Ping(string ipAddressStr);
+
+        /// <summary>
+        /// Pair this call with RestoreNetworkLocationWizard.
+        /// </summary>
+        CnwidifError DisableNetworkLocationWizard();
+
+        CnwidifError RestoreNetworkLocationWizard();
+
+        int GetSignalQuality(
+            uint ifIndex,
+            string ssidStr,
+            out List<int> outSignalQualityList);
     }
 }

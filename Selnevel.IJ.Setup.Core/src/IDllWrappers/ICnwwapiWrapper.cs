@@ -1,48 +1,149 @@
-namespace Selnevel.IJ.Setup.Core.IDllWrappers {
-    public enum CnwwapiError {
-        CNWWAPI_ERROR_CODE_SUCCESS = 0,
-        CNWWAPI_ERROR_CODE_OTHER = -1,
-        CNWWAPI_ERROR_CODE_PARAM = -2,
-        CNWWAPI_ERROR_CODE_PRIVILEGES = -3,
-        CNWWAPI_ERROR_CODE_TIMEOUT = -4
-    }
+using System.Collections.Generic;
 
-    public enum CnwwapiConnectMode {
-        CNWWAPI_CONNECT_MODE_UNKNOWN = 0,
-        CNWWAPI_CONNECT_MODE_WIRED = 1,
-        CNWWAPI_CONNECT_MODE_WIRELESS = 2
-    }
+namespace Selnevel.IJ.Setup.Core.IDllWrappers
+{
+    using IntPtr = System.IntPtr;
 
     /// <summary>
-    /// ALL is 0 and the profiles are 1 to 3. These are single choices, not bits to combine.
+    /// Win32API data
     /// </summary>
-    public enum CnwwapiFirewallProfile {
-        CNWWAPI_FW_PROFILE_FLAG_ALL = 0,
-        CNWWAPI_FW_PROFILE_FLAG_DOMAIN = 1,
-        CNWWAPI_FW_PROFILE_FLAG_PRIVATE = 2,
-        CNWWAPI_FW_PROFILE_FLAG_PUBLIC = 3
-    }
+    public interface ICnwwapiWrapper
+    {
+        // プロセス起動 (共通権限)
+        CnwwapiError CnwwapiCreateProcess(
+            string cmdLine,
+            string currentDir,
+            out uint exitCode,
+            uint waitProcessTimeout);
 
-    /// <summary>
-    /// This is the library's own numbering from 0, not the Windows predefined HKEY handle values.
-    /// </summary>
-    public enum CnwwapiHkeyFlag {
-        CNWWAPI_HKEY_FLAG_HKCR = 0,
-        CNWWAPI_HKEY_FLAG_HKCC = 1,
-        CNWWAPI_HKEY_FLAG_HKCU = 2,
-        CNWWAPI_HKEY_FLAG_HKLM = 3,
-        CNWWAPI_HKEY_FLAG_HKPD = 4,
-        CNWWAPI_HKEY_FLAG_HKU = 5
-    }
+        // プロセス起動 (ユーザー権限)
+        CnwwapiError CnwwapiCreateProcessUserAuthority(
+            string cmdLine,
+            string currentDir,
+            out uint exitCode,
+            uint waitProcessTimeout);
 
-    /// <summary>
-    /// The numbers match the Windows REG_* type codes, for example REG_DWORD 4 and REG_QWORD 11.
-    /// </summary>
-    public enum CnwwapiRegType {
-        CNWWAPI_REGTYPE_FLAG_REG_SZ = 1,
-        CNWWAPI_REGTYPE_FLAG_REG_BINARY = 3,
-        CNWWAPI_REGTYPE_FLAG_REG_DWORD = 4,
-        CNWWAPI_REGTYPE_FLAG_REG_MULTI_SZ = 7,
-        CNWWAPI_REGTYPE_FLAG_REG_QWORD = 11
+        // レジストリキー作成
+        bool CnwwapiCreateRegKey(CnwwapiHkeyFlag cnwwapiKey, string subKey);
+
+        // レジストリキー存在チェック
+        bool CnwwapiIsExistsRegKey(CnwwapiHkeyFlag cnwwapiKey, string subKey);
+
+        // レジストリ書き込み (文字列, 数値)
+        bool CnwwapiSetRegValue<T>(
+            CnwwapiHkeyFlag cnwwapiKey,
+            string subKey,
+            string entry,
+            T setValue) where T : System.IComparable;
+
+        // レジストリ書き込み (複数行文字列)
+        bool CnwwapiSetRegMultiString(
+            CnwwapiHkeyFlag cnwwapiKey,
+            string subKey,
+            string entry,
+            string[] setString);
+
+        // レジストリ読み込み（文字列、数値）
+        bool CnwwapiGetRegValue<T>(
+            CnwwapiHkeyFlag cnwwapiKey,
+            string subKey,
+            string entry,
+            out T getValue) where T : System.IComparable;
+
+        // レジストリ読み込み（複数行文字列）
+        bool CnwwapiGetRegMultiString(
+            CnwwapiHkeyFlag cnwwapiKey,
+            string subKey,
+            string entry,
+            out string[] getString);
+
+        // レジストリキー削除
+        bool CnwwapiDeleteRegKey(CnwwapiHkeyFlag cnwwapiKey, string subKey);
+
+        // レジストリ値削除
+        bool CnwwapiSHDeleteValue(CnwwapiHkeyFlag cnwwapiKey, string subKey, string value);
+
+        // プロキシ認証情報 読み込み
+        bool CnwwapiReadProxy(string target, out string userName, out string password);
+
+        // プロキシ認証情報 書き込み
+        bool CnwwapiWriteProxy(string target, string userName, string password);
+
+        // プロキシ認証情報 入力画面表示
+        bool CnwwapiShowUIInputProxy(
+            IntPtr hWnd,
+            string caption,
+            string message,
+            out string userName,
+            out string password,
+            ref bool isSave);
+
+        // プロキシ認証情報 削除
+        bool CnwwapiDeleteProxy(string targetName);
+
+        // Windowsファイアウォールの設定を登録
+        bool CnwwapiAddFirewallSetting(
+            string path,
+            string name,
+            CnwwapiFirewallProfile fwProfile,
+            string description);
+
+        // Windowsファイアウォールの設定を登録解除
+        bool CnwwapiRemoveFirewallSetting(
+            string path,
+            string name);
+
+        // 標準プリンタ設定の取得
+        bool CnwwapiGetDefaultPrinter(out string printerName);
+
+        // 標準プリンタ設定
+        bool CnwwapiSetDefaultPrinter(string setPrinterName);
+
+        // テスト印刷
+        bool CnwwapiTestPrint(string printerName);
+
+        // 指定したフォルダを作成する
+        void CreateDirectory(string folderPath);
+
+        // 標準プリンタの機能の有効/無効の判定
+        bool CnwwapiIsEnableOSDefaultPrinterFuncStatus();
+
+        // 指定したiniファイルからセクションとキーを指定して文字列を取得する
+        bool CnwwapiGetStringFromINI(
+            string iniPath,
+            string section,
+            string key,
+            out string retString);
+
+        // ネットワークアダプタ情報取得
+        bool CnwwapiGetAdaptersInfo(out List<ICnwwapiNicInfo> nicInfo);
+
+        // デフォルトブラウザのパスを取得する
+        bool CnwwapiGetDefaultBrowserPath(out string path);
+
+        // ショートカットを作成する
+        bool CnwwapiCreateLink(
+            string destPath,
+            string linkURL,
+            bool isNeedUpdate,
+            bool isCreateDesktop);
+
+        // システム時間をファイル時刻形式で取得する
+        bool CnwwapiGetSystemTimeAsFileTime(out string timeStr);
+
+        // プリンターのポートを取得する
+        bool CnwwapiEnumPorts(out List<string> portName);
+
+        // ショートカット
+        void CreateInternetShortcut(string fullPath, string url);
+
+        // インターネット接続状態取得
+        bool CnwwapiIsInternetEnabled();
+
+        // OSの位置情報許可設定
+        bool CnwwapiIsDeniedLocationService();
+
+        // 位置情報サービスがONで位置情報がアプリで有効かどうかを位置情報サービスから判定する
+        bool CnwwapiIsDeniedLocationServiceForOtherProcess();
     }
 }
