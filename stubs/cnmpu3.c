@@ -1,5 +1,5 @@
 /*
- * Stand-in for the maker's printer command-channel library x86\cnmpu3.dll / x64\cnmpu3.dll (008,
+ * Stand-in for the maker's printer command-channel library x86\cnmpu3.dll / x64\cnmpu3.dll (Selnevel.IJ.Setup.Net.Cnmpu3,
  * Cnmpu3Wrapper's NativeMethods, Cdecl), built from its P/Invoke declarations and callers. A
  * handle talks to one USB printer of the stand-in world (world.h, devices.h), chosen by its port
  * (pu3SetPortName); pu3GetDeviceID reads the printer's IEEE-1284 device ID.
@@ -12,7 +12,7 @@
 #include <string.h>
 #include <strings.h>
 
-/* Cnmpu3Error (018 ICnmpu3Wrapper.cs) */
+/* Cnmpu3Error (Selnevel.IJ.Setup.Core Cnmpu3Enums.cs) */
 #define CNMPU3_SUCCESS 0
 #define CNMPU3_ERR_INVALID_HANDLE (-3)
 #define CNMPU3_ERR_INVALID_OPERATION (-4)

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the maker's download library x86\cnwhdl.dll / x64\cnwhdl6.dll (007, NativeMethods):
+ * Stand-in for the maker's download library x86\cnwhdl.dll / x64\cnwhdl6.dll (Selnevel.IJ.Setup.Net.Cnwhdl, NativeMethods):
  * downloads a URL into a file, reporting progress through the caller's callback, with cancel
  * and proxy credentials.
  *

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's Wi-Fi and network-interface library x86\cnwidif.dll / x64\cnwidif6.dll
- * (025, CnwidifWrapper's NativeMethods), built from its P/Invoke declarations and callers. It
+ * (Selnevel.IJ.Setup.Net.Cnwidif, CnwidifWrapper's NativeMethods), built from its P/Invoke declarations and callers. It
  * answers from the PC of the stand-in world (world.h, devices.h): its adapters ([adapter]) with
  * their addresses and routers, the access points its Wi-Fi sees ([ap], and the setup access
  * points of printers in cableless setup mode), its saved Wi-Fi profiles ([profile]). Connecting
@@ -17,7 +17,7 @@
 #include <string.h>
 #include <strings.h>
 
-/* CnwidifError (018 ICnwidifWrapper.2.cs) */
+/* CnwidifError (Selnevel.IJ.Setup.Core CnwidifEnums.cs) */
 #define CNWIDIF_SUCCESS 0
 #define CNWIDIF_ERR_PARAM (-1)
 #define CNWIDIF_ERR_OTHER (-2)

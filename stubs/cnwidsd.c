@@ -1,5 +1,5 @@
 /*
- * Stand-in for the maker's printer search library x86\cnwidsd.dll / x64\cnwidsd6.dll (004,
+ * Stand-in for the maker's printer search library x86\cnwidsd.dll / x64\cnwidsd6.dll (Selnevel.IJ.Setup.Net.Cnwidsd,
  * CnwidsdWrapper's NativeMethods), built from its P/Invoke declarations and callers. A search
  * answers from the printers of the stand-in world (world.h, devices.h) that are on the PC's
  * network and answer the community read from the world's "community" file: all of them
@@ -12,7 +12,7 @@
 #include <stdlib.h>
 #include <string.h>
 
-/* CnwidsdError (018 ICnwidsdWrapper.cs) */
+/* CnwidsdError (Selnevel.IJ.Setup.Core CnwidsdEnums.cs) */
 #define CNWNSCH_SUCCESS 0
 #define CNWNSCH_ERR_PARAM (-1)
 #define CNWNSCH_ERR_RECV_TIMEOUT (-6)

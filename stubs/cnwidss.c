@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's printer setup-protocol library x86\cnwidss.dll / x64\cnwidss6.dll
- * (019, NativeMethods and the structures of CnwidssMethod), built from its P/Invoke declarations
+ * (Selnevel.IJ.Setup.Net.Cnwidss, NativeMethods and the structures of CnwidssMethod), built from its P/Invoke declarations
  * and callers. It speaks for the printers of the stand-in world (world.h, devices.h): a printer
  * answers at its address on the PC's network, or at its cls_ip to a PC joined to its setup
  * access point (ConnectCLS). GetInfo reports its state, device, protocol, infrastructure,
@@ -19,7 +19,7 @@
 #include <string.h>
 #include <strings.h>
 
-/* CnwidssError (018 ICnwiusWrapper.cs) */
+/* CnwidssError (Selnevel.IJ.Setup.Core ICnwiusWrapper.cs) */
 #define CNWIDSS_SUCCESS 0
 #define CNWIDSS_ERR_PARAM (-2)
 #define CNWIDSS_ERR_MEMORY (-3)

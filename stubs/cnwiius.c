@@ -1,5 +1,5 @@
 /*
- * Stand-in for the maker's USB device library x86\cnwiius.dll / x64\cnwiius6.dll (011,
+ * Stand-in for the maker's USB device library x86\cnwiius.dll / x64\cnwiius6.dll (Selnevel.IJ.Setup.Net.Cnwiius,
  * CnwiiusWrapper's NativeMethods), built from its P/Invoke declarations and callers: the list of
  * the USB printers plugged into the PC, the stand-in world's printers with a usb_port (world.h,
  * devices.h), of the manufacturer asked (the MFG of their device ID) and, when one is named, of
@@ -13,7 +13,7 @@
 #include <string.h>
 #include <strings.h>
 
-/* CnwiiusError (018 ICnwiusWrapper.cs) */
+/* CnwiiusError (Selnevel.IJ.Setup.Core ICnwiusWrapper.cs) */
 #define CNWIIUS_SUCCESS 0
 #define CNWIIUS_ERR_INVALID_PARAMETER (-3)
 

@@ -29,7 +29,7 @@ extern char **environ;
 
 #define EXPORT __attribute__((visibility("default")))
 
-/* CnwwapiError (Selnevel.IJ.Setup.Core ICnwwapiWrapper.cs) */
+/* CnwwapiError (Selnevel.IJ.Setup.Core CnwwapiEnums.cs) */
 #define CNWWAPI_OK 0
 #define CNWWAPI_ERR_OTHER (-1)
 #define CNWWAPI_ERR_PARAM (-2)

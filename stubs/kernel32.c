@@ -1,10 +1,10 @@
 /*
- * Stand-in for the Windows kernel32.dll calls of the code: the library loader of 017
+ * Stand-in for the Windows kernel32.dll calls of the code: the library loader of Selnevel.EP.Setup.Net.Cnwiimm
  * (LoadLibraryEx/GetProcAddress/FreeLibrary over dlopen/dlsym, a "...\x64\name.dll" path
- * mapped to the stand-in libname.so), the OS check of 014 (VerSetConditionMask and
+ * mapped to the stand-in libname.so), the OS check of Selnevel.IJ.ESetup.AppModel (VerSetConditionMask and
  * VerifyVersionInfo against the stand-in world's [os]: version = major.minor.build,
  * product_type = 1 workstation / 2 domain controller / 3 server, service_pack = major[.minor],
- * suite = mask) and AttachConsole of 005.
+ * suite = mask) and AttachConsole of ESetup.
  */
 #define _GNU_SOURCE
 #include "world.h"

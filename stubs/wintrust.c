@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Windows signature check the code makes (014 ESetupFileCertCheckHandler):
+ * Stand-in for the Windows signature check the code makes (Selnevel.IJ.ESetup.AppModel ESetupFileCertCheckHandler):
  * wintrust.dll (WinVerifyTrust, WTHelperProvDataFromStateData, WTHelperGetProvSignerFromChain,
  * WTHelperGetProvCertFromChain) and crypt32.dll (CertGetNameStringW). A file is signed, and its
  * signer's name is given, when the stand-in world's catalogue lists the SHA-256 of its content:
