@@ -4,6 +4,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
     using System.Collections.Generic;
     using System.IO;
     using System.IO.Pipes;
+    using System.Runtime.Serialization;
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Threading;
     using System.Threading.Tasks;
@@ -210,7 +211,7 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
 
             using (var memoryStream = new MemoryStream())
             {
-                var binForm = new BinaryFormatter();
+                var binForm = new BinaryFormatter { Binder = new MessageTypesBinder() };
                 memoryStream.Write(arrBytes, 0, arrBytes.Length);
                 memoryStream.Seek(0, SeekOrigin.Begin);
                 return (Dictionary<string, object>)binForm.Deserialize(memoryStream);
@@ -234,6 +235,43 @@ namespace Selnevel.IJ.Setup.Core.CoreHandlers
             {
                 binForm.Serialize(ms, data);
                 return ms.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Lets a received message make only the types a message holds: the string-keyed dictionary
+        /// with its comparer and pairs, and plain values (primitives, enums, strings and arrays of
+        /// them). Any other type stops the read with a SerializationException.
+        /// </summary>
+        private sealed class MessageTypesBinder : SerializationBinder
+        {
+            private static readonly HashSet<Type> MessageTypes = new HashSet<Type>
+            {
+                typeof(Dictionary<string, object>),
+                typeof(KeyValuePair<string, object>),
+                EqualityComparer<string>.Default.GetType(),
+                typeof(object),
+                typeof(string),
+                typeof(decimal),
+                typeof(DateTime),
+                typeof(TimeSpan),
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType($"{typeName}, {assemblyName}");
+                var elementType = type;
+                while (elementType?.IsArray == true)
+                {
+                    elementType = elementType.GetElementType();
+                }
+
+                if (elementType == null || !(elementType.IsPrimitive || elementType.IsEnum || MessageTypes.Contains(elementType)))
+                {
+                    throw new SerializationException($"{typeName} is not a message type");
+                }
+
+                return type;
             }
         }
 
