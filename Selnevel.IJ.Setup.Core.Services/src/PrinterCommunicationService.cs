@@ -105,9 +105,9 @@ namespace Selnevel.IJ.Setup.Core.Services
                     // the code was unchanged.
                     Thread.Sleep(CoreConstants.IvecRetryWaitTime);
                 }
-                // After the loop, true means at least one read succeeded and the support code
-                // never differed from the previous one. False means no read succeeded.
-                return isPrintStatusSuccess;
+                // After the loop the support code never differed from the previous one, or no read
+                // succeeded: either way no notify error was detected.
+                return false;
             }
             finally
             {
