@@ -257,20 +257,26 @@ namespace Selnevel.IJ.Setup.Net.Cnwidsd
                 callback = new CnwidsdMethods.SearchCallback(this.SearchNotificationV6);
             }
 
-            // The native result is ignored here, so this method returns SUCCESS even when the
-            // search fails.
+            CnwidsdError result = CnwidsdError.CNWNSCH_ERROR_CODE_OTHER;
             if (Environment.Is64BitProcess)
             {
-                NativeMethods.CNWNSCH_SearchByIpv664(instance, ip, callback, IntPtr.Zero);
+                result = NativeMethods.CNWNSCH_SearchByIpv664(instance, ip, callback, IntPtr.Zero);
             }
             else
             {
-                NativeMethods.CNWNSCH_SearchByIpv6(instance, ip, callback, IntPtr.Zero);
+                result = NativeMethods.CNWNSCH_SearchByIpv6(instance, ip, callback, IntPtr.Zero);
             }
 
             if (eh != null)
             {
                 this.GetSearchedPrinterInfoV6().CollectionChanged -= eh;
+            }
+
+            // As with IPv4, a negative code is a failure.
+            if (result < 0)
+            {
+                count = 0;
+                return result;
             }
 
             // As with IPv4, the count includes entries left in the store by earlier searches.

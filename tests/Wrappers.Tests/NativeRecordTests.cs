@@ -6,6 +6,7 @@ using System.Text;
 using Selnevel.IJ.Setup.Core.IDllWrappers;
 using Selnevel.IJ.Setup.Core.Properties;
 using Selnevel.IJ.Setup.Net.Cnwidif;
+using Selnevel.IJ.Setup.Net.Cnwidsd;
 using Selnevel.IJ.Setup.Net.Cnwidss;
 using Xunit;
 
@@ -13,7 +14,7 @@ namespace Wrappers.Tests
 {
     /// <summary>
     /// Rules inside the wrappers that the jobs rest on: how a native record becomes the objects
-    /// the services read, and which saved Wi-Fi keys are handed out.
+    /// the services read, which saved Wi-Fi keys are handed out, and what a failed search reports.
     /// </summary>
     public class NativeRecordTests
     {
@@ -98,6 +99,26 @@ namespace Wrappers.Tests
                 {
                     CoreConstants.Constants = null;
                     cnwidss.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void AnIpv6SearchThatNoPrinterAnswersReportsTheTimeOut()
+        {
+            // The LAN search counts a search as done only when it reports SUCCESS.
+            using (new StandInWorld())
+            {
+                var cnwidsd = new CnwidsdWrapper(new object[0]);
+                IntPtr instance = cnwidsd.CreateInstance();
+                try
+                {
+                    Assert.Equal(CnwidsdError.CNWNSCH_ERROR_CODE_RECV_TIMEOUT, cnwidsd.SearchByIpV6(instance, "2001:db8::5", null, out uint count));
+                    Assert.Equal(0u, count);
+                }
+                finally
+                {
+                    cnwidsd.DestroyInstance(ref instance);
                 }
             }
         }
