@@ -252,6 +252,11 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
 
             if (this.DownloadModelLatestXML(deviceID) == null)
             {
+                // As in ExecuteLatestDLProcess, a cancel is cleared so the next call is not refused.
+                if (this.IsCanceling)
+                {
+                    this.IsCanceling = false;
+                }
                 return DownloadSetupResult.Error;
             }
 
@@ -274,6 +279,11 @@ namespace Selnevel.IJ.Setup.UseCase.OnlineProcess
 
             if (this.DownloadLatestXML(latestType) == null)
             {
+                // As in ExecuteLatestDLProcess, a cancel is cleared so the next call is not refused.
+                if (this.IsCanceling)
+                {
+                    this.IsCanceling = false;
+                }
                 return DownloadSetupResult.Error;
             }
 

@@ -15,11 +15,14 @@ namespace Services.Tests
     /// <summary>
     /// The common download (J9) before any printer is chosen: each package goes through its XML,
     /// download and unzip steps; an optional package that fails leaves the run complete, a
-    /// required one fails it.
+    /// required one fails it. A cancel made while no run is going fails only the next fetch.
     /// </summary>
     public class OnlineProcessUseCaseTests
     {
         private static DownloadSetupResult RunCommonDownload(string failingDownload)
+            => CommonDownload(failingDownload).ExecuteLatestDLProcess(LatestType.Common);
+
+        private static OnlineProcessUseCase CommonDownload(string failingDownload)
         {
             StorageFactory.Cleanup();
             OnlineProcessUseCase.CommonReuseDLInfo.LatestFullPath = null;
@@ -71,7 +74,7 @@ namespace Services.Tests
                 ["ExecuteApplicationUnZip"] = a => ((string)a[0]).Replace(".exe", string.Empty),
             });
 
-            return new OnlineProcessUseCase(new object[] { latest, packages }).ExecuteLatestDLProcess(LatestType.Common);
+            return new OnlineProcessUseCase(new object[] { latest, packages });
         }
 
         [Fact]
@@ -82,6 +85,17 @@ namespace Services.Tests
             Assert.Equal(new[] { "DRV" }, unzipped.Select(p => p.AppID));
 
             Assert.Equal(DownloadSetupResult.Error, RunCommonDownload(failingDownload: "http://h/DRV.exe"));
+            StorageFactory.Cleanup();
+        }
+
+        [Fact]
+        public void ACancelWithNoRunInProgressFailsOnlyTheNextParse()
+        {
+            var useCase = CommonDownload(failingDownload: null);
+            useCase.CancelProcess();
+
+            Assert.Equal(DownloadSetupResult.Error, useCase.ExecuteOnlyLatestDLAndParse(LatestType.Common));
+            Assert.Equal(DownloadSetupResult.Completed, useCase.ExecuteOnlyLatestDLAndParse(LatestType.Common));
             StorageFactory.Cleanup();
         }
     }
