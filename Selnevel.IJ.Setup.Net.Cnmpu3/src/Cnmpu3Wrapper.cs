@@ -172,9 +172,12 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
             nint sendBuffer = Marshal.AllocHGlobal(bufSize);
             Marshal.Copy(sendData, 0, sendBuffer, sendData.Length);
 
-            return Environment.Is64BitProcess
+            Cnmpu3Error ret = Environment.Is64BitProcess
                 ? NativeMethods.CNMPU3_pu3Write64(handle, sendBuffer, bufSize, Cnmpu3Bool.CNMPU3_FALSE)
                 : NativeMethods.CNMPU3_pu3Write(handle, sendBuffer, bufSize, Cnmpu3Bool.CNMPU3_FALSE);
+            Marshal.FreeHGlobal(sendBuffer);
+
+            return ret;
         }
 
         /// <summary>
@@ -208,6 +211,7 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
 
                 if (ret != Cnmpu3Error.CNMPU3_ERR_SUCCESS)
                 {
+                    Marshal.FreeHGlobal(recvBuffer);
                     if (ret == Cnmpu3Error.CNMPU3_ERR_READING_TIMEOUT)
                     {
                         // Because some printers return "no contents" for various situations,
@@ -237,8 +241,9 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
                     // Each chunk is decoded on its own, so a multi-byte UTF-8 character split
                     // across two reads decodes as replacement characters.
                     recvString += Encoding.UTF8.GetString(recvData, 0, bufSize);
-                    Marshal.FreeHGlobal(recvBuffer);
                 }
+
+                Marshal.FreeHGlobal(recvBuffer);
             }
 
             return ret;
@@ -269,6 +274,8 @@ namespace Selnevel.IJ.Setup.Net.Cnmpu3
                 Marshal.Copy(readBuffer, recvData, 0, bufSize);
                 deviceID = Encoding.UTF8.GetString(recvData, 0, bufSize);
             }
+
+            Marshal.FreeHGlobal(readBuffer);
 
             return ret;
         }
